@@ -9,8 +9,6 @@ using System.Data;
 using System.Data.SqlClient;
 using DravanoDataAccess;
 using FarPoint.Web.Spread;
-using FarPoint.Web.Spread.Model;
-using InvAcc;
 using System.Drawing;
 
 public partial class LetterInwardReport : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
@@ -95,7 +93,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 string Actionstatus = "";
                 if (cbl_status.Items.Count > 0)
                 {
-                    Actionstatus = string.Join("','", Convert.ToString(getCblSelectedValue(cbl_status)).Split(new string[] { "','" }, StringSplitOptions.None).Select(s => s.Replace("'", "''")).ToArray());
+                    Actionstatus = string.Join("','", Convert.ToString(SelectedValueList(cbl_status)).Split(new string[] { "','" }, StringSplitOptions.None).Select(s => s.Replace("'", "''")).ToArray());
                 }
 
                 if (cbtimebased.Checked == false)

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using System.Drawing;
 using System.Data.SqlClient;
 using FarPoint.Web.Spread;
-using InsproDataAccess;
 
 
 public partial class LetterInwardReport : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
@@ -18,6 +17,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
     {
         try
         {
+            int u, w, x, z;
+            string v, y;
             loaddesc();
             ViewState["staff"] = 9;
             string appstaffcode = string.Empty;
@@ -456,7 +457,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             if (dv.Count > 0)
                             {
                                 string filenamecode = Convert.ToString(dv[0]["filename"]);
-                                Fpspread9.ActiveSheetView.Cells[Fpspread9.Sheets[0].RowCount - 1, 1].CellType = new FarPoint.Web.Spread.ButtonCellType("OneCommand", ButtonType.LinkButton, filenamecode);
+                                Fpspread9.ActiveSheetView.Cells[Fpspread9.Sheets[0].RowCount - 1, 1].CellType = new FarPoint.Web.Spread.ButtonCellType("OneCommand", FarPoint.Web.Spread.ButtonType.LinkButton, filenamecode);
                                 Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, 1].Text = filenamecode.ToString();
                                 Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, 1].Tag = Convert.ToString(dv[0]["fileid"]);
 
@@ -919,10 +920,5 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         catch (Exception)
         {
         }
-    }
-
-    private static string SqlText(string value)
-    {
-        return value == null ? string.Empty : value.Replace("'", "''");
     }
 }

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Collections.Generic;
 using System.Web.Services;
 using System.Data.SqlClient;
-using Excel = Microsoft.Office.Interop.Excel;
 using DravanoDataAccess;
 
 public partial class LetterInwardReport : System.Web.UI.Page

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using DravanoDataAccess;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
-using Gios.Pdf;
 public partial class LetterInwardReport : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
 

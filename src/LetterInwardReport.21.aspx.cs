@@ -543,12 +543,4 @@ public partial class LetterInwardReport : System.Web.UI.Page
         panel_erroralert2.Visible = false;
     }
 
-    /// <summary>
-    /// Doubles each single quote so the value can sit inside a '...' SQL literal; for example, a
-    /// name with one apostrophe gets two apostrophes. A null value is returned as null.
-    /// </summary>
-    private static string SqlText(string value)
-    {
-        return value == null ? null : value.Replace("'", "''");
-    }
 }

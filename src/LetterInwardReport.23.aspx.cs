@@ -7,6 +7,7 @@ using System.Web.UI.HtmlControls;
 using System.Data;
 using System.Data.SqlClient;
 using System.Collections;
+using DravanoDataAccess;
 
 public partial class LetterInwardReport : System.Web.UI.Page
 {

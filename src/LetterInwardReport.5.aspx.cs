@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
-using System.Web.UI.DataVisualization.Charting;
 public partial class LetterInwardReport : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
  

@@ -8,7 +8,6 @@ using System.Web;
 using System.Web.UI;
 using System.Data.SqlClient;
 using DravanoDataAccess;
-using Gios.Pdf;
 
 public partial class LetterInwardReport : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
@@ -79,7 +78,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         string qry = "";
         string Status = "";
         if (cbl_status.Items.Count > 0)
-            Status = Convert.ToString(getCblSelectedValue(cbl_status));
+            Status = Convert.ToString(SelectedValueList(cbl_status));
         if (Status.Trim() == "")
             Status = "0";
         if (Session["Staff_Code"] != null && Session["Staff_Code"] != "")

@@ -10,11 +10,8 @@ using System.Web.UI.WebControls.WebParts;
 using DravanoDataAccess;
 using System.Data.SqlClient;
 using System.Drawing;
-using WebAppImage;
 using System.Web.Services;
 using FarPoint.Web.Spread;
-using System.Web.UI.DataVisualization.Charting;
-using FarPoint.Web.Spread.Charting;
 using System.Drawing.Imaging;
 
 
@@ -84,7 +81,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             string statusbased = "";
             if (cbl_status.Items.Count > 0)
             {
-                statusbased = Convert.ToString(getCblSelectedValue(cbl_status));
+                statusbased = Convert.ToString(SelectedValueList(cbl_status));
             }
 
 

@@ -57,7 +57,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
         string status = "";
         if (cbl_status.Items.Count > 0)
         {
-            status = Convert.ToString(getCblSelectedValue(cbl_status));
+            status = Convert.ToString(SelectedValueList(cbl_status));
         }
         if (status.Trim() == "")
         {

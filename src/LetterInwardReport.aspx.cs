@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Web;
 using System.Web.Security;
@@ -231,5 +232,108 @@ public partial class LetterInwardReport : System.Web.UI.Page
         }
         // cb is called after every item has been set, so it sees the final selection state.
         cb();
+    }
+
+    /// <summary>
+    /// Fills the priority list from the 'TAPri' master values of the college, after "All" ("0"),
+    /// which the searches read as no priority filter.
+    /// </summary>
+    public void loaddoc()
+    {
+        ddl_stf_docpri.Items.Clear();
+        Hashtable param = new Hashtable();
+        param.Add("@college", collegecode1);
+        DataSet dsdoc = d2.select_method("select MasterCode,MasterValue from CO_MasterValues where MasterCriteria='TAPri' and CollegeCode=@college order by MasterValue", param, "Text");
+        ddl_stf_docpri.DataSource = dsdoc;
+        ddl_stf_docpri.DataTextField = "MasterValue";
+        ddl_stf_docpri.DataValueField = "MasterCode";
+        ddl_stf_docpri.DataBind();
+        ddl_stf_docpri.Items.Insert(0, new ListItem("All", "0"));
+    }
+
+    /// <summary>
+    /// Fills the status filter with the action statuses a letter can hold: Pending ("0"),
+    /// Completed ("1") and the college's 'TAcst' values. None is ticked, which the searches read
+    /// as pending or completed, and txt_status shows "--Select--".
+    /// </summary>
+    public void loadstatus()
+    {
+        cbl_status.Items.Clear();
+        cbl_status.Items.Add(new ListItem("Pending", "0"));
+        cbl_status.Items.Add(new ListItem("Completed", "1"));
+        Hashtable param = new Hashtable();
+        param.Add("@college", collegecode1);
+        DataSet dsstatus = d2.select_method("select MasterCode,MasterValue from CO_MasterValues where MasterCriteria='TAcst' and CollegeCode=@college", param, "Text");
+        foreach (DataRow row in dsstatus.Tables[0].Rows)
+            cbl_status.Items.Add(new ListItem(Convert.ToString(row["MasterValue"]), Convert.ToString(row["MasterCode"])));
+        cb_status.Checked = false;
+        txt_status.Text = "--Select--";
+    }
+
+    /// <summary>Fills the college list with the signed-in college.</summary>
+    public void bindcollege()
+    {
+        Hashtable param = new Hashtable();
+        param.Add("@college", collegecode1);
+        ddl_collegename2.DataSource = d2.select_method("select collname,college_code from collinfo where college_code=@college", param, "Text");
+        ddl_collegename2.DataTextField = "collname";
+        ddl_collegename2.DataValueField = "college_code";
+        ddl_collegename2.DataBind();
+    }
+
+    /// <summary>
+    /// Sets the time range lists from midnight (12:00 AM, as loadhour leaves the start) to the
+    /// current time.
+    /// </summary>
+    public void timevalue()
+    {
+        DateTime now = DateTime.Now;
+        ddl_timeformate.SelectedValue = "AM";
+        ddl_endhour.SelectedValue = now.ToString("%h");
+        ddl_endminit.SelectedValue = now.ToString("mm");
+        ddl_endsecnonds.SelectedValue = now.ToString("ss");
+        ddl_endformate.SelectedValue = now.ToString("tt", System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// Sets the stage choice from the signed-in staff member's rights: one who approves inward
+    /// letters (RQ_RequestHierarchy, RequestType 12) starts on the requested letters; any other
+    /// sees the approved ones only. Letters start on inward.
+    /// </summary>
+    public void access()
+    {
+        Hashtable param = new Hashtable();
+        param.Add("@staff", staffcodesession);
+        DataSet dsaccess = d2.select_method("select rh.ReqStaffAppNo from staff_appl_master a,staffmaster s,RQ_RequestHierarchy rh where a.appl_no=s.appl_no and s.staff_code=@staff and rh.RequestType=12 and rh.ReqAppStaffAppNo=a.appl_id", param, "Text");
+        bool approver = dsaccess.Tables[0].Rows.Count > 0;
+        rdo_req.Enabled = approver;
+        rdo_req.Checked = approver;
+        rdo_approve.Checked = !approver;
+        rdo_in.Checked = true;
+    }
+
+    /// <summary>
+    /// Go: runs the search of each category ticked in cbl_select (items 0 All .. 7 Others), each
+    /// through its button's handler, and shows the panels of the ticked categories only.
+    /// </summary>
+    public void view()
+    {
+        EventHandler[] searches = { imgbtn_all_Click, imgbtn_stud_Click, imgbtn_staff_Click, imgbtn_parents_Click, imgbtn_company_Click, imgbtn_individual_Click, imgbtn_magazine_Click, imgbtn_others_Click };
+        HtmlGenericControl[] panels = { div_all, div_student, div_staff, div_parent, div_company, div_individual, div_mag, div_others };
+        for (int sel = 0; sel < panels.Length; sel++)
+            if (cbl_select.Items[sel].Selected)
+                searches[sel](btn_go, EventArgs.Empty);
+        for (int sel = 0; sel < panels.Length; sel++)
+            panels[sel].Visible = cbl_select.Items[sel].Selected;
+    }
+
+    public void staff_search()
+    {
+        throw new NotImplementedException("staff_search");
+    }
+
+    public void view_details()
+    {
+        throw new NotImplementedException("view_details");
     }
 }

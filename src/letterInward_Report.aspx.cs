@@ -15,7 +15,6 @@ using System.Security.Cryptography;
 using System.Web.Configuration;
 using System.Drawing.Imaging;
 using FarPoint.Web.Spread;
-using Day_Planner;
 using Farpoint = FarPoint.Web.Spread;
 
 public partial class LetterInwardReport : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
