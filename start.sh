@@ -24,7 +24,7 @@ if [ ! -d "$RUN/mysql/mysql" ]; then
   mariadb-install-db --user=root --datadir="$RUN/mysql" --auth-root-authentication-method=normal >"$RUN/mariadb-install.log" 2>&1
 fi
 mariadbd --user=root --datadir="$RUN/mysql" --socket="$RUN/mysql.sock" --port=3307 --bind-address=127.0.0.1 \
-  --lower-case-table-names=1 --pid-file="$RUN/mariadb.pid" --log-error="$RUN/mariadb.log" &
+  --lower-case-table-names=1 --pid-file="$RUN/mariadb.pid" --log-error="$RUN/mariadb.log" </dev/null >"$RUN/mariadb.out" 2>&1 &
 wait_for "mariadb --socket='$RUN/mysql.sock' -uroot -e 'select 1' >/dev/null 2>&1"
 SQL="mariadb --socket=$RUN/mysql.sock -uroot"
 $SQL -e "CREATE DATABASE IF NOT EXISTS erp;
@@ -39,7 +39,7 @@ dotnet build src/LetterInwardReport.csproj -nologo -v q >"$RUN/build.log" 2>&1 |
 
 # fastcgi-mono-server4 and nginx
 export MONO_IOMAP=all
-fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 &
+fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 </dev/null >"$RUN/fastcgi.log" 2>&1 &
 echo $! > "$RUN/fastcgi.pid"
 mkdir -p "$RUN/nginx"
 cat > "$RUN/nginx.conf" <<CONF
@@ -65,6 +65,6 @@ http {
   }
 }
 CONF
-nginx -c "$RUN/nginx.conf" &
-wait_for "curl -s -o /dev/null http://127.0.0.1:8080/Default.aspx"
+nginx -c "$RUN/nginx.conf" </dev/null >"$RUN/nginx.out" 2>&1 &
+wait_for "curl -sf -o /dev/null http://127.0.0.1:8080/Default.aspx && curl -sf -o /dev/null http://127.0.0.1:8080/LetterInwardReport.aspx"
 echo "Site at http://127.0.0.1:8080/"

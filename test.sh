@@ -3,4 +3,4 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build src/LetterInwardReport.csproj
-if [ -d tests ]; then dotnet test tests; fi
+dotnet test tests
