@@ -51,9 +51,20 @@ namespace DravanoDataAccess
                 do
                 {
                     DataTable table = new DataTable();
-                    table.Load(reader, LoadOption.OverwriteChanges);
+                    for (int i = 0; i < reader.FieldCount; i++)
+                    {
+                        string name = reader.GetName(i), unique = name;
+                        for (int n = 1; table.Columns.Contains(unique); n++) unique = name + n;
+                        table.Columns.Add(unique, reader.GetFieldType(i));
+                    }
+                    object[] values = new object[reader.FieldCount];
+                    while (reader.Read())
+                    {
+                        reader.GetValues(values);
+                        table.Rows.Add(values);
+                    }
                     ds.Tables.Add(table);
-                } while (!reader.IsClosed && reader.NextResult());
+                } while (reader.NextResult());
             }
             return ds;
         }
