@@ -3,6 +3,7 @@ using System.Collections;
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
+using System.Net.Configuration;
 using System.Net.Mail;
 using System.Text;
 using System.Web;
@@ -98,9 +99,14 @@ namespace DravanoDataAccess
             try
             {
                 string to = ConfigurationManager.AppSettings["ErrorMailTo"];
+                SmtpSection smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
                 using (SmtpClient client = new SmtpClient())
                 using (MailMessage message = new MailMessage())
                 {
+                    // Mono's SmtpClient leaves the delivery settings of Web.config unread.
+                    client.DeliveryMethod = smtp.DeliveryMethod;
+                    client.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation;
+                    message.From = new MailAddress(smtp.From);
                     message.To.Add(to);
                     message.Subject = "Error in " + pageName + " (college " + collegeCode + ")";
                     message.Body = ex.ToString();

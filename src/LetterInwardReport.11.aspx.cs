@@ -53,11 +53,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                     // is ticked, and "select all" gets checked.
                     if (row_count5 == cblcolumnorder5.Items.Count)
                     {
-                        CheckBox_column.Checked = true;
+                        CheckBox_column5.Checked = true;
                     }
                     else
                     {
-                        CheckBox_column.Checked = false;
+                        CheckBox_column5.Checked = false;
                     }
                 }
             }

@@ -627,11 +627,11 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         // the number of list items. Otherwise it is cleared.
                         if (Sems == cblcolumnorderall.Items.Count)
                         {
-                            CheckBox_column.Checked = true;
+                            CheckBox_columnall.Checked = true;
                         }
                         else
                         {
-                            CheckBox_column.Checked = false;
+                            CheckBox_columnall.Checked = false;
                         }
                     }
                 }

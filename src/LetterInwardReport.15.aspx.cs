@@ -254,7 +254,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 {
                     if (tborder.Text == "")
                     {
-                        ItemList.Add("Roll No");
+                        ItemList.Add(cblcolumnorder.Items[0].Text);
                     }
                     ItemList.Add(cblcolumnorder.Items[index].Text.ToString());
                     Itemindex.Add(si);
@@ -388,7 +388,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 {
                     if (tborder1.Text == "")
                     {
-                        ItemList_par.Add("Roll No");
+                        ItemList_par.Add(cblcolumnorder1.Items[0].Text);
                     }
                     ItemList_par.Add(cblcolumnorder1.Items[index].Text.ToString());
                     Itemindex_par.Add(si);
@@ -520,7 +520,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 {
                     if (tborder2.Text == "")
                     {
-                        ItemList_comp.Add("Roll No");
+                        ItemList_comp.Add(cblcolumnorder2.Items[0].Text);
                     }
                     ItemList_comp.Add(cblcolumnorder2.Items[index].Text.ToString());
                     Itemindex_comp.Add(si);
@@ -721,7 +721,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 {
                     if (tborder3.Text == "")
                     {
-                        ItemList_indi.Add("Roll No");
+                        ItemList_indi.Add(cblcolumnorder3.Items[0].Text);
                     }
                     ItemList_indi.Add(cblcolumnorder3.Items[index].Text.ToString());
                     Itemindex_indi.Add(si);
@@ -853,7 +853,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 {
                     if (tborder4.Text == "")
                     {
-                        ItemList_mag.Add("Roll No");
+                        ItemList_mag.Add(cblcolumnorder4.Items[0].Text);
                     }
                     ItemList_mag.Add(cblcolumnorder4.Items[index].Text.ToString());
                     Itemindex_mag.Add(si);

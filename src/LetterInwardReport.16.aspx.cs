@@ -39,12 +39,12 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 // event repeats.
                 if (!Itemindex_othr.Contains(splitindex))
                 {
-                    // An empty order box means this is the first pick, so "Roll No" is put at the
-                    // head of the order. Only the box's text is checked, so if it was cleared
-                    // while the list still held entries, a second "Roll No" can be added.
+                    // An empty order box means this is the first pick, so the fixed first column is
+                    // put at the head of the order. Only the box's text is checked, so if it was
+                    // cleared while the list still held entries, it can be added a second time.
                     if (tborder5.Text == "")
                     {
-                        ItemList_othr.Add("Roll No");
+                        ItemList_othr.Add(cblcolumnorder5.Items[0].Text);
                     }
                     ItemList_othr.Add(cblcolumnorder5.Items[index].Text.ToString());
                     Itemindex_othr.Add(splitindex);
@@ -72,7 +72,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             tborder5.Visible = true;
             tborder5.Text = "";
 
-            // The order box lists names with 1-based positions, e.g. "Roll No(1)  Subject(2)  ".
+            // The order box lists names with 1-based positions, e.g. "Name(1)  Subject(2)  ".
             // Positions follow the order of picking, not the item order in the list box.
             for (int i = 0; i < ItemList_othr.Count; i++)
             {
@@ -80,8 +80,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 tborder5.Text = tborder5.Text + "(" + (i + 1).ToString() + ")" + "  ";
             }
             // When 14 names are held, every column counts as chosen and the "all" box is ticked
-            // again. The count includes the added "Roll No", so this matches the list only while
-            // that total is 14.
+            // again.
             if (ItemList_othr.Count == 14)
                 CheckBox_column5.Checked = true;
             // With nothing picked, the order box and its remove link are hidden.
@@ -199,7 +198,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 {
                     if (tborder0.Text == "")
                     {
-                        ItemList_stud.Add("Roll No");
+                        ItemList_stud.Add(cblcolumnorder0.Items[0].Text);
                     }
                     ItemList_stud.Add(cblcolumnorder0.Items[index].Text.ToString());
                     Itemindex_stud.Add(splitindex);
@@ -230,7 +229,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 tborder0.Text = tborder0.Text + ItemList_stud[i].ToString();
                 tborder0.Text = tborder0.Text + "(" + (i + 1).ToString() + ")" + "  ";
             }
-            // 13 names, counting the added "Roll No", sets the student "all" box.
+            // 13 names, counting the fixed first column, sets the student "all" box.
             if (ItemList_stud.Count == 13)
                 CheckBox_column0.Checked = true;
             if (ItemList_stud.Count == 0)
@@ -306,14 +305,20 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             string Sprdcolumnset = string.Empty;
             cblcolumnorderall.Items[0].Selected = true;
             cblcolumnorderall.Items[0].Enabled = false;
-            // The toggled index is parsed here only for a well-formed source ID. Nothing is added
-            // to ItemList_all in this handler, so ticking items one by one never adds them to the
-            // order; only the sweep below removes entries.
+            // A ticked item is added to the order (after the fixed first column on the first
+            // pick); the sweep below removes the unticked ones.
             string strpagesetting = Request.Form[postEventSourceID];
 
             string[] strsplit = strpagesetting.Split('$');
             int index = int.Parse(strsplit[strsplit.Length - 1]);
             string splitindex = Convert.ToString(index);
+            if (cblcolumnorderall.Items[index].Selected && !Itemindex_all.Contains(splitindex))
+            {
+                if (tborderall.Text == "")
+                    ItemList_all.Add(cblcolumnorderall.Items[0].Text);
+                ItemList_all.Add(cblcolumnorderall.Items[index].Text);
+                Itemindex_all.Add(splitindex);
+            }
 
             //--------deselect
             for (commcount = 0; commcount < cblcolumnorderall.Items.Count; commcount++)

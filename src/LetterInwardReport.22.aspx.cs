@@ -179,13 +179,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             {
                                 colval = colval + ',' + Convert.ToString(values[k]);
                             }
-                            // Each stored piece is used as a positional index into cblcolumnorder,
-                            // not matched against item values. It only lines up when item values
-                            // equal their zero-based positions. A non-numeric piece throws
-                            // FormatException, and an out-of-range one throws
-                            // ArgumentOutOfRangeException. Either way the empty catch ends the
-                            // method, leaving lstcolorder partly filled and nothing saved.
-                            lstcolorder.Items.Add(new ListItem(cblcolumnorder.Items[Convert.ToInt32(values[k])].Text, cblcolumnorder.Items[Convert.ToInt32(values[k])].Value));
+                            // Stored pieces are column names, found in cblcolumnorder by value.
+                            lstcolorder.Items.Add(new ListItem(cblcolumnorder.Items.FindByValue(values[k]).Text, values[k]));
                         }
                     }
                 }
@@ -255,9 +250,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                     }
                                 }
                             }
-                            // CheckBox_column reflects whether every column is selected. It is the
-                            // same control for all five column lists, so whichever list loaded
-                            // last decides its state.
+                            // CheckBox_column reflects whether every column is selected.
                             if (seval == cblcolumnorder.Items.Count)
                             {
                                 CheckBox_column.Checked = true;
@@ -299,7 +292,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
 
     /// <summary>
     /// Same flow as loadcolumns, applied to the "Letter Inward All" setting and the
-    /// cblcolumnorderall list. It shares CheckBox_column with the other lists.
+    /// cblcolumnorderall list and its CheckBox_columnall.
     /// </summary>
     public void loadcolumns_all(object sender, EventArgs e)
     {
@@ -358,9 +351,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             {
                                 colval = colval + ',' + Convert.ToString(values[k]);
                             }
-                            // Stored pieces index cblcolumnorderall by position, so a non-numeric
-                            // or out-of-range piece aborts the method through the empty catch.
-                            lb_allcollorder.Items.Add(new ListItem(cblcolumnorderall.Items[Convert.ToInt32(values[k])].Text, cblcolumnorderall.Items[Convert.ToInt32(values[k])].Value));
+                            // Stored pieces are column names, found in cblcolumnorderall by value.
+                            lb_allcollorder.Items.Add(new ListItem(cblcolumnorderall.Items.FindByValue(values[k]).Text, values[k]));
                         }
                     }
                 }
@@ -416,11 +408,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             }
                             if (seval == cblcolumnorderall.Items.Count)
                             {
-                                CheckBox_column.Checked = true;
+                                CheckBox_columnall.Checked = true;
                             }
                             else
                             {
-                                CheckBox_column.Checked = false;
+                                CheckBox_columnall.Checked = false;
                             }
                         }
                     }
@@ -513,9 +505,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             {
                                 colval = colval + ',' + Convert.ToString(values[k]);
                             }
-                            // Stored pieces index cblcolumnorder0 by position, with the same abort
-                            // behaviour on a bad piece.
-                            lb_colorderstudent.Items.Add(new ListItem(cblcolumnorder0.Items[Convert.ToInt32(values[k])].Text, cblcolumnorder0.Items[Convert.ToInt32(values[k])].Value));
+                            // Stored pieces are column names, found in cblcolumnorder0 by value.
+                            lb_colorderstudent.Items.Add(new ListItem(cblcolumnorder0.Items.FindByValue(values[k]).Text, values[k]));
                         }
                     }
                 }
@@ -571,11 +562,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             }
                             if (seval == cblcolumnorder0.Items.Count)
                             {
-                                CheckBox_column.Checked = true;
+                                CheckBox_column0.Checked = true;
                             }
                             else
                             {
-                                CheckBox_column.Checked = false;
+                                CheckBox_column0.Checked = false;
                             }
                         }
                     }
@@ -668,9 +659,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             {
                                 colval = colval + ',' + Convert.ToString(values[k]);
                             }
-                            // Stored pieces index cblcolumnorder2 by position, with the same abort
-                            // behaviour on a bad piece.
-                            lb_colordercompany.Items.Add(new ListItem(cblcolumnorder2.Items[Convert.ToInt32(values[k])].Text, cblcolumnorder2.Items[Convert.ToInt32(values[k])].Value));
+                            // Stored pieces are column names, found in cblcolumnorder2 by value.
+                            lb_colordercompany.Items.Add(new ListItem(cblcolumnorder2.Items.FindByValue(values[k]).Text, values[k]));
                         }
                     }
                 }
@@ -726,11 +716,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             }
                             if (seval == cblcolumnorder2.Items.Count)
                             {
-                                CheckBox_column.Checked = true;
+                                CheckBox_column2.Checked = true;
                             }
                             else
                             {
-                                CheckBox_column.Checked = false;
+                                CheckBox_column2.Checked = false;
                             }
                         }
                     }
@@ -823,9 +813,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             {
                                 colval = colval + ',' + Convert.ToString(values[k]);
                             }
-                            // Stored pieces index cblcolumnorder5 by position, with the same abort
-                            // behaviour on a bad piece.
-                            lb_colorderothers.Items.Add(new ListItem(cblcolumnorder5.Items[Convert.ToInt32(values[k])].Text, cblcolumnorder5.Items[Convert.ToInt32(values[k])].Value));
+                            // Stored pieces are column names, found in cblcolumnorder5 by value.
+                            lb_colorderothers.Items.Add(new ListItem(cblcolumnorder5.Items.FindByValue(values[k]).Text, values[k]));
                         }
                     }
                 }
@@ -881,11 +870,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             }
                             if (seval == cblcolumnorder5.Items.Count)
                             {
-                                CheckBox_column.Checked = true;
+                                CheckBox_column5.Checked = true;
                             }
                             else
                             {
-                                CheckBox_column.Checked = false;
+                                CheckBox_column5.Checked = false;
                             }
                         }
                     }

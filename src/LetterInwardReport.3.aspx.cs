@@ -128,11 +128,11 @@ public partial class LetterInwardReport : System.Web.UI.Page, IRequiresSessionSt
                     // twice counts twice, so duplicates can also reach the item count.
                     if (commcount == cblcolumnorder0.Items.Count)
                     {
-                        CheckBox_column.Checked = true;
+                        CheckBox_column0.Checked = true;
                     }
                     else
                     {
-                        CheckBox_column.Checked = false;
+                        CheckBox_column0.Checked = false;
                     }
 
                 }

@@ -295,11 +295,10 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             }
             else
             {
-                // With no staff session, letters are read from TapalInward alone, and the status
-                // filter runs on t.ActionStatus rather than the forwarding table. This query does
-                // not select ForwardPerson or agreestatus, yet the row loop reads both by name, so
-                // binding any rows from this branch throws.
-                _SelectQ_Student = "select ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,r.Stud_Name,r.Roll_No,MoveTo,t.App_No,MemType,ViewStatus,TapalCode,ActionDesc,ActionStatus,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,TapalMovementsID,BankCode,BranchName,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ccindividual_code,RefNo,TapalSubject,type,Priority,TapalType from TapalInward t,Registration r where T.App_No =r.App_No and TapalInwardDate between '" + dtin.ToString("MM/dd/yyyy") + "' and '" + dtout.ToString("MM/dd/yyyy") + "'  and MemType ='" + role + "' and type='" + tt + "' and ISNULL(t.ActionStatus,0) in('" + isstatus + "') order by TapalInwardDate";
+                // With no staff session, the status filter runs on t.ActionStatus rather than the
+                // forwarding table; the forwarding row is joined only for the ForwardPerson and
+                // agreestatus that the row loop reads.
+                _SelectQ_Student = "select ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,r.Stud_Name,r.Roll_No,MoveTo,t.App_No,MemType,ViewStatus,TapalCode,ActionDesc,t.ActionStatus,fd.ForwardPerson,fd.agreestatus,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,TapalMovementsID,BankCode,BranchName,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ccindividual_code,RefNo,TapalSubject,type,Priority,TapalType from TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid,Registration r where T.App_No =r.App_No and TapalInwardDate between '" + dtin.ToString("MM/dd/yyyy") + "' and '" + dtout.ToString("MM/dd/yyyy") + "'  and MemType ='" + role + "' and type='" + tt + "' and ISNULL(t.ActionStatus,0) in('" + isstatus + "') order by TapalInwardDate";
                 _SelectQ_Student = _SelectQ_Student + " select * from lettertbl where Memtype='1'";
             }
             // An empty query means no branch produced a statement for the current selections. The
@@ -373,14 +372,12 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
                     }
 
-                    // If nothing is selected, the first three items are used by default. The
-                    // Selected flag is set on cblcolumnorder, while the text and value are read
-                    // from cblcolumnorder0.
+                    // If nothing is selected, the first three items are used by default.
                     if (ItemList_stud.Count == 0)
                     {
                         for (int tp = 0; tp < 3; tp++)
                         {
-                            cblcolumnorder.Items[tp].Selected = true;
+                            cblcolumnorder0.Items[tp].Selected = true;
                             hat1.Add(cblcolumnorder0.Items[tp].Text, cblcolumnorder0.Items[tp].Value);
 
                             string itemname = Convert.ToString(cblcolumnorder0.Items[tp].Text);

@@ -142,7 +142,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     {
                         cblcolumnorder1.Items[p].Selected = true;
                         hat2.Add(cblcolumnorder1.Items[p].Text, cblcolumnorder1.Items[p].Value);
-                        string staff1 = cblcolumnorder.Items[p].Text;
+                        string staff1 = cblcolumnorder1.Items[p].Text;
                         if (!ItemList_par.Contains(staff1))
                         {
                             ItemList_par.Add(cblcolumnorder1.Items[p].Text);

@@ -56,11 +56,11 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     // With 2 of 5 columns saved, itemcount is 2 and select-all is cleared.
                     if (itemcount == cblcolumnorder2.Items.Count)
                     {
-                        CheckBox_column.Checked = true;
+                        CheckBox_column2.Checked = true;
                     }
                     else
                     {
-                        CheckBox_column.Checked = false;
+                        CheckBox_column2.Checked = false;
                     }
                 }
             }

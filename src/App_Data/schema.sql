@@ -22,9 +22,9 @@ CREATE TABLE TapalInward (TapalMovementsID INT AUTO_INCREMENT PRIMARY KEY, Tapal
   individual_code VARCHAR(400), ccindividual_code VARCHAR(400), ToDeptCode VARCHAR(50), ToCCDeptCode VARCHAR(50), MoveTo VARCHAR(50),
   tostudentno VARCHAR(50), RefNo VARCHAR(100), TapalSubject VARCHAR(400), TapalType VARCHAR(100), Priority VARCHAR(20), PaymentType VARCHAR(50),
   DDNo VARCHAR(50), DDName VARCHAR(200), DDDate DATETIME, Paymentamount VARCHAR(50), BankCode VARCHAR(20), BranchName VARCHAR(200),
-  ActionDesc VARCHAR(400), ActionStatus VARCHAR(20), ActionDate DATETIME, ResponseStaff VARCHAR(200), ViewStatus BOOLEAN,
+  ActionDesc VARCHAR(400), ActionStatus INT, ActionDate DATETIME, ResponseStaff VARCHAR(200), ViewStatus BOOLEAN,
   ReqAppStatus INT, ReqApproveStage INT, ReqApprovedStaffAppNo VARCHAR(50));
-CREATE TABLE letterForwardDetails (TapalMovementID INT, ForwardPerson VARCHAR(50), CCPerson VARCHAR(400), ActionStatus VARCHAR(20),
+CREATE TABLE letterForwardDetails (TapalMovementID INT, ForwardPerson VARCHAR(50), CCPerson VARCHAR(400), ActionStatus INT,
   DocumentStatus VARCHAR(20), Remarks VARCHAR(400), DateTime DATETIME, agreestatus INT, finalcompletioncheck INT);
 CREATE TABLE lettertbl (fileid VARCHAR(50), filename VARCHAR(200), filedata LONGBLOB, filetype VARCHAR(100), Memtype INT, MemCode VARCHAR(50),
   TapalInwardFk VARCHAR(50), date DATE);
