@@ -409,8 +409,8 @@ namespace FarPoint.Web.Spread
                 Color fore = cell != null && !cell.ForeColor.IsEmpty ? cell.ForeColor : headerStyle != null ? headerStyle.ForeColor : Color.Empty;
                 HorizontalAlign align = cell != null && cell.HorizontalAlign != HorizontalAlign.NotSet ? cell.HorizontalAlign
                     : headerStyle != null ? headerStyle.HorizontalAlign : HorizontalAlign.NotSet;
-                if (!back.IsEmpty) writer.AddStyleAttribute(HtmlTextWriterStyle.BackgroundColor, ColorTranslator.ToHtml(back));
-                if (!fore.IsEmpty) writer.AddStyleAttribute(HtmlTextWriterStyle.Color, ColorTranslator.ToHtml(fore));
+                if (!back.IsEmpty) writer.AddStyleAttribute(HtmlTextWriterStyle.BackgroundColor, Hex(back));
+                if (!fore.IsEmpty) writer.AddStyleAttribute(HtmlTextWriterStyle.Color, Hex(fore));
                 if (align != HorizontalAlign.NotSet) writer.AddStyleAttribute(HtmlTextWriterStyle.TextAlign, align.ToString().ToLowerInvariant());
                 if (header && sheet.Columns[c].Width > 0) writer.AddStyleAttribute(HtmlTextWriterStyle.Width, sheet.Columns[c].Width + "px");
                 FontInfo font = cell != null && (cell.Font.Bold || cell.Font.Name != "") ? cell.Font : headerStyle != null ? headerStyle.Font : null;
@@ -423,6 +423,8 @@ namespace FarPoint.Web.Spread
             }
             writer.RenderEndTag();
         }
+
+        static string Hex(Color color) { return "#" + color.R.ToString("X2") + color.G.ToString("X2") + color.B.ToString("X2"); }
 
         void RenderCell(HtmlTextWriter writer, SheetView sheet, Cell cell, int row, int column)
         {

@@ -61,6 +61,37 @@ public static class Db
     }
 }
 
+/// <summary>Seeds the rows a search needs, each under codes of its own.</summary>
+public sealed class Seed
+{
+    public readonly string Code = Db.NewCode();
+    public string College => Code;
+    public string User => "u" + Code;
+    /// <summary>The staff member who approves the letters sent to department Code (RequestType 12).</summary>
+    public string Approver => "S" + Code;
+    public string StudentApp => "AP" + Code;
+
+    public Seed()
+    {
+        Db.Exec("insert into staffmaster (staff_code,staff_name,appl_no) values (@p0,@p1,@p2)", Approver, "Approver " + Code, "A" + Code);
+        Db.Exec("insert into staff_appl_master (appl_no,appl_id,appl_name) values (@p0,@p1,@p2)", "A" + Code, Code, "Approver " + Code);
+        Db.Exec("insert into RQ_RequestHierarchy values (12,@p0,@p0,1)", Code);
+        Db.Exec("insert into Registration (App_No,Roll_No,Stud_Name) values (@p0,@p1,@p2)", StudentApp, "R" + Code, "Student " + Code);
+        Db.Exec("insert into applyn (app_no,stud_name,parent_name) values (@p0,@p1,@p2)", StudentApp, "Student " + Code, "Parent " + Code);
+    }
+
+    /// <summary>A letter of this MemType to department Code and to the approver, dated today unless daysAgo; returns its id.</summary>
+    public int Letter(int memType, string subject, int daysAgo = 0, string fromName = null, string magazine = null, string staffCode = null)
+    {
+        Db.Exec("insert into TapalInward (TapalCode,TapalInwardDate,TapalInwardTime,MemType,type,App_No,staff_code,FromName,MagazineName,ToDeptCode,individual_code,TapalSubject,ReqAppStatus,ReqApproveStage,ViewStatus) " +
+            "values (@p0,@p1,'10:30:00',@p2,0,@p3,@p4,@p5,@p6,@p7,@p8,@p9,0,0,0)", "T" + Code, DateTime.Today.AddDays(-daysAgo), memType,
+            memType is 1 or 3 ? StudentApp : null, staffCode, fromName, magazine, Code, Approver + ",", subject);
+        return Convert.ToInt32(Db.Scalar("select max(TapalMovementsID) from TapalInward where TapalSubject=@p0", subject));
+    }
+
+    public Browser SignIn(string staff = null) => new Browser().SignIn(User, College, staff ?? Approver);
+}
+
 /// <summary>A browser: keeps cookies and posts the form back with its hidden and current fields.</summary>
 public sealed class Browser
 {
@@ -92,7 +123,7 @@ public sealed class Browser
         {
             string tag = input.Value, name = Attr(tag, "name"), type = Attr(tag, "type") ?? "text";
             if (name == null || type is "submit" or "button" or "image") continue;
-            if (type is "checkbox" or "radio" && !tag.Contains("checked")) continue;
+            if (type is "checkbox" or "radio" && !tag.Contains("checked") || tag.Contains("disabled=")) continue;
             fields[name] = Attr(tag, "value") ?? (type is "checkbox" or "radio" ? "on" : "");
         }
         foreach (Match select in Regex.Matches(Page, "<select[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
@@ -133,6 +164,26 @@ public sealed class Browser
     {
         var input = Regex.Matches(Page, "<input[^>]*>").FirstOrDefault(m => Attr(m.Value, "name") == name);
         return input == null ? null : Attr(input.Value, "value");
+    }
+
+    /// <summary>The rows of a grid as cell texts (a button cell gives its label), header rows first; null when not shown.</summary>
+    public List<string[]> Grid(string id)
+    {
+        var table = Regex.Match(Page, "<div id=\"" + id + "\"[^>]*>.*?</table>", RegexOptions.Singleline);
+        if (!table.Success) return null;
+        return Regex.Matches(table.Value, "<tr>(.*?)</tr>", RegexOptions.Singleline).Select(row =>
+            Regex.Matches(row.Groups[1].Value, "<t[hd][^>]*>(.*?)</t[hd]>", RegexOptions.Singleline).Select(cell =>
+            {
+                string text = WebUtility.HtmlDecode(Regex.Replace(cell.Groups[1].Value, "<[^>]+>", "")).Trim();
+                return text != "" ? text : Attr(cell.Groups[1].Value, "value") ?? "";
+            }).ToArray()).ToList();
+    }
+
+    /// <summary>The text of the element with this id.</summary>
+    public string TextOf(string id)
+    {
+        var m = Regex.Match(Page, "id=\"" + id + "\"[^>]*>([^<]*)");
+        return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
     }
 
     public bool Shows(string id) => Page.Contains("id=\"" + id + "\"");
