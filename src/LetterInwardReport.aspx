@@ -107,11 +107,11 @@
 </asp:Panel>
 <cc1:CollapsiblePanelExtender ID="cpecolumnorder0" runat="server" TargetControlID="pcolumnorder0" ExpandControlID="pheaderfilter0" CollapseControlID="pheaderfilter0" Collapsed="true" />
 <asp:Label ID="lbl_err_stud" runat="server" />
-<asp:Label ID="lbl_pending_studClr" runat="server" />
+<asp:Label ID="lbl_pending_studClr" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#F0A3CC" />
 <asp:Label ID="lbl_pending_stud" runat="server" Text="Pending" />
-<asp:Label ID="lbl_accept_studClr" runat="server" />
+<asp:Label ID="lbl_accept_studClr" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#7FFFD4" />
 <asp:Label ID="lbl_accept_stud" runat="server" Text="Accepted" />
-<asp:Label ID="lbl_reject_studClr" runat="server" />
+<asp:Label ID="lbl_reject_studClr" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#CD5C5C" />
 <asp:Label ID="lbl_reject_stud" runat="server" Text="Rejected" />
 <FarPoint:FpSpread ID="Fpspread1" runat="server" OnButtonCommand="fpspread1_ButtonCommand" />
 </div>
@@ -129,11 +129,11 @@
 </asp:Panel>
 <cc1:CollapsiblePanelExtender ID="cpecolumnorder" runat="server" TargetControlID="pcolumnorder" ExpandControlID="pheaderfilter" CollapseControlID="pheaderfilter" Collapsed="true" />
 <asp:Label ID="lbl_err_staff" runat="server" />
-<asp:Label ID="lbl_pending_staffClr" runat="server" />
+<asp:Label ID="lbl_pending_staffClr" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#F0A3CC" />
 <asp:Label ID="lbl_pending_staff" runat="server" Text="Pending" />
-<asp:Label ID="lbl_accept_staffClr" runat="server" />
+<asp:Label ID="lbl_accept_staffClr" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#7FFFD4" />
 <asp:Label ID="lbl_accept_staff" runat="server" Text="Accepted" />
-<asp:Label ID="lbl_reject_staffClr" runat="server" />
+<asp:Label ID="lbl_reject_staffClr" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#CD5C5C" />
 <asp:Label ID="lbl_reject_staff" runat="server" Text="Rejected" />
 <FarPoint:FpSpread ID="Fpspread2" runat="server" OnButtonCommand="fpspread2_ButtonCommand" />
 </div>
@@ -166,11 +166,11 @@
 </asp:Panel>
 <cc1:CollapsiblePanelExtender ID="cpecolumnorder2" runat="server" TargetControlID="pcolumnorder2" ExpandControlID="pheaderfilter2" CollapseControlID="pheaderfilter2" Collapsed="true" />
 <asp:Label ID="lbl_err_comp" runat="server" />
-<asp:Label ID="lbl_pending_compClr" runat="server" />
+<asp:Label ID="lbl_pending_compClr" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#F0A3CC" />
 <asp:Label ID="lbl_pending_comp" runat="server" Text="Pending" />
-<asp:Label ID="lbl_accept_compClr" runat="server" />
+<asp:Label ID="lbl_accept_compClr" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#7FFFD4" />
 <asp:Label ID="lbl_accept_comp" runat="server" Text="Accepted" />
-<asp:Label ID="lbl_reject_compClr" runat="server" />
+<asp:Label ID="lbl_reject_compClr" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#CD5C5C" />
 <asp:Label ID="lbl_reject_comp" runat="server" Text="Rejected" />
 <FarPoint:FpSpread ID="Fpspread4" runat="server" OnButtonCommand="fpspread4_ButtonCommand" />
 </div>
@@ -218,11 +218,11 @@
 </asp:Panel>
 <cc1:CollapsiblePanelExtender ID="cpecolumnorder5" runat="server" TargetControlID="pcolumnorder5" ExpandControlID="pheaderfilter5" CollapseControlID="pheaderfilter5" Collapsed="true" />
 <asp:Label ID="lbl_err_other" runat="server" />
-<asp:Label ID="lbl_pending_otherClr" runat="server" />
+<asp:Label ID="lbl_pending_otherClr" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#F0A3CC" />
 <asp:Label ID="lbl_pending_other" runat="server" Text="Pending" />
-<asp:Label ID="lbl_accept_otherClr" runat="server" />
+<asp:Label ID="lbl_accept_otherClr" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#7FFFD4" />
 <asp:Label ID="lbl_accept_other" runat="server" Text="Accepted" />
-<asp:Label ID="lbl_reject_otherclr" runat="server" />
+<asp:Label ID="lbl_reject_otherclr" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#CD5C5C" />
 <asp:Label ID="lbl_reject_other" runat="server" Text="Rejected" />
 <FarPoint:FpSpread ID="Fpspread7" runat="server" OnButtonCommand="fpspread7_ButtonCommand" />
 </div>
@@ -240,11 +240,11 @@
 </asp:Panel>
 <cc1:CollapsiblePanelExtender ID="cpecolumnorderall" runat="server" TargetControlID="pcolumnorderall" ExpandControlID="pheaderfilterall" CollapseControlID="pheaderfilterall" Collapsed="true" />
 <asp:Label ID="lbl_all_err" runat="server" />
-<asp:Label ID="lbl_pending_color" runat="server" />
+<asp:Label ID="lbl_pending_color" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#F0A3CC" />
 <asp:Label ID="lbl_pending" runat="server" Text="Pending" />
-<asp:Label ID="lbl_ComAcc_color" runat="server" />
+<asp:Label ID="lbl_ComAcc_color" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#7FFFD4" />
 <asp:Label ID="lbl_ComAcc" runat="server" Text="Accepted" />
-<asp:Label ID="lbl_ComRej_color" runat="server" />
+<asp:Label ID="lbl_ComRej_color" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#CD5C5C" />
 <asp:Label ID="lbl_Rej" runat="server" Text="Rejected" />
 <FarPoint:FpSpread ID="Fpspread9" runat="server" OnButtonCommand="fpspread9_ButtonCommand" />
 </div>

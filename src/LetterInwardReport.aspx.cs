@@ -327,11 +327,6 @@ public partial class LetterInwardReport : System.Web.UI.Page
             panels[sel].Visible = cbl_select.Items[sel].Selected;
     }
 
-    public void staff_search()
-    {
-        throw new NotImplementedException("staff_search");
-    }
-
     public void view_details()
     {
         throw new NotImplementedException("view_details");

@@ -1,4 +1,7 @@
 using System;
+using System.Data;
+using System.Collections.Generic;
+using System.Collections;
 using System.Linq;
 using System.Web;
 using System.Web.UI;
@@ -137,5 +140,205 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         catch (Exception ex)
         {
         }
+    }
+
+    /// <summary>
+    /// Fills the staff letter grid (MemType 2, the sender in staffmaster) for the chosen date
+    /// range, direction, stage, priority and status, in the three forms stud_search has: an
+    /// approver under RQ_RequestHierarchy (RequestType 12) sees the letters of the departments
+    /// they approve; another signed-in staff member sees, in the approved stage only, the letters
+    /// forwarded to them; with no staff session the status is read from TapalInward. Columns 0 to 3
+    /// are S.No, Select, Attachment and View; the ticked columns of cblcolumnorder follow.
+    /// </summary>
+    public void staff_search()
+    {
+        try
+        {
+            ViewState["staff"] = 2;
+            loaddesc();
+            Iscompleted.Visible = false;
+            Iscompleted.Checked = false;
+            foreach (HtmlTableCell cell in new[] { td_all, td_stud, td_par, td_comp, td_indi, td_mag, td_othr, td_search })
+                cell.BgColor = "white";
+            td_staff.BgColor = "#c4c4c4";
+            lbl_norec.Visible = false;
+
+            Hashtable param = new Hashtable();
+            param.Add("@staff", staffcodesession);
+            param.Add("@fromdate", DateTime.ParseExact(txt_fromdate.Text, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture));
+            param.Add("@todate", DateTime.ParseExact(txt_todate.Text, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture));
+            param.Add("@type", rdo_in.Checked ? 0 : 1);
+            param.Add("@stage", rdo_approve.Checked ? 1 : 0);
+            param.Add("@priority", ddl_stf_docpri.SelectedValue);
+            DataSet dsappl = d2.select_method("select rh.ReqStaffAppNo from staff_appl_master a,staffmaster s,RQ_RequestHierarchy rh where a.appl_no=s.appl_no and s.staff_code=@staff and rh.RequestType=12 and rh.ReqAppStaffAppNo=a.appl_id", param, "Text");
+            bool approver = dsappl.Tables[0].Rows.Count > 0;
+            bool staffsession = Session["Staff_Code"] != null && Convert.ToString(Session["Staff_Code"]) != "";
+
+            string status = staffsession ? "fd.ActionStatus" : "t.ActionStatus";
+            string from, where;
+            if (staffsession && approver)
+            {
+                from = "RQ_RequestHierarchy rh,staff_appl_master a,staffmaster ss,TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid";
+                where = "rh.ReqStaffAppNo=t.ToDeptCode and rh.RequestType=12 and a.appl_id=rh.ReqAppStaffAppNo and a.appl_no=ss.appl_no and ss.staff_code=@staff and isnull(t.ReqAppStatus,0)=@stage"
+                    + (rdo_req.Checked ? " and isnull(t.ReqApproveStage,0)=isnull(rh.ReqApproveStage,0)-1" : "");
+            }
+            else if (staffsession && rdo_approve.Checked)
+            {
+                from = "hr_privilege hr,TapalInward t,letterForwardDetails fd";
+                where = "fd.tapalmovementid=t.tapalmovementsid and hr.dept_code=t.ToDeptCode and isnull(t.ReqAppStatus,0)=1 and fd.forwardperson=@staff";
+            }
+            else if (!staffsession)
+            {
+                from = "TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid";
+                where = "1=1";
+            }
+            else
+            {
+                Fpspread2.Visible = false;
+                lbl_err_staff.Visible = true;
+                lbl_err_staff.Text = "Kindly Select All List ";
+                StaffLegend(false);
+                ShowStaffPanel();
+                return;
+            }
+            List<string> statuses = new List<string>();
+            foreach (ListItem item in cbl_status.Items)
+                if (item.Selected)
+                {
+                    param.Add("@status" + statuses.Count, item.Value);
+                    statuses.Add("@status" + statuses.Count);
+                }
+            string query = "select distinct t.TapalMovementsID,s.staff_name,t.staff_code,TapalCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,"
+                + "RefNo,TapalSubject,TapalType,Priority,type,ToDeptCode,ToCCDeptCode,individual_code,ccindividual_code,MoveTo,ActionDesc," + status + " as ActionStatus,ResponseStaff,BankCode,PaymentType,DDNo,"
+                + "CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,ViewStatus,fd.ForwardPerson,fd.agreestatus from " + from + ",staffmaster s where s.staff_code=t.staff_code and " + where
+                + " and TapalInwardDate between @fromdate and @todate and MemType=2 and type=@type"
+                + (ddl_stf_docpri.SelectedValue != "0" ? " and Priority=@priority" : "")
+                + " and ISNULL(" + status + ",0) in(" + (statuses.Count > 0 ? string.Join(",", statuses) : "0,1") + ")"
+                + (cb_finallyCom.Checked ? " and finalcompletioncheck=1" : "")
+                + " order by TapalInwardDate select * from lettertbl where Memtype=2";
+            DataSet dsstaff = d2.select_method(query, param, "Text");
+
+            FarPoint.Web.Spread.SheetView sheet = Fpspread2.Sheets[0];
+            sheet.RowCount = 0;
+            if (dsstaff.Tables[0].Rows.Count == 0)
+            {
+                Fpspread2.Visible = false;
+                lbl_err_staff.Visible = true;
+                lbl_err_staff.Text = "No Records Found";
+                StaffLegend(false);
+                ShowStaffPanel();
+                return;
+            }
+            lbl_err_staff.Visible = false;
+            StaffLegend(true);
+            if (ItemList.Count == 0)
+                for (int col = 0; col < 3; col++)
+                    cblcolumnorder.Items[col].Selected = true;
+            foreach (ListItem item in cblcolumnorder.Items)
+                if (item.Selected && !ItemList.Contains(item.Text))
+                    ItemList.Add(item.Text);
+            tborder.Text = "";
+            for (int col = 0; col < ItemList.Count; col++)
+                tborder.Text += ItemList[col] + "(" + (col + 1) + ")  ";
+
+            FarPoint.Web.Spread.StyleInfo header = new FarPoint.Web.Spread.StyleInfo();
+            header.BackColor = System.Drawing.ColorTranslator.FromHtml("#0CA6CA");
+            header.ForeColor = System.Drawing.Color.Black;
+            header.HorizontalAlign = HorizontalAlign.Center;
+            header.Font.Bold = true;
+            sheet.ColumnHeader.DefaultStyle = header;
+            sheet.RowHeader.Visible = false;
+            Fpspread2.CommandBar.Visible = false;
+            sheet.AutoPostBack = false;
+            sheet.ColumnHeader.RowCount = 1;
+            sheet.ColumnCount = 4 + ItemList.Count;
+            string[] fixedcolumns = { "S.No", "Select", "Attachment", "View Details" };
+            for (int col = 0; col < sheet.ColumnCount; col++)
+                sheet.ColumnHeader.Cells[0, col].Text = col < 4 ? fixedcolumns[col] : Convert.ToString(ItemList[col - 4]);
+
+            DataTable files = dsstaff.Tables[1];
+            foreach (DataRow row in dsstaff.Tables[0].Rows)
+            {
+                int r = sheet.RowCount++;
+                sheet.Cells[r, 0].Text = Convert.ToString(r + 1);
+                sheet.Cells[r, 0].Tag = Convert.ToString(row["TapalMovementsID"]);
+                sheet.Cells[r, 1].CellType = new FarPoint.Web.Spread.CheckBoxCellType { AutoPostBack = true };
+                sheet.Cells[r, 1].Tag = Convert.ToString(row["ForwardPerson"]);
+                files.DefaultView.RowFilter = "fileid='" + Convert.ToString(row["staff_code"]).Replace("'", "''") + "' and TapalInwardFk='" + Convert.ToString(row["TapalMovementsID"]) + "'";
+                if (files.DefaultView.Count > 0)
+                {
+                    string filename = Convert.ToString(files.DefaultView[0]["filename"]);
+                    sheet.Cells[r, 2].CellType = new FarPoint.Web.Spread.ButtonCellType("OneCommand", FarPoint.Web.Spread.ButtonType.PushButton, filename);
+                    sheet.Cells[r, 2].Text = filename;
+                    sheet.Cells[r, 2].Tag = Convert.ToString(files.DefaultView[0]["fileid"]);
+                }
+                else
+                    sheet.Cells[r, 2].Locked = true;
+                sheet.Cells[r, 3].CellType = new FarPoint.Web.Spread.ButtonCellType { Text = "View" };
+                for (int col = 4; col < sheet.ColumnCount; col++)
+                {
+                    string column = cblcolumnorder.Items.FindByText(Convert.ToString(ItemList[col - 4])).Value;
+                    sheet.Cells[r, col].Text = StaffCellText(column, Convert.ToString(row[column]));
+                    sheet.Cells[r, col].Tag = Convert.ToString(row["staff_code"]);
+                }
+                string agree = Convert.ToString(row["agreestatus"]);
+                System.Drawing.Color colour = agree == "1" ? System.Drawing.ColorTranslator.FromHtml("#7FFFD4") : agree == "2" ? System.Drawing.ColorTranslator.FromHtml("#CD5C5C")
+                    : Convert.ToString(row["ViewStatus"]) == "True" ? System.Drawing.ColorTranslator.FromHtml("#F0A3CC") : System.Drawing.Color.Empty;
+                for (int col = 0; col < sheet.ColumnCount; col++)
+                    sheet.Cells[r, col].BackColor = colour;
+            }
+            sheet.PageSize = sheet.RowCount;
+            sheet.Visible = true;
+            Fpspread2.Visible = true;
+            btn_del_stud.Visible = true;
+            div_report.Visible = true;
+            ShowStaffPanel();
+        }
+        catch (Exception ex)
+        {
+            d2.sendErrorMail(ex, collegecode1, "LetterInwardReport");
+        }
+    }
+
+    /// <summary>The text a staff grid cell shows for a letter's column value, as the other grids show it.</summary>
+    string StaffCellText(string column, string value)
+    {
+        if (value.Trim() == "" || value.Trim() == "0" && column != "PaymentType" && column != "ActionStatus")
+            return column == "ActionStatus" ? "Pending" : "";
+        switch (column)
+        {
+            case "ToDeptCode":
+            case "ToCCDeptCode":
+                return string.Join(",", value.Split(',').Select(code => code == "" ? "" : getdepartment(code)));
+            case "individual_code":
+            case "ccindividual_code":
+            case "ForwardPerson":
+            case "ResponseStaff":
+                return string.Join(",", value.Split(',').Select(code => code == "" ? "" : getstaffname(code)));
+            case "Priority": return gettext(value);
+            case "TapalType": return gettext1(value);
+            case "ActionDesc": return gettextpop(value);
+            case "BankCode": return gettextbank(value);
+            case "ActionStatus": return value == "0" ? "Pending" : value == "1" ? "Completed" : gettextpopact(value);
+            case "PaymentType": return value == "0" ? "Cheque" : value == "1" ? "DD" : "";
+            case "MoveTo": return value == "1" ? "Department" : value == "2" ? "Individual" : value == "3" ? "Department and Individual" : "";
+            case "type": return value == "True" ? "OUT" : "IN";
+            default: return value;
+        }
+    }
+
+    void StaffLegend(bool visible)
+    {
+        foreach (Label label in new[] { lbl_pending_staffClr, lbl_pending_staff, lbl_accept_staffClr, lbl_accept_staff, lbl_reject_staffClr, lbl_reject_staff })
+            label.Visible = visible;
+        div_report.Visible = visible;
+        btn_del_stud.Visible = visible;
+    }
+
+    void ShowStaffPanel()
+    {
+        foreach (HtmlGenericControl panel in new[] { div_student, div_parent, div_company, div_individual, div_mag, div_others, div_all })
+            panel.Visible = false;
+        div_staff.Visible = true;
     }
 }

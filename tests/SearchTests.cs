@@ -58,6 +58,21 @@ public class SearchTests
     }
 
     [Fact]
+    public void J7_StaffShowsTheStaffLettersWithTheSendersName()
+    {
+        var seed = new Seed();
+        string sender = "W" + seed.Code;
+        Db.Exec("insert into staffmaster (staff_code,staff_name,appl_no) values (@p0,@p1,'B')", sender, "Sender " + seed.Code);
+        seed.Letter(2, "Staff letter " + seed.Code, staffCode: sender);
+        seed.Letter(4, "Company letter " + seed.Code, fromName: "Firm " + seed.Code);
+        var browser = seed.SignIn().ClickImage("imgbtn_staff");
+        var rows = Rows(browser, "Fpspread2");
+        Assert.Single(rows);
+        Assert.Contains("Sender " + seed.Code, rows[0]);
+        Assert.Contains("Staff letter " + seed.Code, rows[0]);
+    }
+
+    [Fact]
     public void J8_ParentShowsTheLettersAddressedToTheStaffMember()
     {
         var seed = new Seed();
