@@ -139,7 +139,7 @@ namespace DravanoDataAccess
         {
             html.Append("<tr>");
             for (int c = 0; c < columnCount; c++)
-                html.Append("<" + tag + ">" + HttpUtility.HtmlEncode(cells[row, c].Text ?? Convert.ToString(cells[row, c].Value)) + "</" + tag + ">");
+                html.Append("<" + tag + ">" + HttpUtility.HtmlEncode(cells[row, c].Text != "" ? cells[row, c].Text : Convert.ToString(cells[row, c].Value)) + "</" + tag + ">");
             html.Append("</tr>");
         }
     }

@@ -110,13 +110,13 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         // rows whose FromName matches that text exactly.
         string fperson = Fpspread4.Sheets[0].Cells[Convert.ToInt32(sr), 5].Text;
 
-        strclitm3 = Convert.ToString(Fpspread4.Sheets[0].Cells[Convert.ToInt32(sr), 0].Tag);
+        strclitm3 = Fpspread4.Sheets[0].Cells[Convert.ToInt32(sr), 1].Text;
         // Date columns use CONVERT style 103, which gives dd/mm/yyyy, and the inward time uses
         // style 108, which gives hh:mm:ss. These strings are displayed as they come back. DISTINCT
         // collapses identical result rows.
         sr2 = "select distinct FromName,MoveTo,ToDeptCode,PaymentType,DDName,BranchName,t.BankCode,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,individual_code,ccindividual_code,RefNo,type,TapalSubject,Priority,TapalType from TapalInward t,Registration r,staffmaster s where TapalMovementsID='" + strclitm1.Replace("'", "''") + "' and FromName='" + (fperson ?? "").Replace("'", "''") + "' and TapalMovementsID='" + strclitm1.Replace("'", "''") + "'";
-        // Attachments are lettertbl rows with Memtype '4' whose filename and TapalInwardFk both
-        // equal the movement id.
+        // Attachments are lettertbl rows with Memtype '4' whose filename is the one in the row's
+        // attachment column and whose TapalInwardFk is the movement id.
         sr2 = sr2 + " select * from lettertbl where Memtype='4' and filename='" + strclitm3.Replace("'", "''") + "' and TapalInwardFk='" + strclitm1.Replace("'", "''") + "'";
 
         // From here on, ds.Tables[0] holds the letter rows and ds.Tables[1] holds the attachment

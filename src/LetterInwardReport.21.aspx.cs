@@ -159,7 +159,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             // approved and handed to the forwarded staff.
                             if (revstage == reqstage)
                             {
-                                string updentry_2 = "update TapalInward set ReqApproveStage='" + nextstage + "',ReqAppStatus='1',ReqApprovedStaffAppNo='" + SqlText(senderapplid) + "' where TapalMovementsID='" + val_move + "'";
+                                string updentry_2 = "update TapalInward set ReqApproveStage='" + nextstage + "',ReqAppStatus='1',ReqApprovedStaffAppNo='" + SqlText(senderapplid) + "' where TapalMovementsID='" + SqlText(movementid) + "'";
                                 int update_tapal2 = d2.update_method_wo_parameter(updentry_2, "Text");
                                 if (update_tapal2 != 0)
                                 {
@@ -178,8 +178,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 // reordered MM/dd/yyyy form only parses as intended under a
                                 // month-first culture.
                                 DateTime dts = Convert.ToDateTime(splitnew[1].ToString() + "/" + splitnew[0].ToString() + "/" + splitnew[2].ToString() + " " + Times.ToString());
-                                forwardcode = Convert.ToString(ViewState["forwardcode"]);
-                                Receivedcode = Convert.ToString(ViewState["Receivedcode"]);
+                                forwardcode = forwardcode1;
+                                Receivedcode = receiveperson;
                                 // Forward codes are comma-separated. Splitting an empty string
                                 // gives one empty element, so the loop still runs once, and the
                                 // next check then resolves the code from the typed staff name.

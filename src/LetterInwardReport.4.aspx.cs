@@ -524,8 +524,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             {
                                 string itemview = string.Empty;
                                 // With several attachments, each pass replaces the cell's button
-                                // type. The cell text becomes the comma-joined list of file names,
-                                // and the Tag keeps only the last row's fileid.
+                                // type, text and Tag, so the cell offers the last row's file.
                                 for (int tapfile = 0; tapfile < dvv.Count; tapfile++)
                                 {
                                     string filename = Convert.ToString(dvv[tapfile]["filename"]);
@@ -539,7 +538,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     FarPoint.Web.Spread.ButtonCellType btntype = new FarPoint.Web.Spread.ButtonCellType("OneCommand", FarPoint.Web.Spread.ButtonType.PushButton, filename);
                                     Fpspread1.ActiveSheetView.Cells[Fpspread1.Sheets[0].RowCount - 1, 2].CellType = btntype;
-                                    Fpspread1.Sheets[0].Cells[Fpspread1.Sheets[0].RowCount - 1, 2].Text = itemview.ToString();
+                                    Fpspread1.Sheets[0].Cells[Fpspread1.Sheets[0].RowCount - 1, 2].Text = filename;
                                     Fpspread1.Sheets[0].Cells[Fpspread1.Sheets[0].RowCount - 1, 2].Tag = Convert.ToString(dvv[tapfile]["fileid"]);
                                 }
                             }

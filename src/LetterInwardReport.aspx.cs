@@ -327,8 +327,18 @@ public partial class LetterInwardReport : System.Web.UI.Page
             panels[sel].Visible = cbl_select.Items[sel].Selected;
     }
 
+    /// <summary>
+    /// Shows the letter on the active row of the grid whose View button was pressed in the
+    /// details grid Fpspread8, through that grid's builder; the student, staff and others grids
+    /// go through the all grid's builder.
+    /// </summary>
     public void view_details()
     {
-        throw new NotImplementedException("view_details");
+        string grid = Request.Form[postEventSourceID];
+        if (grid == "Fpspread3") view_fpspd3();
+        else if (grid == "Fpspread4") view_fpspd4();
+        else if (grid == "Fpspread5") view_fpspd5();
+        else if (grid == "Fpspread6") view_fpspd6();
+        else view_fpspd9((FpSpread)FindControl(grid));
     }
 }

@@ -21,11 +21,13 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
     }
 
     /// <summary>
-    /// Builds the detail grid Fpspread8 for the letter on the active row of Fpspread9, and clears
-    /// the approval and forwarding fields. The active row's cell 0 Tag holds the TapalMovementsID
-    /// that every query here keys on.
+    /// Builds the detail grid Fpspread8 for the letter on the active row of the grid given (the
+    /// all grid Fpspread9, or the student, staff and others grids, which have no builder of their
+    /// own), and clears the approval and forwarding fields. The active row's cell 0 Tag holds the
+    /// TapalMovementsID that every query here keys on; the attachment name is in column 1 of
+    /// Fpspread9 and column 2 of the others.
     /// </summary>
-    public void view_fpspd9()
+    public void view_fpspd9(FarPoint.Web.Spread.FpSpread grid)
     {
         string view_spread = "";
         int Sno;
@@ -54,9 +56,9 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
         // ActiveRow is turned into a string and parsed back with Convert.ToInt32 at each use, so a
         // non-numeric value would throw there rather than here.
-        view_spread = Convert.ToString(Fpspread9.ActiveSheetView.ActiveRow);
+        view_spread = Convert.ToString(grid.ActiveSheetView.ActiveRow);
 
-        string val_tapal = Convert.ToString(Fpspread9.Sheets[0].Cells[Convert.ToInt32(view_spread), 0].Tag);
+        string val_tapal = Convert.ToString(grid.Sheets[0].Cells[Convert.ToInt32(view_spread), 0].Tag);
         // Two statements go in one batch: Tables[0] is the letter's ToDeptCode and
         // ReqApproveStage, Tables[1] is the current staff member's appl_id and appl_name. Both
         // tables are read by index below, so the order of the statements matters.
@@ -109,16 +111,16 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         Radio_accept.Visible = false;
         Radio_reject.Visible = false;
         txt_viewdetails3.Text = "";
-        val_move = Convert.ToString(Fpspread9.Sheets[0].Cells[Convert.ToInt32(view_spread), 0].Tag);
-        string move = Fpspread9.Sheets[0].Cells[Convert.ToInt32(view_spread), 6].Text;
-        string filename_val = Fpspread9.Sheets[0].Cells[Convert.ToInt32(view_spread), 1].Text;
+        val_move = Convert.ToString(grid.Sheets[0].Cells[Convert.ToInt32(view_spread), 0].Tag);
+        string move = grid.Sheets[0].Cells[Convert.ToInt32(view_spread), 6].Text;
+        string filename_val = grid.Sheets[0].Cells[Convert.ToInt32(view_spread), grid == Fpspread9 ? 1 : 2].Text;
         // Tables[0] is the letter row. TapalInward is listed with Registration and staffmaster but
         // no join condition, and the SELECT DISTINCT is what collapses the repeated rows that such
         // a listing produces. The TapalMovementsID condition appears twice with the same value.
         // Dates use style 103, dd/mm/yyyy, and time uses style 108, hh:mm:ss.
         string saveall = "select distinct t.App_No,t.staff_code,TapalMovementsID,BranchName,t.BankCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,FromName,MoveTo,ToDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,individual_code,ccindividual_code,RefNo,type,TapalSubject,Priority,TapalType from TapalInward t,Registration r,staffmaster s where TapalMovementsID='" + EscapeSqlValue(val_move) + "' and TapalMovementsID='" + EscapeSqlValue(val_move) + "'";
-        // Tables[1] lists the attachments whose filename matches the text in column 1 of the
-        // active Fpspread9 row and that belong to this letter.
+        // Tables[1] lists the attachments whose filename matches the attachment text of the
+        // active row and that belong to this letter.
         saveall = saveall + " select * from lettertbl where filename='" + EscapeSqlValue(filename_val) + "' and TapalInwardFk='" + EscapeSqlValue(val_move) + "'";
         ds = d2.select_method_wo_parameter(saveall, "Text");
 

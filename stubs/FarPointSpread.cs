@@ -47,7 +47,8 @@ namespace FarPoint.Web.Spread
     {
         readonly Style style = new Style();
         internal Cell(Column column) { Column = column; }
-        public string Text { get; set; }
+        string text;
+        public string Text { get { return text ?? ""; } set { text = value; } }
         public object Value { get; set; }
         public object Tag { get; set; }
         public FontInfo Font { get { return style.Font; } }
@@ -60,14 +61,14 @@ namespace FarPoint.Web.Spread
 
         internal object Save()
         {
-            return new object[] { Text, Value, Tag, (int)HorizontalAlign, BackColor.ToArgb(), ForeColor.ToArgb(),
+            return new object[] { text, Value, Tag, (int)HorizontalAlign, BackColor.ToArgb(), ForeColor.ToArgb(),
                 CellTypeState.Save(CellType), Locked, Font.Bold, Font.Name, Font.Size.ToString() };
         }
 
         internal void Load(object state)
         {
             var s = (object[])state;
-            Text = (string)s[0]; Value = s[1]; Tag = s[2]; HorizontalAlign = (HorizontalAlign)(int)s[3];
+            text = (string)s[0]; Value = s[1]; Tag = s[2]; HorizontalAlign = (HorizontalAlign)(int)s[3];
             BackColor = ColorOf((int)s[4]); ForeColor = ColorOf((int)s[5]); CellType = CellTypeState.Load((string)s[6]);
             Locked = (bool)s[7]; Font.Bold = (bool)s[8]; Font.Name = (string)s[9]; Font.Size = FontUnit.Parse((string)s[10]);
         }
@@ -78,7 +79,7 @@ namespace FarPoint.Web.Spread
         {
             get
             {
-                return Text == null && Value == null && Tag == null && CellType == null && BackColor.IsEmpty
+                return text == null && Value == null && Tag == null && CellType == null && BackColor.IsEmpty
                     && ForeColor.IsEmpty && HorizontalAlign == HorizontalAlign.NotSet && !Locked && !Font.Bold
                     && Font.Name == "" && Font.Size.IsEmpty;
             }
@@ -417,7 +418,7 @@ namespace FarPoint.Web.Spread
                 if (font != null && font.Bold) writer.AddStyleAttribute(HtmlTextWriterStyle.FontWeight, "bold");
                 if (font != null && font.Name != "") writer.AddStyleAttribute(HtmlTextWriterStyle.FontFamily, font.Name);
                 writer.RenderBeginTag(header ? HtmlTextWriterTag.Th : HtmlTextWriterTag.Td);
-                if (header) writer.WriteEncodedText(cell != null && cell.Text != null ? cell.Text : "");
+                if (header) writer.WriteEncodedText(cell != null ? cell.Text : "");
                 else RenderCell(writer, sheet, cell, row, c);
                 writer.RenderEndTag();
             }
@@ -429,7 +430,7 @@ namespace FarPoint.Web.Spread
         void RenderCell(HtmlTextWriter writer, SheetView sheet, Cell cell, int row, int column)
         {
             BaseCellType type = TypeOf(sheet, cell, column);
-            string text = cell == null ? "" : cell.Text ?? Convert.ToString(cell.Value);
+            string text = cell == null ? "" : cell.Text != "" ? cell.Text : Convert.ToString(cell.Value);
             var button = type as ButtonCellType;
             var check = type as CheckBoxCellType;
             string postBack = Page == null ? "" : Page.ClientScript.GetPostBackEventReference(this, row + "," + column);

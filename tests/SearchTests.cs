@@ -81,7 +81,7 @@ public class SearchTests
         var browser = seed.SignIn().ClickImage("imgbtn_parents");
         var rows = Rows(browser, "Fpspread3");
         Assert.Single(rows);
-        Assert.Contains("Parent " + seed.Code, rows[0]);
+        Assert.Contains("Student " + seed.Code, rows[0]);
     }
 
     [Fact]

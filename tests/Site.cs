@@ -75,7 +75,7 @@ public sealed class Seed
     {
         Db.Exec("insert into staffmaster (staff_code,staff_name,appl_no) values (@p0,@p1,@p2)", Approver, "Approver " + Code, "A" + Code);
         Db.Exec("insert into staff_appl_master (appl_no,appl_id,appl_name) values (@p0,@p1,@p2)", "A" + Code, Code, "Approver " + Code);
-        Db.Exec("insert into RQ_RequestHierarchy values (12,@p0,@p0,1)", Code);
+        Db.Exec("insert into RQ_RequestHierarchy (RequestType,ReqStaffAppNo,ReqAppStaffAppNo,ReqApproveStage) values (12,@p0,@p0,1)", Code);
         Db.Exec("insert into Registration (App_No,Roll_No,Stud_Name) values (@p0,@p1,@p2)", StudentApp, "R" + Code, "Student " + Code);
         Db.Exec("insert into applyn (app_no,stud_name,parent_name) values (@p0,@p1,@p2)", StudentApp, "Student " + Code, "Parent " + Code);
     }
@@ -87,6 +87,21 @@ public sealed class Seed
             "values (@p0,@p1,'10:30:00',@p2,0,@p3,@p4,@p5,@p6,@p7,@p8,@p9,0,0,0)", "T" + Code, DateTime.Today.AddDays(-daysAgo), memType,
             memType is 1 or 3 ? StudentApp : null, staffCode, fromName, magazine, Code, Approver + ",", subject);
         return Convert.ToInt32(Db.Scalar("select max(TapalMovementsID) from TapalInward where TapalSubject=@p0", subject));
+    }
+
+    /// <summary>A file stored for a letter, as the student grid looks it up (file id = the student's App_No).</summary>
+    public void Attach(int letter, string filename, byte[] data, string type)
+    {
+        Db.Exec("insert into lettertbl values (@p0,@p1,@p2,@p3,1,@p0,@p4,@p5)", StudentApp, filename, data, type, letter.ToString(), DateTime.Today);
+    }
+
+    /// <summary>A staff member of department Code who is no approver; returns the staff code.</summary>
+    public string Staff(string name)
+    {
+        string code = "F" + Code;
+        Db.Exec("insert into staffmaster (staff_code,staff_name,appl_no) values (@p0,@p1,'B')", code, name);
+        Db.Exec("insert into hr_privilege values (@p0,@p0)", Code);
+        return code;
     }
 
     public Browser SignIn(string staff = null) => new Browser().SignIn(User, College, staff ?? Approver);

@@ -16,13 +16,13 @@ CREATE TABLE applyn (app_no VARCHAR(50), stud_name VARCHAR(200), parent_name VAR
   Streetp VARCHAR(200), Cityp VARCHAR(100), parent_statep VARCHAR(20), StuPer_Id VARCHAR(100), Student_Mobile VARCHAR(20));
 CREATE TABLE TextValTable (TextCode VARCHAR(20), TextVal VARCHAR(200));
 CREATE TABLE FM_FinBankMaster (BankPK VARCHAR(20), BankName VARCHAR(200));
-CREATE TABLE RQ_RequestHierarchy (RequestType INT, ReqStaffAppNo INT, ReqAppStaffAppNo INT, ReqApproveStage INT);
+CREATE TABLE RQ_RequestHierarchy (RequestType INT, ReqStaffAppNo INT, ReqAppStaffAppNo INT, ReqApproveStage INT, ReqAppPriority INT);
 CREATE TABLE TapalInward (TapalMovementsID INT AUTO_INCREMENT PRIMARY KEY, TapalCode VARCHAR(50), TapalInwardDate DATETIME, TapalInwardTime TIME,
   MemType INT, type BOOLEAN, App_No VARCHAR(50), staff_code VARCHAR(50), FromName VARCHAR(200), MagazineName VARCHAR(200), MagazineType VARCHAR(100),
   individual_code VARCHAR(400), ccindividual_code VARCHAR(400), ToDeptCode VARCHAR(50), ToCCDeptCode VARCHAR(50), MoveTo VARCHAR(50),
   tostudentno VARCHAR(50), RefNo VARCHAR(100), TapalSubject VARCHAR(400), TapalType VARCHAR(100), Priority VARCHAR(20), PaymentType VARCHAR(50),
   DDNo VARCHAR(50), DDName VARCHAR(200), DDDate DATETIME, Paymentamount VARCHAR(50), BankCode VARCHAR(20), BranchName VARCHAR(200),
-  ActionDesc VARCHAR(400), ActionStatus INT, ActionDate DATETIME, ResponseStaff VARCHAR(200), ViewStatus BOOLEAN,
+  ActionDesc VARCHAR(400), ActionStatus INT, ActionDate DATETIME, ActionTime TIME, ResponseStaff VARCHAR(200), ReceivedPerson VARCHAR(50), SendNote INT, ViewStatus BOOLEAN,
   ReqAppStatus INT, ReqApproveStage INT, ReqApprovedStaffAppNo VARCHAR(50));
 CREATE TABLE letterForwardDetails (TapalMovementID INT, ForwardPerson VARCHAR(50), CCPerson VARCHAR(400), ActionStatus INT,
   DocumentStatus VARCHAR(20), Remarks VARCHAR(400), DateTime DATETIME, agreestatus INT, finalcompletioncheck INT);
