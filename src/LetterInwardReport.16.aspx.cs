@@ -762,10 +762,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     val = Convert.ToString(Fpspread1.Sheets[0].Cells[i, 1].Value);
                     if (val == "1")
                     {
-                        // For every ticked row the key is read from the active row, not from row
-                        // i, so several ticks repeat the delete for one record and the other
-                        // ticked rows are never deleted.
-                        actrow = Convert.ToString(Fpspread1.ActiveSheetView.ActiveRow);
+                        // The key is read from the ticked row i.
+                        actrow = Convert.ToString(i);
                         string imgvalbt = Fpspread1.Sheets[0].Cells[Convert.ToInt32(actrow), 5].Text;
                         string appno = Convert.ToString(Fpspread1.Sheets[0].Cells[Convert.ToInt32(actrow), 4].Tag);
                         string upqry = "delete TapalInward where App_No='" + appno.Replace("'", "''") + "' and MemType='1'";
@@ -780,7 +778,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     val = Convert.ToString(Fpspread2.Sheets[0].Cells[i, 1].Value);
                     if (val == "1")
                     {
-                        actrow = Convert.ToString(Fpspread2.ActiveSheetView.ActiveRow);
+                        actrow = Convert.ToString(i);
                         string imgvalbt = Fpspread2.Sheets[0].Cells[Convert.ToInt32(actrow), 5].Text;
                         string staffcode = Convert.ToString(Fpspread2.Sheets[0].Cells[Convert.ToInt32(actrow), 4].Tag);
                         string upqry = "delete TapalInward where staff_code='" + staffcode.Replace("'", "''") + "' and MemType='2'";
@@ -795,7 +793,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     val = Convert.ToString(Fpspread3.Sheets[0].Cells[i, 1].Value);
                     if (val == "1")
                     {
-                        actrow = Convert.ToString(Fpspread3.ActiveSheetView.ActiveRow);
+                        actrow = Convert.ToString(i);
                         string imgvalbt = Fpspread3.Sheets[0].Cells[Convert.ToInt32(actrow), 6].Text;
                         string appno = Convert.ToString(Fpspread3.Sheets[0].Cells[Convert.ToInt32(actrow), 5].Tag);
                         string upqry = "delete TapalInward where App_No='" + appno.Replace("'", "''") + "' and MemType='3'";
@@ -810,7 +808,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     val = Convert.ToString(Fpspread4.Sheets[0].Cells[i, 1].Value);
                     if (val == "1")
                     {
-                        actrow = Convert.ToString(Fpspread4.ActiveSheetView.ActiveRow);
+                        actrow = Convert.ToString(i);
                         // Company, other and magazine rows are deleted by name text in column 6,
                         // so every entry with that name and type goes at once.
                         string compname = Fpspread4.Sheets[0].Cells[Convert.ToInt32(actrow), 6].Text;
@@ -826,7 +824,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     val = Convert.ToString(Fpspread5.Sheets[0].Cells[i, 1].Value);
                     if (val == "1")
                     {
-                        actrow = Convert.ToString(Fpspread5.ActiveSheetView.ActiveRow);
+                        actrow = Convert.ToString(i);
                         string compname = Fpspread5.Sheets[0].Cells[Convert.ToInt32(actrow), 6].Text;
                         string upqry = "delete TapalInward where FromName='" + Convert.ToString(compname).Replace("'", "''") + "' and MemType='5'";
                         delret = d2.update_method_wo_parameter(upqry, "Text");
@@ -840,7 +838,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     val = Convert.ToString(Fpspread6.Sheets[0].Cells[i, 1].Value);
                     if (val == "1")
                     {
-                        actrow = Convert.ToString(Fpspread6.ActiveSheetView.ActiveRow);
+                        actrow = Convert.ToString(i);
                         string mag_isbn_no = Fpspread6.Sheets[0].Cells[Convert.ToInt32(actrow), 6].Text;
                         string upqry = "delete TapalInward where MagazineName='" + Convert.ToString(mag_isbn_no).Replace("'", "''") + "' and MemType='6'";
                         delret = d2.update_method_wo_parameter(upqry, "Text");
@@ -855,7 +853,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     val = Convert.ToString(Fpspread7.Sheets[0].Cells[i, 1].Value);
                     if (val == "1")
                     {
-                        actrow = Fpspread7.ActiveSheetView.ActiveRow.ToString();
+                        actrow = Convert.ToString(i);
                         fname = Fpspread7.Sheets[0].Cells[Convert.ToInt32(actrow), 6].Text;
                         string upqry = "delete TapalInward where FromName='" + Convert.ToString(fname).Replace("'", "''") + "' and MemType='7'";
                         delret = d2.update_method_wo_parameter(upqry, "Text");
@@ -868,7 +866,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             {
                 checkval = true;
             }
-            // The prompt needs both a deleted row and a recorded active row.
+            // The prompt needs both a deleted row and a ticked row.
             if (checkval && actrow != "")
             {
                 Div7.Visible = true;
@@ -880,6 +878,11 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         {
         }
     }
+    public void btn_cls_cnmf_Click(object sender, EventArgs e)
+    {
+        Div7.Visible = false;
+    }
+
     /// <summary>
     /// ViewState["staff"] holds the last chosen sender type; the matching search is run again after
     /// the error box closes. Types 3, 5 and 6 have no search here, so for them the grid is not

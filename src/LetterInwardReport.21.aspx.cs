@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
@@ -425,7 +426,6 @@ public partial class LetterInwardReport : System.Web.UI.Page
     public void btnerrclose1_Click(object sender, EventArgs e)
     {
         imgdiv4.Visible = false;
-        panel_erroralert1.Visible = false;
         loaddesc();
         loaddesc1();
 
@@ -540,7 +540,30 @@ public partial class LetterInwardReport : System.Web.UI.Page
     public void btnerrclose22_Click(object sender, EventArgs e)
     {
         imgdiv6.Visible = false;
-        panel_erroralert2.Visible = false;
+    }
+
+    /// <summary>
+    /// Yes in the remove dialogs: removes the selected action status (btn_errorclose_cnfm) or
+    /// document status (btn_errorclose_cnfm2) from CO_MasterValues and reloads both lists.
+    /// </summary>
+    public void btn_errorclose_cnfm_Click(object sender, EventArgs e)
+    {
+        bool action = sender == btn_errorclose_cnfm;
+        Hashtable param = new Hashtable();
+        param.Add("@code", (action ? ddl_viewdetails1 : ddl_viewdetails2).SelectedValue);
+        param.Add("@criteria", action ? "TAcst" : "TDSta");
+        param.Add("@college", collegecode1);
+        d2.select_method("delete from CO_MasterValues where MasterCode=@code and MasterCriteria=@criteria and CollegeCode=@college", param, "Text");
+        btn_errorclose_cncl_Click(sender, e);
+        loaddesc();
+        loaddesc1();
+    }
+
+    /// <summary>No in the remove dialogs closes them.</summary>
+    public void btn_errorclose_cncl_Click(object sender, EventArgs e)
+    {
+        imgdivcnfm.Visible = false;
+        imgdivcnfm2.Visible = false;
     }
 
 }

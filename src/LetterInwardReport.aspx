@@ -213,7 +213,7 @@
 <asp:CheckBox ID="CheckBox_column5" runat="server" Text="Select All" AutoPostBack="true" OnCheckedChanged="CheckBox_column5_CheckedChanged" />
 <asp:LinkButton ID="LinkButton7" runat="server" Text="Remove All" OnClick="LinkButtonsremove5_Click" />
 <asp:TextBox ID="tborder5" runat="server" />
-<asp:CheckBoxList ID="cblcolumnorder5" runat="server" RepeatColumns="4" AutoPostBack="true" OnSelectedIndexChanged="cblcolumnorder5_SelectedIndexChanged"><asp:ListItem Value="FromName">Name</asp:ListItem><asp:ListItem Value="TapalInwardDate">Date</asp:ListItem><asp:ListItem Value="TapalInwardTime">Time</asp:ListItem><asp:ListItem Value="RefNo">Ref No</asp:ListItem><asp:ListItem Value="TapalSubject">Subject</asp:ListItem><asp:ListItem Value="TapalType">Document Type</asp:ListItem><asp:ListItem Value="Priority">Priority</asp:ListItem><asp:ListItem Value="type">In/Out</asp:ListItem><asp:ListItem Value="ToDeptCode">To Department</asp:ListItem><asp:ListItem Value="MoveTo">Move To</asp:ListItem><asp:ListItem Value="ActionDesc">Action Description</asp:ListItem><asp:ListItem Value="ActionStatus">Action Status</asp:ListItem><asp:ListItem Value="ResponseStaff">Response Staff</asp:ListItem><asp:ListItem Value="BankCode">Bank</asp:ListItem></asp:CheckBoxList>
+<asp:CheckBoxList ID="cblcolumnorder5" runat="server" RepeatColumns="4" AutoPostBack="true" OnSelectedIndexChanged="cblcolumnorder5_SelectedIndexChanged"><asp:ListItem Value="TapalInwardDate">Date</asp:ListItem><asp:ListItem Value="TapalInwardTime">Time</asp:ListItem><asp:ListItem Value="FromName">Name</asp:ListItem><asp:ListItem Value="RefNo">Ref No</asp:ListItem><asp:ListItem Value="TapalSubject">Subject</asp:ListItem><asp:ListItem Value="TapalType">Document Type</asp:ListItem><asp:ListItem Value="Priority">Priority</asp:ListItem><asp:ListItem Value="type">In/Out</asp:ListItem><asp:ListItem Value="ToDeptCode">To Department</asp:ListItem><asp:ListItem Value="MoveTo">Move To</asp:ListItem><asp:ListItem Value="ActionDesc">Action Description</asp:ListItem><asp:ListItem Value="ActionStatus">Action Status</asp:ListItem><asp:ListItem Value="ResponseStaff">Response Staff</asp:ListItem><asp:ListItem Value="BankCode">Bank</asp:ListItem></asp:CheckBoxList>
 <asp:ListBox ID="lb_colorderothers" runat="server" />
 </asp:Panel>
 <cc1:CollapsiblePanelExtender ID="cpecolumnorder5" runat="server" TargetControlID="pcolumnorder5" ExpandControlID="pheaderfilter5" CollapseControlID="pheaderfilter5" Collapsed="true" />
@@ -352,7 +352,7 @@
 <div id="Div7" runat="server" class="overlay" visible="false">
 <div id="di7cnfm" runat="server" class="box">
 <asp:Label ID="Label3" runat="server" />
-<asp:Button ID="btn_cls_cnmf" runat="server" Text="OK" />
+<asp:Button ID="btn_cls_cnmf" runat="server" Text="OK" OnClick="btn_cls_cnmf_Click" />
 </div>
 </div>
 <div id="imgdiv2" runat="server" class="overlay" visible="false">
@@ -364,15 +364,15 @@
 <div id="imgdivcnfm" runat="server" class="overlay" visible="false">
 <div id="pnl2cnfm" runat="server" class="box">
 <asp:Label ID="lbl_alertconfm" runat="server" Text="Do you want to delete this record?" />
-<asp:Button ID="btn_errorclose_cnfm" runat="server" Text="Yes" />
-<asp:Button ID="btn_errorclose_cncl" runat="server" Text="No" />
+<asp:Button ID="btn_errorclose_cnfm" runat="server" Text="Yes" OnClick="btn_errorclose_cnfm_Click" />
+<asp:Button ID="btn_errorclose_cncl" runat="server" Text="No" OnClick="btn_errorclose_cncl_Click" />
 </div>
 </div>
 <div id="imgdivcnfm2" runat="server" class="overlay" visible="false">
 <div id="pnl2cnfm2" runat="server" class="box">
 <asp:Label ID="lbl_alertconfm2" runat="server" Text="Do you want to delete this record?" />
-<asp:Button ID="btn_errorclose_cnfm2" runat="server" Text="Yes" />
-<asp:Button ID="btn_errorclose_cncl2" runat="server" Text="No" />
+<asp:Button ID="btn_errorclose_cnfm2" runat="server" Text="Yes" OnClick="btn_errorclose_cnfm_Click" />
+<asp:Button ID="btn_errorclose_cncl2" runat="server" Text="No" OnClick="btn_errorclose_cncl_Click" />
 </div>
 </div>
 <asp:Label ID="lbl_err" runat="server" />
