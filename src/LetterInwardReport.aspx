@@ -113,7 +113,7 @@
 <asp:Label ID="lbl_accept_stud" runat="server" Text="Accepted" />
 <asp:Label ID="lbl_reject_studClr" runat="server" Text="&nbsp;&nbsp;&nbsp;&nbsp;" BackColor="#CD5C5C" />
 <asp:Label ID="lbl_reject_stud" runat="server" Text="Rejected" />
-<FarPoint:FpSpread ID="Fpspread1" runat="server" OnButtonCommand="fpspread1_ButtonCommand" />
+<FarPoint:FpSpread ID="Fpspread1" runat="server" OnButtonCommand="fpspread1_ButtonCommand" OnCellClick="FpSpread1_CellClick" />
 </div>
 <div id="div_staff" runat="server">
 <asp:Panel ID="pheaderfilter" runat="server">

@@ -194,11 +194,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             }
             else
             {
-                Fpspread2.Visible = false;
-                lbl_err_staff.Visible = true;
-                lbl_err_staff.Text = "Kindly Select All List ";
-                StaffLegend(false);
-                ShowStaffPanel();
+                StaffMessage("Kindly Select All List ");
                 return;
             }
             List<string> statuses = new List<string>();
@@ -222,11 +218,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             sheet.RowCount = 0;
             if (dsstaff.Tables[0].Rows.Count == 0)
             {
-                Fpspread2.Visible = false;
-                lbl_err_staff.Visible = true;
-                lbl_err_staff.Text = "No Records Found";
-                StaffLegend(false);
-                ShowStaffPanel();
+                StaffMessage("No Records Found");
                 return;
             }
             lbl_err_staff.Visible = false;
@@ -325,6 +317,16 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             case "type": return value == "True" ? "OUT" : "IN";
             default: return value;
         }
+    }
+
+    /// <summary>Shows the staff panel with a message in place of the grid.</summary>
+    void StaffMessage(string text)
+    {
+        Fpspread2.Visible = false;
+        lbl_err_staff.Visible = true;
+        lbl_err_staff.Text = text;
+        StaffLegend(false);
+        ShowStaffPanel();
     }
 
     void StaffLegend(bool visible)

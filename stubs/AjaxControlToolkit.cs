@@ -39,23 +39,20 @@ namespace AjaxControlToolkit
         }
     }
 
-    /// <summary>Calls ServiceMethod on the page with prefixText as the user types and offers the answers.</summary>
+    /// <summary>Calls the page method ServiceMethod with prefixText as the user types and offers the answers.</summary>
     public class AutoCompleteExtender : ExtenderBase
     {
         public string ServiceMethod { get; set; }
-        public string ServicePath { get; set; }
         public int MinimumPrefixLength { get; set; } = 1;
-        public int CompletionCount { get; set; } = 10;
 
         protected override string Script(string target)
         {
-            string url = string.IsNullOrEmpty(ServicePath) ? "location.pathname" : "'" + ResolveUrl(ServicePath) + "'";
             return "var l=document.createElement('datalist');l.id=t.id+'_list';t.parentNode.appendChild(l);t.setAttribute('list',l.id);"
                 + "t.setAttribute('autocomplete','off');t.addEventListener('input',function(){if(t.value.length<" + MinimumPrefixLength + ")return;"
-                + "var x=new XMLHttpRequest();x.open('POST'," + url + "+'/" + ServiceMethod + "');"
+                + "var x=new XMLHttpRequest();x.open('POST',location.pathname+'/" + ServiceMethod + "');"
                 + "x.setRequestHeader('Content-Type','application/json; charset=utf-8');x.onload=function(){if(x.status!=200)return;"
                 + "var d=JSON.parse(x.responseText).d||[];l.innerHTML='';d.forEach(function(n){var o=document.createElement('option');o.value=n;l.appendChild(o);});};"
-                + "x.send(JSON.stringify({prefixText:t.value,count:" + CompletionCount + "}));});";
+                + "x.send(JSON.stringify({prefixText:t.value}));});";
         }
     }
 
@@ -63,7 +60,6 @@ namespace AjaxControlToolkit
     public class PopupControlExtender : ExtenderBase
     {
         public string PopupControlID { get; set; }
-        public string Position { get; set; }
 
         protected override string Script(string target)
         {

@@ -54,14 +54,13 @@ namespace FarPoint.Web.Spread
         public FontInfo Font { get { return style.Font; } }
         public HorizontalAlign HorizontalAlign { get; set; }
         public Color BackColor { get; set; }
-        public Color ForeColor { get; set; }
         public BaseCellType CellType { get; set; }
         public bool Locked { get; set; }
         public Column Column { get; private set; }
 
         internal object Save()
         {
-            return new object[] { text, Value, Tag, (int)HorizontalAlign, BackColor.ToArgb(), ForeColor.ToArgb(),
+            return new object[] { text, Value, Tag, (int)HorizontalAlign, BackColor.ToArgb(),
                 CellTypeState.Save(CellType), Locked, Font.Bold, Font.Name, Font.Size.ToString() };
         }
 
@@ -69,8 +68,8 @@ namespace FarPoint.Web.Spread
         {
             var s = (object[])state;
             text = (string)s[0]; Value = s[1]; Tag = s[2]; HorizontalAlign = (HorizontalAlign)(int)s[3];
-            BackColor = ColorOf((int)s[4]); ForeColor = ColorOf((int)s[5]); CellType = CellTypeState.Load((string)s[6]);
-            Locked = (bool)s[7]; Font.Bold = (bool)s[8]; Font.Name = (string)s[9]; Font.Size = FontUnit.Parse((string)s[10]);
+            BackColor = ColorOf((int)s[4]); CellType = CellTypeState.Load((string)s[5]);
+            Locked = (bool)s[6]; Font.Bold = (bool)s[7]; Font.Name = (string)s[8]; Font.Size = FontUnit.Parse((string)s[9]);
         }
 
         static Color ColorOf(int argb) { return argb == 0 ? Color.Empty : Color.FromArgb(argb); }
@@ -80,7 +79,7 @@ namespace FarPoint.Web.Spread
             get
             {
                 return text == null && Value == null && Tag == null && CellType == null && BackColor.IsEmpty
-                    && ForeColor.IsEmpty && HorizontalAlign == HorizontalAlign.NotSet && !Locked && !Font.Bold
+                    && HorizontalAlign == HorizontalAlign.NotSet && !Locked && !Font.Bold
                     && Font.Name == "" && Font.Size.IsEmpty;
             }
         }
@@ -114,7 +113,6 @@ namespace FarPoint.Web.Spread
         public int Width { get; set; }
         public BaseCellType CellType { get; set; }
         public bool Locked { get; set; }
-        public bool Visible { get; set; } = true;
     }
 
     public class ColumnCollection
@@ -133,7 +131,7 @@ namespace FarPoint.Web.Spread
         {
             var list = new List<object>();
             foreach (var pair in columns)
-                list.Add(new object[] { pair.Key, pair.Value.Width, CellTypeState.Save(pair.Value.CellType), pair.Value.Locked, pair.Value.Visible });
+                list.Add(new object[] { pair.Key, pair.Value.Width, CellTypeState.Save(pair.Value.CellType), pair.Value.Locked });
             return list.ToArray();
         }
         internal void Load(object state)
@@ -142,7 +140,7 @@ namespace FarPoint.Web.Spread
             foreach (object[] s in (object[])state)
             {
                 var column = this[(int)s[0]];
-                column.Width = (int)s[1]; column.CellType = CellTypeState.Load((string)s[2]); column.Locked = (bool)s[3]; column.Visible = (bool)s[4];
+                column.Width = (int)s[1]; column.CellType = CellTypeState.Load((string)s[2]); column.Locked = (bool)s[3];
             }
         }
     }
@@ -195,7 +193,6 @@ namespace FarPoint.Web.Spread
             spans.RemoveAll(s => s[0] == row && s[1] == column);
             spans.Add(new[] { row, column, rowCount, columnCount });
         }
-        public void Clear() { spans.Clear(); }
         internal int[] Find(int row, int column) { return spans.Find(s => s[0] == row && s[1] == column); }
         internal bool Covers(int row, int column)
         {
@@ -208,11 +205,10 @@ namespace FarPoint.Web.Spread
     public class ColumnHeader
     {
         readonly SheetView sheet;
-        internal ColumnHeader(SheetView sheet) { this.sheet = sheet; Cells = new CellCollection(sheet.Columns); RowCount = 1; Visible = true; }
+        internal ColumnHeader(SheetView sheet) { this.sheet = sheet; Cells = new CellCollection(sheet.Columns); RowCount = 1; }
         public CellCollection Cells { get; private set; }
         public ColumnCollection Columns { get { return sheet.Columns; } }
         public int RowCount { get; set; }
-        public bool Visible { get; set; }
         public StyleInfo DefaultStyle { get; set; }
     }
 
@@ -256,7 +252,7 @@ namespace FarPoint.Web.Spread
         internal object Save()
         {
             return new object[] { rowCount, columnCount, Cells.Save(), Columns.Save(), ColumnHeader.Cells.Save(), ColumnHeader.RowCount,
-                ColumnHeader.Visible, RowHeader.Visible, SpanModel.Save(), ColumnHeaderSpanModel.Save(), AutoPostBack, PageSize,
+                RowHeader.Visible, SpanModel.Save(), ColumnHeaderSpanModel.Save(), AutoPostBack, PageSize,
                 ActiveRow, ActiveColumn, Visible };
         }
 
@@ -264,9 +260,9 @@ namespace FarPoint.Web.Spread
         {
             var s = (object[])state;
             rowCount = (int)s[0]; columnCount = (int)s[1]; Cells.Load(s[2]); Columns.Load(s[3]); ColumnHeader.Cells.Load(s[4]);
-            ColumnHeader.RowCount = (int)s[5]; ColumnHeader.Visible = (bool)s[6]; RowHeader.Visible = (bool)s[7];
-            SpanModel.Load(s[8]); ColumnHeaderSpanModel.Load(s[9]); AutoPostBack = (bool)s[10]; PageSize = (int)s[11];
-            ActiveRow = (int)s[12]; ActiveColumn = (int)s[13]; Visible = (bool)s[14];
+            ColumnHeader.RowCount = (int)s[5]; RowHeader.Visible = (bool)s[6];
+            SpanModel.Load(s[7]); ColumnHeaderSpanModel.Load(s[8]); AutoPostBack = (bool)s[9]; PageSize = (int)s[10];
+            ActiveRow = (int)s[11]; ActiveColumn = (int)s[12]; Visible = (bool)s[13];
         }
     }
 
@@ -274,7 +270,6 @@ namespace FarPoint.Web.Spread
     {
         readonly List<SheetView> sheets = new List<SheetView> { new SheetView() };
         public SheetView this[int index] { get { return sheets[index]; } }
-        public int Count { get { return sheets.Count; } }
         internal object Save() { return sheets.ConvertAll(s => s.Save()).ToArray(); }
         internal void Load(object state)
         {
@@ -380,9 +375,8 @@ namespace FarPoint.Web.Spread
             writer.AddAttribute(HtmlTextWriterAttribute.Cellpadding, "3");
             writer.AddStyleAttribute(HtmlTextWriterStyle.BorderCollapse, "collapse");
             writer.RenderBeginTag(HtmlTextWriterTag.Table);
-            if (sheet.ColumnHeader.Visible)
-                for (int r = 0; r < sheet.ColumnHeader.RowCount; r++)
-                    RenderRow(writer, sheet, sheet.ColumnHeader.Cells, sheet.ColumnHeaderSpanModel, r, true);
+            for (int r = 0; r < sheet.ColumnHeader.RowCount; r++)
+                RenderRow(writer, sheet, sheet.ColumnHeader.Cells, sheet.ColumnHeaderSpanModel, r, true);
             for (int r = 0; r < sheet.RowCount; r++)
                 RenderRow(writer, sheet, sheet.Cells, sheet.SpanModel, r, false);
             writer.RenderEndTag();
@@ -400,14 +394,14 @@ namespace FarPoint.Web.Spread
             StyleInfo headerStyle = header ? sheet.ColumnHeader.DefaultStyle : null;
             for (int c = 0; c < sheet.ColumnCount; c++)
             {
-                if (spans.Covers(row, c) || !sheet.Columns[c].Visible) continue;
+                if (spans.Covers(row, c)) continue;
                 int[] span = spans.Find(row, c);
                 if (span != null && span[2] > 1) writer.AddAttribute(HtmlTextWriterAttribute.Rowspan, span[2].ToString());
                 if (span != null && span[3] > 1) writer.AddAttribute(HtmlTextWriterAttribute.Colspan, span[3].ToString());
                 Cell cell;
                 cells.TryGet(row, c, out cell);
                 Color back = cell != null && !cell.BackColor.IsEmpty ? cell.BackColor : headerStyle != null ? headerStyle.BackColor : Color.Empty;
-                Color fore = cell != null && !cell.ForeColor.IsEmpty ? cell.ForeColor : headerStyle != null ? headerStyle.ForeColor : Color.Empty;
+                Color fore = headerStyle != null ? headerStyle.ForeColor : Color.Empty;
                 HorizontalAlign align = cell != null && cell.HorizontalAlign != HorizontalAlign.NotSet ? cell.HorizontalAlign
                     : headerStyle != null ? headerStyle.HorizontalAlign : HorizontalAlign.NotSet;
                 if (!back.IsEmpty) writer.AddStyleAttribute(HtmlTextWriterStyle.BackgroundColor, Hex(back));
