@@ -302,14 +302,20 @@ public partial class LetterInwardReport : System.Web.UI.Page
     /// </summary>
     public void access()
     {
-        Hashtable param = new Hashtable();
-        param.Add("@staff", staffcodesession);
-        DataSet dsaccess = d2.select_method("select rh.ReqStaffAppNo from staff_appl_master a,staffmaster s,RQ_RequestHierarchy rh where a.appl_no=s.appl_no and s.staff_code=@staff and rh.RequestType=12 and rh.ReqAppStaffAppNo=a.appl_id", param, "Text");
-        bool approver = dsaccess.Tables[0].Rows.Count > 0;
+        bool approver = IsApprover();
         rdo_req.Enabled = approver;
         rdo_req.Checked = approver;
         rdo_approve.Checked = !approver;
         rdo_in.Checked = true;
+    }
+
+    /// <summary>Whether the signed-in staff member approves inward letters (RQ_RequestHierarchy, RequestType 12).</summary>
+    bool IsApprover()
+    {
+        Hashtable param = new Hashtable();
+        param.Add("@staff", staffcodesession);
+        DataSet dsaccess = d2.select_method("select rh.ReqStaffAppNo from staff_appl_master a,staffmaster s,RQ_RequestHierarchy rh where a.appl_no=s.appl_no and s.staff_code=@staff and rh.RequestType=12 and rh.ReqAppStaffAppNo=a.appl_id", param, "Text");
+        return dsaccess.Tables[0].Rows.Count > 0;
     }
 
     /// <summary>

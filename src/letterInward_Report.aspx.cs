@@ -170,8 +170,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             param.Add("@type", rdo_in.Checked ? 0 : 1);
             param.Add("@stage", rdo_approve.Checked ? 1 : 0);
             param.Add("@priority", ddl_stf_docpri.SelectedValue);
-            DataSet dsappl = d2.select_method("select rh.ReqStaffAppNo from staff_appl_master a,staffmaster s,RQ_RequestHierarchy rh where a.appl_no=s.appl_no and s.staff_code=@staff and rh.RequestType=12 and rh.ReqAppStaffAppNo=a.appl_id", param, "Text");
-            bool approver = dsappl.Tables[0].Rows.Count > 0;
+            bool approver = IsApprover();
             bool staffsession = Session["Staff_Code"] != null && Convert.ToString(Session["Staff_Code"]) != "";
 
             string status = staffsession ? "fd.ActionStatus" : "t.ActionStatus";
