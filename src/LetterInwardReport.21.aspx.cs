@@ -181,9 +181,9 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 DateTime dts = Convert.ToDateTime(splitnew[1].ToString() + "/" + splitnew[0].ToString() + "/" + splitnew[2].ToString() + " " + Times.ToString());
                                 forwardcode = forwardcode1;
                                 Receivedcode = receiveperson;
-                                // Forward codes are comma-separated. Splitting an empty string
-                                // gives one empty element, so the loop still runs once, and the
-                                // next check then resolves the code from the typed staff name.
+                                // forwardcode is the code already looked up from the typed
+                                // staff name; codes are comma-separated. An empty code still
+                                // runs the loop once, with an empty forward person.
                                 string[] spl = forwardcode.Split(new Char[] { ',' });
                                 for (int k = 0; k < spl.Count(); k++)
                                 {

@@ -129,7 +129,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
             if (columncount() == true)
             {
                 // Columns are collected in checkbox order, not in the order the user ticked them.
-                // For example, ticking items 3, then 0, then 1 saves "0,1,3".
+                // For example, ticking Time, then Staff Name, then Tapal Code saves
+                // "staff_name,TapalCode,TapalInwardTime".
                 if (cblcolumnorder.Items.Count > 0)
                 {
                     colord.Clear();
@@ -139,8 +140,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             colord.Add((Convert.ToString(cblcolumnorder.Items[i].Value)));
                             // The first value starts colval without a leading comma. Later values
-                            // are appended as ",value", so three selected values 0, 1, 3 give
-                            // "0,1,3".
+                            // are appended as ",value", so the selected values staff_name and
+                            // TapalCode give "staff_name,TapalCode".
                             if (colval == "")
                             {
                                 colval = Convert.ToString(cblcolumnorder.Items[i].Value);
@@ -161,9 +162,9 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 lstcolorder.Items.Clear();
                 for (int j = 0; j < dscol.Tables[0].Rows.Count; j++)
                 {
-                    // Each row's LinkValue is a comma-separated list of item values, for example
-                    // "0,2,5". Every piece is added in stored order, so duplicates or blanks in
-                    // the stored text carry through.
+                    // Each row's LinkValue is a comma-separated list of item values (column
+                    // names), for example "staff_name,TapalInwardDate". Every piece is added in
+                    // stored order, so duplicates or blanks in the stored text carry through.
                     string colorder = Convert.ToString(dscol.Tables[0].Rows[j]["LinkValue"]);
                     string[] values = colorder.Split(new char[] { ',' });
                     if (values.Length > 0)
@@ -234,10 +235,10 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             for (int les = 0; les < sevalue_split.Length; les++)
                             {
                                 string s_value = sevalue_split[les].ToString();
-                                // This matches by item value, unlike the restore branch above,
-                                // which indexes by position. A stored value that matches no item
-                                // is ignored. A duplicated value is counted twice, which can push
-                                // seval up to Items.Count even when not every column is ticked.
+                                // This matches by item value, as the restore branch above does.
+                                // A stored value that matches no item is ignored. A duplicated
+                                // value is counted twice, which can push seval up to Items.Count
+                                // even when not every column is ticked.
                                 for (int l = 0; l < cblcolumnorder.Items.Count; l++)
                                 {
                                     // Items are only ever set to Selected here, never cleared.

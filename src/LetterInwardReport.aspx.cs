@@ -264,8 +264,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
         Hashtable param = new Hashtable();
         param.Add("@college", collegecode1);
         DataSet dsstatus = d2.select_method("select MasterCode,MasterValue from CO_MasterValues where MasterCriteria='TAcst' and CollegeCode=@college", param, "Text");
-        foreach (DataRow row in dsstatus.Tables[0].Rows)
-            cbl_status.Items.Add(new ListItem(Convert.ToString(row["MasterValue"]), Convert.ToString(row["MasterCode"])));
+        for (int row = 0; row < dsstatus.Tables[0].Rows.Count; row++)
+            cbl_status.Items.Add(new ListItem(Convert.ToString(dsstatus.Tables[0].Rows[row]["MasterValue"]), Convert.ToString(dsstatus.Tables[0].Rows[row]["MasterCode"])));
         cb_status.Checked = false;
         txt_status.Text = "--Select--";
     }
@@ -302,7 +302,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
     /// </summary>
     public void access()
     {
-        bool approver = IsApprover();
+        bool approver = isapprover();
         rdo_req.Enabled = approver;
         rdo_req.Checked = approver;
         rdo_approve.Checked = !approver;
@@ -310,7 +310,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
     }
 
     /// <summary>Whether the signed-in staff member approves inward letters (RQ_RequestHierarchy, RequestType 12).</summary>
-    bool IsApprover()
+    public bool isapprover()
     {
         Hashtable param = new Hashtable();
         param.Add("@staff", staffcodesession);
@@ -327,8 +327,10 @@ public partial class LetterInwardReport : System.Web.UI.Page
         EventHandler[] searches = { imgbtn_all_Click, imgbtn_stud_Click, imgbtn_staff_Click, imgbtn_parents_Click, imgbtn_company_Click, imgbtn_individual_Click, imgbtn_magazine_Click, imgbtn_others_Click };
         HtmlGenericControl[] panels = { div_all, div_student, div_staff, div_parent, div_company, div_individual, div_mag, div_others };
         for (int sel = 0; sel < panels.Length; sel++)
-            if (cbl_select.Items[sel].Selected)
+        {
+            if (cbl_select.Items[sel].Selected == true)
                 searches[sel](btn_go, EventArgs.Empty);
+        }
         for (int sel = 0; sel < panels.Length; sel++)
             panels[sel].Visible = cbl_select.Items[sel].Selected;
     }
@@ -341,10 +343,15 @@ public partial class LetterInwardReport : System.Web.UI.Page
     public void view_details()
     {
         string grid = Request.Form[postEventSourceID];
-        if (grid == "Fpspread3") view_fpspd3();
-        else if (grid == "Fpspread4") view_fpspd4();
-        else if (grid == "Fpspread5") view_fpspd5();
-        else if (grid == "Fpspread6") view_fpspd6();
-        else view_fpspd9((FpSpread)FindControl(grid));
+        if (grid == "Fpspread3")
+            view_fpspd3();
+        else if (grid == "Fpspread4")
+            view_fpspd4();
+        else if (grid == "Fpspread5")
+            view_fpspd5();
+        else if (grid == "Fpspread6")
+            view_fpspd6();
+        else
+            view_fpspd9((FpSpread)FindControl(grid));
     }
 }

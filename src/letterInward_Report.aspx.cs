@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
 using System.Web;
@@ -100,8 +99,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 linkvalue = Convert.ToString(ds.Tables[0].Rows[0]["LinkValue"]);
-                // The stored value is a comma-separated list of column values, for example "1,3,4"
-                // ticks the items whose values are 1, 3 and 4.
+                // The stored value is a comma-separated list of column values, for example
+                // "staff_name,TapalCode" ticks the items whose values are staff_name and TapalCode.
                 string[] colvalue = linkvalue.Split(',');
                 if (colvalue.Length > 0)
                 {
@@ -158,8 +157,14 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             loaddesc();
             Iscompleted.Visible = false;
             Iscompleted.Checked = false;
-            foreach (HtmlTableCell cell in new[] { td_all, td_stud, td_par, td_comp, td_indi, td_mag, td_othr, td_search })
-                cell.BgColor = "white";
+            td_all.BgColor = "white";
+            td_stud.BgColor = "white";
+            td_par.BgColor = "white";
+            td_comp.BgColor = "white";
+            td_indi.BgColor = "white";
+            td_mag.BgColor = "white";
+            td_othr.BgColor = "white";
+            td_search.BgColor = "white";
             td_staff.BgColor = "#c4c4c4";
             lbl_norec.Visible = false;
 
@@ -167,72 +172,95 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             param.Add("@staff", staffcodesession);
             param.Add("@fromdate", DateTime.ParseExact(txt_fromdate.Text, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture));
             param.Add("@todate", DateTime.ParseExact(txt_todate.Text, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture));
-            param.Add("@type", rdo_in.Checked ? 0 : 1);
-            param.Add("@stage", rdo_approve.Checked ? 1 : 0);
+            if (rdo_in.Checked == true)
+                param.Add("@type", 0);
+            else
+                param.Add("@type", 1);
+            if (rdo_approve.Checked == true)
+                param.Add("@stage", 1);
+            else
+                param.Add("@stage", 0);
             param.Add("@priority", ddl_stf_docpri.SelectedValue);
-            bool approver = IsApprover();
             bool staffsession = Session["Staff_Code"] != null && Convert.ToString(Session["Staff_Code"]) != "";
 
-            string status = staffsession ? "fd.ActionStatus" : "t.ActionStatus";
-            string from, where;
-            if (staffsession && approver)
+            string status = "t.ActionStatus";
+            string from = "";
+            string where = "";
+            if (staffsession == true)
+                status = "fd.ActionStatus";
+            if (staffsession == true && isapprover() == true)
             {
                 from = "RQ_RequestHierarchy rh,staff_appl_master a,staffmaster ss,TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid";
-                where = "rh.ReqStaffAppNo=t.ToDeptCode and rh.RequestType=12 and a.appl_id=rh.ReqAppStaffAppNo and a.appl_no=ss.appl_no and ss.staff_code=@staff and isnull(t.ReqAppStatus,0)=@stage"
-                    + (rdo_req.Checked ? " and isnull(t.ReqApproveStage,0)=isnull(rh.ReqApproveStage,0)-1" : "");
+                where = "rh.ReqStaffAppNo=t.ToDeptCode and rh.RequestType=12 and a.appl_id=rh.ReqAppStaffAppNo and a.appl_no=ss.appl_no and ss.staff_code=@staff and isnull(t.ReqAppStatus,0)=@stage";
+                if (rdo_req.Checked == true)
+                    where = where + " and isnull(t.ReqApproveStage,0)=isnull(rh.ReqApproveStage,0)-1";
             }
-            else if (staffsession && rdo_approve.Checked)
+            else if (staffsession == true && rdo_approve.Checked == true)
             {
                 from = "hr_privilege hr,TapalInward t,letterForwardDetails fd";
                 where = "fd.tapalmovementid=t.tapalmovementsid and hr.dept_code=t.ToDeptCode and isnull(t.ReqAppStatus,0)=1 and fd.forwardperson=@staff";
             }
-            else if (!staffsession)
+            else if (staffsession == false)
             {
                 from = "TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid";
                 where = "1=1";
             }
             else
             {
-                StaffMessage("Kindly Select All List ");
+                staffmessage("Kindly Select All List ");
                 return;
             }
-            List<string> statuses = new List<string>();
-            foreach (ListItem item in cbl_status.Items)
-                if (item.Selected)
+            // Each ticked status is a parameter of its own; with none ticked, pending and
+            // completed letters are shown.
+            string statuses = "";
+            for (int i = 0; i < cbl_status.Items.Count; i++)
+            {
+                if (cbl_status.Items[i].Selected == true)
                 {
-                    param.Add("@status" + statuses.Count, item.Value);
-                    statuses.Add("@status" + statuses.Count);
+                    param.Add("@status" + i, cbl_status.Items[i].Value);
+                    if (statuses != "")
+                        statuses = statuses + ",";
+                    statuses = statuses + "@status" + i;
                 }
+            }
+            if (statuses == "")
+                statuses = "0,1";
             string query = "select distinct t.TapalMovementsID,s.staff_name,t.staff_code,TapalCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,"
                 + "RefNo,TapalSubject,TapalType,Priority,type,ToDeptCode,ToCCDeptCode,individual_code,ccindividual_code,MoveTo,ActionDesc," + status + " as ActionStatus,ResponseStaff,BankCode,PaymentType,DDNo,"
                 + "CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,ViewStatus,fd.ForwardPerson,fd.agreestatus from " + from + ",staffmaster s where s.staff_code=t.staff_code and " + where
-                + " and TapalInwardDate between @fromdate and @todate and MemType=2 and type=@type"
-                + (ddl_stf_docpri.SelectedValue != "0" ? " and Priority=@priority" : "")
-                + " and ISNULL(" + status + ",0) in(" + (statuses.Count > 0 ? string.Join(",", statuses) : "0,1") + ")"
-                + (cb_finallyCom.Checked ? " and finalcompletioncheck=1" : "")
-                + " order by TapalInwardDate select * from lettertbl where Memtype=2";
+                + " and TapalInwardDate between @fromdate and @todate and MemType=2 and type=@type";
+            if (ddl_stf_docpri.SelectedValue != "0")
+                query = query + " and Priority=@priority";
+            query = query + " and ISNULL(" + status + ",0) in(" + statuses + ")";
+            if (cb_finallyCom.Checked == true)
+                query = query + " and finalcompletioncheck=1";
+            query = query + " order by TapalInwardDate select * from lettertbl where Memtype=2";
             DataSet dsstaff = d2.select_method(query, param, "Text");
 
-            FarPoint.Web.Spread.SheetView sheet = Fpspread2.Sheets[0];
+            SheetView sheet = Fpspread2.Sheets[0];
             sheet.RowCount = 0;
             if (dsstaff.Tables[0].Rows.Count == 0)
             {
-                StaffMessage("No Records Found");
+                staffmessage("No Records Found");
                 return;
             }
             lbl_err_staff.Visible = false;
-            StaffLegend(true);
+            stafflegend(true);
             if (ItemList.Count == 0)
+            {
                 for (int col = 0; col < 3; col++)
                     cblcolumnorder.Items[col].Selected = true;
-            foreach (ListItem item in cblcolumnorder.Items)
-                if (item.Selected && !ItemList.Contains(item.Text))
-                    ItemList.Add(item.Text);
+            }
+            for (int i = 0; i < cblcolumnorder.Items.Count; i++)
+            {
+                if (cblcolumnorder.Items[i].Selected == true && !ItemList.Contains(cblcolumnorder.Items[i].Text))
+                    ItemList.Add(cblcolumnorder.Items[i].Text);
+            }
             tborder.Text = "";
             for (int col = 0; col < ItemList.Count; col++)
-                tborder.Text += ItemList[col] + "(" + (col + 1) + ")  ";
+                tborder.Text = tborder.Text + ItemList[col] + "(" + (col + 1) + ")  ";
 
-            FarPoint.Web.Spread.StyleInfo header = new FarPoint.Web.Spread.StyleInfo();
+            StyleInfo header = new StyleInfo();
             header.BackColor = System.Drawing.ColorTranslator.FromHtml("#0CA6CA");
             header.ForeColor = System.Drawing.Color.Black;
             header.HorizontalAlign = HorizontalAlign.Center;
@@ -243,47 +271,61 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             sheet.AutoPostBack = false;
             sheet.ColumnHeader.RowCount = 1;
             sheet.ColumnCount = 4 + ItemList.Count;
-            string[] fixedcolumns = { "S.No", "Select", "Attachment", "View Details" };
-            for (int col = 0; col < sheet.ColumnCount; col++)
-                sheet.ColumnHeader.Cells[0, col].Text = col < 4 ? fixedcolumns[col] : Convert.ToString(ItemList[col - 4]);
+            sheet.ColumnHeader.Cells[0, 0].Text = "S.No";
+            sheet.ColumnHeader.Cells[0, 1].Text = "Select";
+            sheet.ColumnHeader.Cells[0, 2].Text = "Attachment";
+            sheet.ColumnHeader.Cells[0, 3].Text = "View Details";
+            for (int col = 4; col < sheet.ColumnCount; col++)
+                sheet.ColumnHeader.Cells[0, col].Text = Convert.ToString(ItemList[col - 4]);
 
             DataTable files = dsstaff.Tables[1];
-            foreach (DataRow row in dsstaff.Tables[0].Rows)
+            for (int r = 0; r < dsstaff.Tables[0].Rows.Count; r++)
             {
-                int r = sheet.RowCount++;
+                DataRow row = dsstaff.Tables[0].Rows[r];
+                sheet.RowCount++;
                 sheet.Cells[r, 0].Text = Convert.ToString(r + 1);
                 sheet.Cells[r, 0].Tag = Convert.ToString(row["TapalMovementsID"]);
-                sheet.Cells[r, 1].CellType = new FarPoint.Web.Spread.CheckBoxCellType { AutoPostBack = true };
+                CheckBoxCellType chktype = new CheckBoxCellType();
+                chktype.AutoPostBack = true;
+                sheet.Cells[r, 1].CellType = chktype;
                 sheet.Cells[r, 1].Tag = Convert.ToString(row["ForwardPerson"]);
                 files.DefaultView.RowFilter = "fileid='" + Convert.ToString(row["staff_code"]).Replace("'", "''") + "' and TapalInwardFk='" + Convert.ToString(row["TapalMovementsID"]) + "'";
                 if (files.DefaultView.Count > 0)
                 {
                     string filename = Convert.ToString(files.DefaultView[0]["filename"]);
-                    sheet.Cells[r, 2].CellType = new FarPoint.Web.Spread.ButtonCellType("OneCommand", FarPoint.Web.Spread.ButtonType.PushButton, filename);
+                    sheet.Cells[r, 2].CellType = new ButtonCellType("OneCommand", FarPoint.Web.Spread.ButtonType.PushButton, filename);
                     sheet.Cells[r, 2].Text = filename;
                     sheet.Cells[r, 2].Tag = Convert.ToString(files.DefaultView[0]["fileid"]);
                 }
                 else
                     sheet.Cells[r, 2].Locked = true;
-                sheet.Cells[r, 3].CellType = new FarPoint.Web.Spread.ButtonCellType { Text = "View" };
+                ButtonCellType btn_type = new ButtonCellType();
+                btn_type.Text = "View";
+                sheet.Cells[r, 3].CellType = btn_type;
                 for (int col = 4; col < sheet.ColumnCount; col++)
                 {
                     string column = cblcolumnorder.Items.FindByText(Convert.ToString(ItemList[col - 4])).Value;
-                    sheet.Cells[r, col].Text = StaffCellText(column, Convert.ToString(row[column]));
+                    sheet.Cells[r, col].Text = staffcelltext(column, Convert.ToString(row[column]));
                     sheet.Cells[r, col].Tag = Convert.ToString(row["staff_code"]);
                 }
-                string agree = Convert.ToString(row["agreestatus"]);
-                System.Drawing.Color colour = agree == "1" ? System.Drawing.ColorTranslator.FromHtml("#7FFFD4") : agree == "2" ? System.Drawing.ColorTranslator.FromHtml("#CD5C5C")
-                    : Convert.ToString(row["ViewStatus"]) == "True" ? System.Drawing.ColorTranslator.FromHtml("#F0A3CC") : System.Drawing.Color.Empty;
-                for (int col = 0; col < sheet.ColumnCount; col++)
-                    sheet.Cells[r, col].BackColor = colour;
+                // Accepted rows are green, rejected ones red and viewed ones pink, as the legend says.
+                string colour = "";
+                if (Convert.ToString(row["agreestatus"]) == "1")
+                    colour = "#7FFFD4";
+                else if (Convert.ToString(row["agreestatus"]) == "2")
+                    colour = "#CD5C5C";
+                else if (Convert.ToString(row["ViewStatus"]) == "True")
+                    colour = "#F0A3CC";
+                if (colour != "")
+                {
+                    for (int col = 0; col < sheet.ColumnCount; col++)
+                        sheet.Cells[r, col].BackColor = System.Drawing.ColorTranslator.FromHtml(colour);
+                }
             }
             sheet.PageSize = sheet.RowCount;
             sheet.Visible = true;
             Fpspread2.Visible = true;
-            btn_del_stud.Visible = true;
-            div_report.Visible = true;
-            ShowStaffPanel();
+            showstaffpanel();
         }
         catch (Exception ex)
         {
@@ -291,55 +333,102 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         }
     }
 
-    /// <summary>The text a staff grid cell shows for a letter's column value, as the other grids show it.</summary>
-    string StaffCellText(string column, string value)
+    /// <summary>
+    /// The text a staff grid cell shows for a letter's column value, as the other grids show it:
+    /// codes become names, and an empty or zero value shows nothing (Pending for the status).
+    /// </summary>
+    public string staffcelltext(string column, string value)
     {
-        if (value.Trim() == "" || value.Trim() == "0" && column != "PaymentType" && column != "ActionStatus")
-            return column == "ActionStatus" ? "Pending" : "";
+        if (value.Trim() == "" || (value.Trim() == "0" && column != "PaymentType" && column != "ActionStatus"))
+        {
+            if (column == "ActionStatus")
+                return "Pending";
+            return "";
+        }
         switch (column)
         {
             case "ToDeptCode":
             case "ToCCDeptCode":
-                return string.Join(",", value.Split(',').Select(code => code == "" ? "" : getdepartment(code)));
             case "individual_code":
             case "ccindividual_code":
             case "ForwardPerson":
             case "ResponseStaff":
-                return string.Join(",", value.Split(',').Select(code => code == "" ? "" : getstaffname(code)));
+                // A comma-separated list of codes shows as the list of their names.
+                string[] codes = value.Split(',');
+                string names = "";
+                for (int i = 0; i < codes.Length; i++)
+                {
+                    if (i > 0)
+                        names = names + ",";
+                    if (codes[i] != "" && column.EndsWith("DeptCode"))
+                        names = names + getdepartment(codes[i]);
+                    else if (codes[i] != "")
+                        names = names + getstaffname(codes[i]);
+                }
+                return names;
             case "Priority": return gettext(value);
             case "TapalType": return gettext1(value);
             case "ActionDesc": return gettextpop(value);
             case "BankCode": return gettextbank(value);
-            case "ActionStatus": return value == "0" ? "Pending" : value == "1" ? "Completed" : gettextpopact(value);
-            case "PaymentType": return value == "0" ? "Cheque" : value == "1" ? "DD" : "";
-            case "MoveTo": return value == "1" ? "Department" : value == "2" ? "Individual" : value == "3" ? "Department and Individual" : "";
-            case "type": return value == "True" ? "OUT" : "IN";
+            case "ActionStatus":
+                if (value == "0")
+                    return "Pending";
+                if (value == "1")
+                    return "Completed";
+                return gettextpopact(value);
+            case "PaymentType":
+                if (value == "0")
+                    return "Cheque";
+                if (value == "1")
+                    return "DD";
+                return "";
+            case "MoveTo":
+                if (value == "1")
+                    return "Department";
+                if (value == "2")
+                    return "Individual";
+                if (value == "3")
+                    return "Department and Individual";
+                return "";
+            case "type":
+                if (value == "True")
+                    return "OUT";
+                return "IN";
             default: return value;
         }
     }
 
     /// <summary>Shows the staff panel with a message in place of the grid.</summary>
-    void StaffMessage(string text)
+    public void staffmessage(string text)
     {
         Fpspread2.Visible = false;
         lbl_err_staff.Visible = true;
         lbl_err_staff.Text = text;
-        StaffLegend(false);
-        ShowStaffPanel();
+        stafflegend(false);
+        showstaffpanel();
     }
 
-    void StaffLegend(bool visible)
+    public void stafflegend(bool visible)
     {
-        foreach (Label label in new[] { lbl_pending_staffClr, lbl_pending_staff, lbl_accept_staffClr, lbl_accept_staff, lbl_reject_staffClr, lbl_reject_staff })
-            label.Visible = visible;
+        lbl_pending_staffClr.Visible = visible;
+        lbl_pending_staff.Visible = visible;
+        lbl_accept_staffClr.Visible = visible;
+        lbl_accept_staff.Visible = visible;
+        lbl_reject_staffClr.Visible = visible;
+        lbl_reject_staff.Visible = visible;
         div_report.Visible = visible;
         btn_del_stud.Visible = visible;
     }
 
-    void ShowStaffPanel()
+    public void showstaffpanel()
     {
-        foreach (HtmlGenericControl panel in new[] { div_student, div_parent, div_company, div_individual, div_mag, div_others, div_all })
-            panel.Visible = false;
+        div_student.Visible = false;
+        div_parent.Visible = false;
+        div_company.Visible = false;
+        div_individual.Visible = false;
+        div_mag.Visible = false;
+        div_others.Visible = false;
+        div_all.Visible = false;
         div_staff.Visible = true;
     }
 }

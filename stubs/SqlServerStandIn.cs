@@ -16,8 +16,6 @@ namespace SqlServerStandIn
     {
         public static readonly SqlServerStandInFactory Instance = new SqlServerStandInFactory();
         public override DbConnection CreateConnection() { return new StandInConnection(); }
-        public override DbCommand CreateCommand() { return new StandInCommand(new MySqlCommand()); }
-        public override DbParameter CreateParameter() { return new MySqlParameter(); }
     }
 
     public sealed class StandInConnection : DbConnection
@@ -130,21 +128,12 @@ namespace SqlServerStandIn
                 if (word == "if") { if (started) output.Append(';'); ifState = 1; started = false; }
                 else if (word == "else" && ifState == 2) { output.Append(';'); ifState = 3; started = false; }
                 else if (ifState == 1) { output.Append(" THEN "); ifState = 2; started = true; }
-                else if (started && !PrecededBy(output, "union", "all")) output.Append(';');
+                else if (started) output.Append(';');
                 else started = true;
                 output.Append(k.Value);
                 i += k.Length - 1;
             }
             return ifState >= 2 ? output + "; END IF" : output.ToString();
-        }
-
-        static bool PrecededBy(StringBuilder output, params string[] words)
-        {
-            string before = output.ToString().TrimEnd();
-            foreach (string word in words)
-                if (before.EndsWith(word, StringComparison.OrdinalIgnoreCase)
-                    && (before.Length == word.Length || !char.IsLetterOrDigit(before[before.Length - word.Length - 1]))) return true;
-            return false;
         }
     }
 }

@@ -42,14 +42,7 @@ public static class Db
     /// <summary>A code no other test uses, for the college, user, staff and letter keys a test seeds.</summary>
     public static string NewCode() => Interlocked.Increment(ref next).ToString();
 
-    public static void Exec(string sql, params object[] values)
-    {
-        using var connection = new MySqlConnection(Connection);
-        connection.Open();
-        using var command = new MySqlCommand(sql, connection);
-        for (int i = 0; i < values.Length; i++) command.Parameters.AddWithValue("@p" + i, values[i]);
-        command.ExecuteNonQuery();
-    }
+    public static void Exec(string sql, params object[] values) => Scalar(sql, values);
 
     public static object Scalar(string sql, params object[] values)
     {
