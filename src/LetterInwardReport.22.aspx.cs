@@ -129,8 +129,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
             if (columncount() == true)
             {
                 // Columns are collected in checkbox order, not in the order the user ticked them.
-                // For example, ticking Time, then Staff Name, then Tapal Code saves
-                // "staff_name,TapalCode,TapalInwardTime".
+                // For example, ticking Time and then Staff Name saves "staff_name,TapalInwardTime".
                 if (cblcolumnorder.Items.Count > 0)
                 {
                     colord.Clear();
@@ -140,8 +139,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             colord.Add((Convert.ToString(cblcolumnorder.Items[i].Value)));
                             // The first value starts colval without a leading comma. Later values
-                            // are appended as ",value", so the selected values staff_name and
-                            // TapalCode give "staff_name,TapalCode".
+                            // are appended as ",value", so staff_name and RefNo give
+                            // "staff_name,RefNo".
                             if (colval == "")
                             {
                                 colval = Convert.ToString(cblcolumnorder.Items[i].Value);
@@ -162,9 +161,9 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 lstcolorder.Items.Clear();
                 for (int j = 0; j < dscol.Tables[0].Rows.Count; j++)
                 {
-                    // Each row's LinkValue is a comma-separated list of item values (column
-                    // names), for example "staff_name,TapalInwardDate". Every piece is added in
-                    // stored order, so duplicates or blanks in the stored text carry through.
+                    // Each row's LinkValue is a comma-separated list of item values, for example
+                    // "staff_name,RefNo". Every piece is added in stored order, so duplicates
+                    // carry through; a piece that names no item ends the method in the catch.
                     string colorder = Convert.ToString(dscol.Tables[0].Rows[j]["LinkValue"]);
                     string[] values = colorder.Split(new char[] { ',' });
                     if (values.Length > 0)

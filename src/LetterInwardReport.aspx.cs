@@ -292,7 +292,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
         ddl_endhour.SelectedValue = now.ToString("%h");
         ddl_endminit.SelectedValue = now.ToString("mm");
         ddl_endsecnonds.SelectedValue = now.ToString("ss");
-        ddl_endformate.SelectedValue = now.ToString("tt", System.Globalization.CultureInfo.InvariantCulture);
+        ddl_endformate.SelectedValue = now.ToString("tt");
     }
 
     /// <summary>

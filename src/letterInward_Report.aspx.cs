@@ -142,12 +142,11 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
     }
 
     /// <summary>
-    /// Fills the staff letter grid (MemType 2, the sender in staffmaster) for the chosen date
-    /// range, direction, stage, priority and status, in the three forms stud_search has: an
-    /// approver under RQ_RequestHierarchy (RequestType 12) sees the letters of the departments
-    /// they approve; another signed-in staff member sees, in the approved stage only, the letters
-    /// forwarded to them; with no staff session the status is read from TapalInward. Columns 0 to 3
-    /// are S.No, Select, Attachment and View; the ticked columns of cblcolumnorder follow.
+    /// Fills the staff letter grid (MemType 2) in the three forms stud_search has: an approver
+    /// (RQ_RequestHierarchy, RequestType 12) sees the letters of the departments they approve,
+    /// another staff member the approved letters forwarded to them, and with no staff session the
+    /// status is read from TapalInward. The ticked columns of cblcolumnorder follow S.No, Select,
+    /// Attachment and View.
     /// </summary>
     public void staff_search()
     {
@@ -170,8 +169,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
             Hashtable param = new Hashtable();
             param.Add("@staff", staffcodesession);
-            param.Add("@fromdate", DateTime.ParseExact(txt_fromdate.Text, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture));
-            param.Add("@todate", DateTime.ParseExact(txt_todate.Text, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture));
+            param.Add("@fromdate", DateTime.ParseExact(txt_fromdate.Text, "dd/MM/yyyy", null));
+            param.Add("@todate", DateTime.ParseExact(txt_todate.Text, "dd/MM/yyyy", null));
             if (rdo_in.Checked == true)
                 param.Add("@type", 0);
             else
@@ -181,7 +180,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             else
                 param.Add("@stage", 0);
             param.Add("@priority", ddl_stf_docpri.SelectedValue);
-            bool staffsession = Session["Staff_Code"] != null && Convert.ToString(Session["Staff_Code"]) != "";
+            bool staffsession = Convert.ToString(Session["Staff_Code"]) != "";
 
             string status = "t.ActionStatus";
             string from = "";
@@ -207,7 +206,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             }
             else
             {
-                staffmessage("Kindly Select All List ");
+                showstaffpanel("Kindly Select All List ");
                 return;
             }
             // Each ticked status is a parameter of its own; with none ticked, pending and
@@ -241,11 +240,9 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             sheet.RowCount = 0;
             if (dsstaff.Tables[0].Rows.Count == 0)
             {
-                staffmessage("No Records Found");
+                showstaffpanel("No Records Found");
                 return;
             }
-            lbl_err_staff.Visible = false;
-            stafflegend(true);
             if (ItemList.Count == 0)
             {
                 for (int col = 0; col < 3; col++)
@@ -324,8 +321,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             }
             sheet.PageSize = sheet.RowCount;
             sheet.Visible = true;
-            Fpspread2.Visible = true;
-            showstaffpanel();
+            showstaffpanel("");
         }
         catch (Exception ex)
         {
@@ -353,7 +349,6 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             case "ccindividual_code":
             case "ForwardPerson":
             case "ResponseStaff":
-                // A comma-separated list of codes shows as the list of their names.
                 string[] codes = value.Split(',');
                 string names = "";
                 for (int i = 0; i < codes.Length; i++)
@@ -398,30 +393,24 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         }
     }
 
-    /// <summary>Shows the staff panel with a message in place of the grid.</summary>
-    public void staffmessage(string text)
+    /// <summary>
+    /// Shows the staff panel alone: its grid and legend, or, when a message is given, the message
+    /// in their place.
+    /// </summary>
+    public void showstaffpanel(string message)
     {
-        Fpspread2.Visible = false;
-        lbl_err_staff.Visible = true;
-        lbl_err_staff.Text = text;
-        stafflegend(false);
-        showstaffpanel();
-    }
-
-    public void stafflegend(bool visible)
-    {
-        lbl_pending_staffClr.Visible = visible;
-        lbl_pending_staff.Visible = visible;
-        lbl_accept_staffClr.Visible = visible;
-        lbl_accept_staff.Visible = visible;
-        lbl_reject_staffClr.Visible = visible;
-        lbl_reject_staff.Visible = visible;
-        div_report.Visible = visible;
-        btn_del_stud.Visible = visible;
-    }
-
-    public void showstaffpanel()
-    {
+        bool grid = message == "";
+        Fpspread2.Visible = grid;
+        lbl_err_staff.Visible = !grid;
+        lbl_err_staff.Text = message;
+        lbl_pending_staffClr.Visible = grid;
+        lbl_pending_staff.Visible = grid;
+        lbl_accept_staffClr.Visible = grid;
+        lbl_accept_staff.Visible = grid;
+        lbl_reject_staffClr.Visible = grid;
+        lbl_reject_staff.Visible = grid;
+        div_report.Visible = grid;
+        btn_del_stud.Visible = grid;
         div_student.Visible = false;
         div_parent.Visible = false;
         div_company.Visible = false;

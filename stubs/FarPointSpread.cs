@@ -60,29 +60,17 @@ namespace FarPoint.Web.Spread
 
         internal object Save()
         {
-            return new object[] { text, Value, Tag, (int)HorizontalAlign, BackColor.ToArgb(),
-                CellTypeState.Save(CellType), Locked, Font.Bold, Font.Name, Font.Size.ToString() };
+            return new object[] { text, Value, Tag, (int)HorizontalAlign, BackColor.ToArgb(), CellTypeState.Save(CellType), Font.Bold, Font.Name };
         }
 
         internal void Load(object state)
         {
             var s = (object[])state;
             text = (string)s[0]; Value = s[1]; Tag = s[2]; HorizontalAlign = (HorizontalAlign)(int)s[3];
-            BackColor = ColorOf((int)s[4]); CellType = CellTypeState.Load((string)s[5]);
-            Locked = (bool)s[6]; Font.Bold = (bool)s[7]; Font.Name = (string)s[8]; Font.Size = FontUnit.Parse((string)s[9]);
+            BackColor = ColorOf((int)s[4]); CellType = CellTypeState.Load((string)s[5]); Font.Bold = (bool)s[6]; Font.Name = (string)s[7];
         }
 
         static Color ColorOf(int argb) { return argb == 0 ? Color.Empty : Color.FromArgb(argb); }
-
-        internal bool IsEmpty
-        {
-            get
-            {
-                return text == null && Value == null && Tag == null && CellType == null && BackColor.IsEmpty
-                    && HorizontalAlign == HorizontalAlign.NotSet && !Locked && !Font.Bold
-                    && Font.Name == "" && Font.Size.IsEmpty;
-            }
-        }
     }
 
     static class CellTypeState
@@ -131,7 +119,7 @@ namespace FarPoint.Web.Spread
         {
             var list = new List<object>();
             foreach (var pair in columns)
-                list.Add(new object[] { pair.Key, pair.Value.Width, CellTypeState.Save(pair.Value.CellType), pair.Value.Locked });
+                list.Add(new object[] { pair.Key, pair.Value.Width, CellTypeState.Save(pair.Value.CellType) });
             return list.ToArray();
         }
         internal void Load(object state)
@@ -140,7 +128,7 @@ namespace FarPoint.Web.Spread
             foreach (object[] s in (object[])state)
             {
                 var column = this[(int)s[0]];
-                column.Width = (int)s[1]; column.CellType = CellTypeState.Load((string)s[2]); column.Locked = (bool)s[3];
+                column.Width = (int)s[1]; column.CellType = CellTypeState.Load((string)s[2]);
             }
         }
     }
@@ -175,7 +163,7 @@ namespace FarPoint.Web.Spread
         {
             var list = new List<object>();
             foreach (var pair in cells)
-                if (!pair.Value.IsEmpty) list.Add(new object[] { (int)(pair.Key >> 32), (int)(pair.Key & 0xffffffff), pair.Value.Save() });
+                list.Add(new object[] { (int)(pair.Key >> 32), (int)(pair.Key & 0xffffffff), pair.Value.Save() });
             return list.ToArray();
         }
         internal void Load(object state)
@@ -252,8 +240,7 @@ namespace FarPoint.Web.Spread
         internal object Save()
         {
             return new object[] { rowCount, columnCount, Cells.Save(), Columns.Save(), ColumnHeader.Cells.Save(), ColumnHeader.RowCount,
-                RowHeader.Visible, SpanModel.Save(), ColumnHeaderSpanModel.Save(), AutoPostBack, PageSize,
-                ActiveRow, ActiveColumn, Visible };
+                RowHeader.Visible, SpanModel.Save(), ColumnHeaderSpanModel.Save(), ActiveRow, ActiveColumn, Visible };
         }
 
         internal void Load(object state)
@@ -261,8 +248,7 @@ namespace FarPoint.Web.Spread
             var s = (object[])state;
             rowCount = (int)s[0]; columnCount = (int)s[1]; Cells.Load(s[2]); Columns.Load(s[3]); ColumnHeader.Cells.Load(s[4]);
             ColumnHeader.RowCount = (int)s[5]; RowHeader.Visible = (bool)s[6];
-            SpanModel.Load(s[7]); ColumnHeaderSpanModel.Load(s[8]); AutoPostBack = (bool)s[9]; PageSize = (int)s[10];
-            ActiveRow = (int)s[11]; ActiveColumn = (int)s[12]; Visible = (bool)s[13];
+            SpanModel.Load(s[7]); ColumnHeaderSpanModel.Load(s[8]); ActiveRow = (int)s[9]; ActiveColumn = (int)s[10]; Visible = (bool)s[11];
         }
     }
 

@@ -42,9 +42,7 @@ public class SearchTests
     public void J6_StudentShowsANonApproverTheApprovedLettersForwardedToThem()
     {
         var seed = new Seed();
-        string staff = "N" + seed.Code;
-        Db.Exec("insert into staffmaster (staff_code,staff_name,appl_no) values (@p0,'Clerk','B' )", staff);
-        Db.Exec("insert into hr_privilege values (@p0,@p0)", seed.Code);
+        string staff = seed.Staff("Clerk");
         int forwarded = seed.Letter(1, "Forwarded " + seed.Code);
         seed.Letter(1, "Not forwarded " + seed.Code);
         Db.Exec("update TapalInward set ReqAppStatus=1 where ToDeptCode=@p0", seed.Code);

@@ -109,9 +109,11 @@ public sealed class Browser
     public string Page { get; private set; }
     public HttpResponseMessage Response { get; private set; }
 
-    public Browser Get(string url)
+    public Browser Get(string url) => Read(client.GetAsync(url).Result);
+
+    Browser Read(HttpResponseMessage response)
     {
-        Response = client.GetAsync(url).Result;
+        Response = response;
         Url = Response.RequestMessage.RequestUri.ToString();
         Page = Response.Content.ReadAsStringAsync().Result;
         return this;
@@ -157,17 +159,13 @@ public sealed class Browser
         fields["__EVENTARGUMENT"] = argument;
         foreach (var change in changes ?? new())
             if (change.Value == null) fields.Remove(change.Key); else fields[change.Key] = change.Value;
-        Response = client.PostAsync(Url, new FormUrlEncodedContent(fields)).Result;
-        Url = Response.RequestMessage.RequestUri.ToString();
-        Page = Response.Content.ReadAsStringAsync().Result;
-        return this;
+        return Read(client.PostAsync(Url, new FormUrlEncodedContent(fields)).Result);
     }
 
     public Browser Click(string button) => Post(new() { [button] = "x" });
 
     public Browser ClickImage(string button) => Post(new() { [button + ".x"] = "1", [button + ".y"] = "1" });
 
-    /// <summary>The value of the input with this name.</summary>
     public string Value(string name)
     {
         var input = Regex.Matches(Page, "<input[^>]*>").FirstOrDefault(m => Attr(m.Value, "name") == name);
@@ -187,7 +185,6 @@ public sealed class Browser
             }).ToArray()).ToList();
     }
 
-    /// <summary>The text of the element with this id.</summary>
     public string TextOf(string id)
     {
         var m = Regex.Match(Page, "id=\"" + id + "\"[^>]*>([^<]*)");
