@@ -120,11 +120,10 @@ public partial class LetterInwardReport : System.Web.UI.Page
         }
 
         // With a staff code in session, only rows naming that staff member are kept, in either the
-        // main list or the cc list. A match means the code appears at the start of the list, or at
-        // the end followed by a comma.
+        // main list or the cc list. A match means the code is one whole entry of the comma list.
         if (Session["Staff_Code"]!=null && Session["Staff_Code"]!=(object)"")
         {
-            q1 = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,t.BankCode,BranchName,DDNo,MagazineName,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalMovementsID,MagazineType,ActionDesc,ActionStatus,MoveTo,CONVERT(varchar(10),TapalInwardTime,108)as TapalInwardTime,ToDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ToCCDeptCode,individual_code,ccindividual_code,RefNo,type,Priority,TapalType,TapalSubject from TapalInward t,Registration r,staffmaster s where TapalInwardDate between '" + datef.ToString("MM/dd/yyyy") + "' and '" + datet.ToString("MM/dd/yyyy") + "'  and MemType ='" + memtype1 + "' and type='" + tt + "' and ((individual_code like '" + Session["Staff_Code"].ToString() + "%' or individual_code like '%" + Session["Staff_Code"].ToString() + ",') or (ccindividual_code like '" + Session["Staff_Code"].ToString() + "%' or ccindividual_code like '%" + Session["Staff_Code"].ToString() + ",')) and ISNULL(t.ViewStatus,0) in('" + stastus + "') order by TapalInwardDate";
+            q1 = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,t.BankCode,BranchName,DDNo,MagazineName,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalMovementsID,MagazineType,ActionDesc,ActionStatus,MoveTo,CONVERT(varchar(10),TapalInwardTime,108)as TapalInwardTime,ToDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ToCCDeptCode,individual_code,ccindividual_code,RefNo,type,Priority,TapalType,TapalSubject from TapalInward t,Registration r,staffmaster s where TapalInwardDate between '" + datef.ToString("MM/dd/yyyy") + "' and '" + datet.ToString("MM/dd/yyyy") + "'  and MemType ='" + memtype1 + "' and type='" + tt + "' and (" + staffcodematch("individual_code", Session["Staff_Code"].ToString()) + " or " + staffcodematch("ccindividual_code", Session["Staff_Code"].ToString()) + ") and ISNULL(t.ViewStatus,0) in('" + stastus + "') order by TapalInwardDate";
             // The second SELECT in the same batch fills ds.Tables[1]. The attachment lookup in the
             // row loop reads that table.
             q1 = q1 + " select * from lettertbl where Memtype='" + memtype1 + "'";
@@ -560,9 +559,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             else
                             {
                                 // Code lists are comma separated. A single code is resolved
-                                // directly. Otherwise only the first two codes are resolved and
-                                // joined. For example, "D1,D2,D3" shows just the names for D1 and
-                                // D2.
+                                // directly. Otherwise every code is resolved and the names are
+                                // joined with commas, e.g. "D1,D2,D3" shows all three names.
                                 string[] nam = value.Split(new char[] { ',' });
                                 if (nam.Length == 1)
                                 {
@@ -570,11 +568,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    stud33 = getdepartment(nam[0]);
-
-                                    stud33_1 = getdepartment(nam[1]);
-
-                                    studverify = stud33 + "," + stud33_1 ;
+                                    studverify = getdepartmentnames(nam);
                                 }
                             }
                         }
@@ -587,9 +581,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             }
                             else
                             {
-                                // Uses the same two-code rule for the cc departments. The partial
-                                // names reuse stud55, which already holds the ActionDesc text for
-                                // this row.
+                                // The cc departments are resolved the same way.
                                 string[] nam = value.Split(new char[] { ',' });
                                 if (nam.Length == 1)
                                 {
@@ -597,11 +589,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    stud55 = getdepartment(nam[0]);
-
-                                    stud55_1 = getdepartment(nam[1]);
-
-                                    staffadd = stud55 + "," + stud55_1;
+                                    staffadd = getdepartmentnames(nam);
                                 }
                             }
                         }
@@ -614,9 +602,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             }
                             else
                             {
-                                // Uses the same two-code rule for individual staff. The partial
-                                // names reuse stud22, which already holds the ActionStatus text
-                                // for this row.
+                                // Individual staff are resolved the same way.
                                 string[] nam = value.Split(new char[] { ',' });
                                 if (nam.Length == 1)
                                 {
@@ -624,11 +610,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    stud22 = getstaffname(nam[0]);
-
-                                    stud22_1 = getstaffname(nam[1]);
-
-                                    staffdesignation = stud22 + "," + stud22_1;
+                                    staffdesignation = getstaffnames(nam);
                                 }
                             }
                         }
@@ -641,9 +623,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             }
                             else
                             {
-                                // Uses the same two-code rule for cc staff. The partial names
-                                // reuse studverify and staffadd, which already hold the ToDeptCode
-                                // and ToCCDeptCode text for this row.
+                                // CC staff are resolved the same way.
                                 string[] nam = value.Split(new char[] { ',' });
                                 if (nam.Length == 1)
                                 {
@@ -651,11 +631,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    studverify= getstaffname(nam[0]);
-
-                                    staffadd = getstaffname(nam[1]);
-
-                                    studclg = studverify + "," + staffadd;
+                                    studclg = getstaffnames(nam);
                                 }
                             }
                         }

@@ -181,7 +181,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         {
                             if (reqappstatus == "1")
                             {
-                                select_query = " select distinct  ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,t.BankCode,BranchName,MoveTo,ActionDesc,fd.ActionStatus,ForwardPerson,agreestatus,DDNo,FromName,TapalMovementsID,ToDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,t.TapalCode,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ccindividual_code,RefNo,TapalSubject,type,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,Priority,TapalType,TapalType,isnull(t.ReqApproveStage,0)ReqApproveStage ,isnull(t.ReqAppStatus,0)ReqAppStatus , isnull(t.ReqApprovedStaffAppNo,0)ReqApprovedStaffAppNo from TapalInward t,staffmaster s,hr_privilege hr,letterForwardDetails fd where fd.tapalmovementid=t.tapalmovementsid and TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "' and MemType ='" + letter + "' and type='" + tt + "' and hr.dept_code=t.ToDeptCode and isnull(t.ReqAppStatus,0)=1 and fd.forwardperson in('" + staffcodesession + "')";
+                                select_query = " select distinct  ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,t.BankCode,BranchName,MoveTo,ActionDesc,fd.ActionStatus,ForwardPerson,agreestatus,DDNo,FromName,TapalMovementsID,ToDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,t.TapalCode,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,individual_code,ccindividual_code,RefNo,TapalSubject,type,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,Priority,TapalType,TapalType,isnull(t.ReqApproveStage,0)ReqApproveStage ,isnull(t.ReqAppStatus,0)ReqAppStatus , isnull(t.ReqApprovedStaffAppNo,0)ReqApprovedStaffAppNo from TapalInward t,staffmaster s,hr_privilege hr,letterForwardDetails fd where fd.tapalmovementid=t.tapalmovementsid and TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "' and MemType ='" + letter + "' and type='" + tt + "' and hr.dept_code=t.ToDeptCode and isnull(t.ReqAppStatus,0)=1 and fd.forwardperson in('" + staffcodesession + "')";
                                 if (letterprioritystatus != "0")
                                 {
                                     select_query = select_query + " and Priority ='" + letterprioritystatus + "'";
@@ -220,7 +220,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         if (Session["Staff_Code"] != null && Session["Staff_Code"] != "")
                         {
 
-                            select_query = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,Convert(varchar(11),TapalInwardTime,103) as Tapaltime,t.BankCode,BranchName,ViewStatus,DDNo,FromName,MoveTo,ToDeptCode,TapalMovementsID,t.TapalCode,ActionDesc,t.ActionStatus,fd.ForwardPerson,fd.agreestatus,ToCCDeptCode,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,CONVERT(varchar(10),TapalInwardTime,108)as TapalInwardTime,ccindividual_code,RefNo,type,Priority,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalType,TapalSubject from TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid,Registration r,staffmaster s where TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "' and TapalInwardTime between '" + starttime + "' and '" + endtime + "' and  MemType ='" + letter + "' and type='" + tt + "' and Priority='" + letterprioritystatus + "' and ((individual_code like '" + Session["Staff_Code"].ToString() + "%' or individual_code like '%" + Session["Staff_Code"].ToString() + ",') or (ccindividual_code like '" + Session["Staff_Code"].ToString() + "%' or ccindividual_code like '%" + Session["Staff_Code"].ToString() + ",')) and ISNULL(t.ActionStatus,0) in('" + Actionstatus + "') order by TapalInwardDate";
+                            select_query = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,Convert(varchar(11),TapalInwardTime,103) as Tapaltime,t.BankCode,BranchName,ViewStatus,DDNo,FromName,MoveTo,ToDeptCode,TapalMovementsID,t.TapalCode,ActionDesc,t.ActionStatus,fd.ForwardPerson,fd.agreestatus,ToCCDeptCode,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,CONVERT(varchar(10),TapalInwardTime,108)as TapalInwardTime,ccindividual_code,RefNo,type,Priority,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalType,TapalSubject from TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid,Registration r,staffmaster s where TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "' and TapalInwardTime between '" + starttime + "' and '" + endtime + "' and  MemType ='" + letter + "' and type='" + tt + "' and Priority='" + letterprioritystatus + "' and (" + staffcodematch("individual_code", Session["Staff_Code"].ToString()) + " or " + staffcodematch("ccindividual_code", Session["Staff_Code"].ToString()) + ") and ISNULL(t.ActionStatus,0) in('" + Actionstatus + "') order by TapalInwardDate";
                             select_query = select_query + " select * from lettertbl where Memtype='7'";
 
                         }
@@ -234,7 +234,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     {
                         if (Session["Staff_Code"] != null && Session["Staff_Code"] != "")
                         {
-                            select_query = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,Convert(varchar(11),TapalInwardTime,103) as Tapaltime,t.BankCode,BranchName,ViewStatus,DDNo,FromName,MoveTo,ToDeptCode,t.TapalCode,TapalMovementsID,ActionDesc,t.ActionStatus,fd.ForwardPerson,fd.agreestatus,ToCCDeptCode,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,CONVERT(varchar(10),TapalInwardTime,108)as TapalInwardTime,ccindividual_code,RefNo,type,Priority,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalType,TapalSubject from TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid,Registration r,staffmaster s where TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "' and TapalInwardTime between '" + starttime + "' and '" + endtime + "' and  MemType ='" + letter + "' and type='" + tt + "' and ((individual_code like '" + Session["Staff_Code"].ToString() + "%' or individual_code like '%" + Session["Staff_Code"].ToString() + ",') or (ccindividual_code like '" + Session["Staff_Code"].ToString() + "%' or ccindividual_code like '%" + Session["Staff_Code"].ToString() + ",')) and ISNULL(t.ActionStatus,0) in('" + Actionstatus + "') order by TapalInwardDate";
+                            select_query = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,Convert(varchar(11),TapalInwardTime,103) as Tapaltime,t.BankCode,BranchName,ViewStatus,DDNo,FromName,MoveTo,ToDeptCode,t.TapalCode,TapalMovementsID,ActionDesc,t.ActionStatus,fd.ForwardPerson,fd.agreestatus,ToCCDeptCode,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,CONVERT(varchar(10),TapalInwardTime,108)as TapalInwardTime,ccindividual_code,RefNo,type,Priority,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalType,TapalSubject from TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid,Registration r,staffmaster s where TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "' and TapalInwardTime between '" + starttime + "' and '" + endtime + "' and  MemType ='" + letter + "' and type='" + tt + "' and (" + staffcodematch("individual_code", Session["Staff_Code"].ToString()) + " or " + staffcodematch("ccindividual_code", Session["Staff_Code"].ToString()) + ") and ISNULL(t.ActionStatus,0) in('" + Actionstatus + "') order by TapalInwardDate";
 
                             select_query = select_query + " select * from lettertbl where Memtype='7'";
 
@@ -520,9 +520,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            dept1 = getdepartment(todate1[0]);
-                                            dept = getdepartment(todate1[1]);
-                                            dept2 = dept1 + "," + dept;
+                                            dept2 = getdepartmentnames(todate1);
                                         }
                                     }
                                 }
@@ -541,9 +539,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            dept = getdepartment(todatecc[0]);
-                                            dept2 = getdepartment(todatecc[1]);
-                                            dept3 = dept + "," + dept2;
+                                            dept3 = getdepartmentnames(todatecc);
                                         }
                                     }
                                 }
@@ -563,9 +559,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            staffname = getstaffname(todate1[0]);
-                                            staffname1 = getstaffname(todate1[1]);
-                                            staffname2 = staffname + "," + staffname1;
+                                            staffname2 = getstaffnames(todate1);
                                         }
                                     }
                                 }
@@ -585,9 +579,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            staffname = getstaffname(todate1[0]);
-                                            staffname1 = getstaffname(todate1[1]);
-                                            staffname3 = staffname + "," + staffname1;
+                                            staffname3 = getstaffnames(todate1);
                                         }
                                     }
                                 }

@@ -251,10 +251,15 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     getinvc = ds.Tables[0].Rows[i]["individual_code"].ToString();
                     getinvcc = ds.Tables[0].Rows[i]["ccindividual_code"].ToString();
                     movto = ds.Tables[0].Rows[i]["MoveTo"].ToString();
+                    deptc11 = "";
+                    dptc1 = "";
+                    dptc2 = "";
+                    indvc1 = "";
+                    indvc2 = "";
 
                     // MoveTo picks which recipients are shown. A value of 1 means departments, 2
                     // means individuals and 3 means both. Any other value leaves the "Move To"
-                    // text and the recipient columns unassigned in this pass.
+                    // text and the recipient columns blank for this row.
                     if (movto == "1")
                     {
                         deptc11 = "Department";
@@ -266,8 +271,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            // Codes are comma-separated. When there is more than one, only the
-                            // first two are looked up and joined with a comma. For example, "4,7"
+                            // Codes are comma-separated. When there is more than one, each is
+                            // looked up and the names are joined with commas. For example, "4,7"
                             // becomes the name for 4, a comma, then the name for 7.
                             string[] split2 = dptcode.Split(',');
 
@@ -277,16 +282,13 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                dptcode1 = getdepartment(split2[0]);
-                                dptcode2 = getdepartment(split2[1]);
-
-                                dptc1 = dptcode1 + "," + dptcode2;
+                                dptc1 = getdepartmentnames(split2);
                             }
                         }
 
                         // The CC department codes follow the same rules as the To department
-                        // codes: blank or "0" shows nothing, and only the first two codes in a
-                        // list are used.
+                        // codes: blank or "0" shows nothing, and every code in a list is
+                        // looked up.
                         if ((dptcodecc.Trim() == "") || (dptcodecc.Trim() == "0"))
                         {
                             dptc2 = "";
@@ -301,10 +303,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                dptcode1 = getdepartment(split21[0]);
-                                dptcode2 = getdepartment(split21[1]);
-
-                                dptc2 = dptcode1 + "," + dptcode2;
+                                dptc2 = getdepartmentnames(split21);
                             }
                         }
 
@@ -312,14 +311,14 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     if (movto == "2")
                     {
                         deptc11 = "Individual";
-                        if ((getinvc.Trim() == "") && (getinvc.Trim() == "0"))
+                        if ((getinvc.Trim() == "") || (getinvc.Trim() == "0"))
                         {
                             indvc1 = "";
                         }
                         else
                         {
-                            // Individual codes are comma-separated staff codes. Only the first two
-                            // are turned into names with getstaffname and joined with a comma.
+                            // Individual codes are comma-separated staff codes. Each is turned
+                            // into a name with getstaffname and the names are joined with commas.
                             string[] split211 = getinvc.Split(',');
 
                             if (split211.Length == 1)
@@ -328,21 +327,17 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                indvc1 = getstaffname(split211[0]);
-                                indvc2 = getstaffname(split211[1]);
-
-                                indvc1 = indvc1 + "," + indvc2;
+                                indvc1 = getstaffnames(split211);
                             }
                         }
 
-                        if ((getinvcc.Trim() == "") && (getinvcc.Trim() == "0"))
+                        if ((getinvcc.Trim() == "") || (getinvcc.Trim() == "0"))
                         {
                             indvc2 = "";
                         }
                         else
                         {
-                            // CC individuals are resolved the same way as the To individuals,
-                            // using the first two codes at most.
+                            // CC individuals are resolved the same way as the To individuals.
                             string[] split2111 = getinvcc.Split(',');
 
                             if (split2111.Length == 1)
@@ -351,10 +346,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                indvcc1 = getstaffname(split2111[0]);
-                                indvcc2 = getstaffname(split2111[1]);
-
-                                indvc2 = indvcc1 + "," + indvcc2;
+                                indvc2 = getstaffnames(split2111);
                             }
                         }
 
@@ -378,10 +370,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                dptcode1 = getdepartment(split3[0]);
-                                dptcode2 = getdepartment(split3[1]);
-
-                                dptc1 = dptcode1 + "," + dptcode2;
+                                dptc1 = getdepartmentnames(split3);
                             }
                         }
 
@@ -399,15 +388,12 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                dptcode1 = getdepartment(split31[0]);
-                                dptcode2 = getdepartment(split31[1]);
-
-                                dptc2 = dptcode1 + "," + dptcode2;
+                                dptc2 = getdepartmentnames(split31);
                             }
                         }
 
 
-                        if ((getinvc.Trim() == "") && (getinvc.Trim() == "0"))
+                        if ((getinvc.Trim() == "") || (getinvc.Trim() == "0"))
                         {
                             indvc1 = "";
                         }
@@ -421,14 +407,11 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                indvc1 = getstaffname(split311[0]);
-                                indvc2 = getstaffname(split311[1]);
-
-                                indvc1 = indvc1 + "," + indvc2;
+                                indvc1 = getstaffnames(split311);
                             }
                         }
 
-                        if ((getinvcc.Trim() == "") && (getinvcc.Trim() == "0"))
+                        if ((getinvcc.Trim() == "") || (getinvcc.Trim() == "0"))
                         {
                             indvc2 = "";
                         }
@@ -442,10 +425,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                indvcc1 = getstaffname(split3111[0]);
-                                indvcc2 = getstaffname(split3111[1]);
-
-                                indvc2 = indvcc1 + "," + indvcc2;
+                                indvc2 = getstaffnames(split3111);
                             }
                         }
 

@@ -221,7 +221,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 {
                     if (Session["Staff_Code"] != null && Session["Staff_Code"] != "")
                     {
-                        details = "select ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,Convert(varchar(11),TapalInwardTime,103) as Tapaltime,TapalInward.ActionStatus,fd.ForwardPerson,fd.agreestatus,BankCode,BranchName,DDNo,PaymentType,TapalCode,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,ActionDesc,ViewStatus,App_No,staff_code,MoveTo,case when MemType=1 then 'Student' when MemType=2 then 'Staff' when MemType=3 then 'Parent' when MemType=4 then 'Company' when MemType=5 then 'Individual' when MemType=6 then 'Magazine' when MemType=7 then 'Others'  end as MemType,ToDeptCode,TapalMovementsID,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,fromname,staff_code,App_No,individual_code,MagazineName,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ccindividual_code,RefNo,TapalSubject,type,Priority,TapalType from TapalInward left join letterForwardDetails fd on fd.tapalmovementid=TapalInward.tapalmovementsid where type='" + tt + "' and Priority='" + type1 + "' and TapalInwardDate between '" + dtfromdate.ToString("MM/dd/yyyy") + "' and '" + dttot.ToString("MM/dd/yyyy") + "' and TapalInwardTime between '" + time + "' and '" + time2 + "' and ((individual_code like '" + Session["Staff_Code"].ToString() + "%' or individual_code like '%" + Session["Staff_Code"].ToString() + ",') or (ccindividual_code like '" + Session["Staff_Code"].ToString() + "%' or ccindividual_code like '%" + Session["Staff_Code"].ToString() + ",')) order by TapalInwardDate ";
+                        details = "select ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,Convert(varchar(11),TapalInwardTime,103) as Tapaltime,TapalInward.ActionStatus,fd.ForwardPerson,fd.agreestatus,BankCode,BranchName,DDNo,PaymentType,TapalCode,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,ActionDesc,ViewStatus,App_No,staff_code,MoveTo,case when MemType=1 then 'Student' when MemType=2 then 'Staff' when MemType=3 then 'Parent' when MemType=4 then 'Company' when MemType=5 then 'Individual' when MemType=6 then 'Magazine' when MemType=7 then 'Others'  end as MemType,ToDeptCode,TapalMovementsID,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,fromname,staff_code,App_No,individual_code,MagazineName,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ccindividual_code,RefNo,TapalSubject,type,Priority,TapalType from TapalInward left join letterForwardDetails fd on fd.tapalmovementid=TapalInward.tapalmovementsid where type='" + tt + "' and Priority='" + type1 + "' and TapalInwardDate between '" + dtfromdate.ToString("MM/dd/yyyy") + "' and '" + dttot.ToString("MM/dd/yyyy") + "' and TapalInwardTime between '" + time + "' and '" + time2 + "' and (" + staffcodematch("individual_code", Session["Staff_Code"].ToString()) + " or " + staffcodematch("ccindividual_code", Session["Staff_Code"].ToString()) + ") order by TapalInwardDate ";
                         details += " select * from lettertbl";
                     }
                     else
@@ -234,7 +234,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 {
                     if (Session["Staff_Code"] != null && Session["Staff_Code"] != "")
                     {
-                        details = "select ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,Convert(varchar(11),TapalInwardTime,103) as Tapaltime,TapalInward.ActionStatus,fd.ForwardPerson,fd.agreestatus,BankCode,BranchName,DDNo,PaymentType,TapalCode,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,ActionDesc,ViewStatus,App_No,staff_code,MoveTo,case when MemType=1 then 'Student' when MemType=2 then 'Staff' when MemType=3 then 'Parent' when MemType=4 then 'Company' when MemType=5 then 'Individual' when MemType=6 then 'Magazine' when MemType=7 then 'Others'  end as MemType,ToDeptCode,TapalMovementsID,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,fromname,staff_code,App_No,individual_code,MagazineName,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ccindividual_code,RefNo,TapalSubject,type,Priority,TapalType from TapalInward left join letterForwardDetails fd on fd.tapalmovementid=TapalInward.tapalmovementsid where type='" + tt + "' and TapalInwardDate between '" + dtfromdate.ToString("MM/dd/yyyy") + "' and '" + dttot.ToString("MM/dd/yyyy") + "' and TapalInwardTime between '" + time + "' and '" + time2 + "' and ((individual_code like '" + Session["Staff_Code"].ToString() + "%' or individual_code like '%" + Session["Staff_Code"].ToString() + ",') or (ccindividual_code like '" + Session["Staff_Code"].ToString() + "%' or ccindividual_code like '%" + Session["Staff_Code"].ToString() + ",')) order by TapalInwardDate ";
+                        details = "select ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,Convert(varchar(11),TapalInwardTime,103) as Tapaltime,TapalInward.ActionStatus,fd.ForwardPerson,fd.agreestatus,BankCode,BranchName,DDNo,PaymentType,TapalCode,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,ActionDesc,ViewStatus,App_No,staff_code,MoveTo,case when MemType=1 then 'Student' when MemType=2 then 'Staff' when MemType=3 then 'Parent' when MemType=4 then 'Company' when MemType=5 then 'Individual' when MemType=6 then 'Magazine' when MemType=7 then 'Others'  end as MemType,ToDeptCode,TapalMovementsID,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,fromname,staff_code,App_No,individual_code,MagazineName,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ccindividual_code,RefNo,TapalSubject,type,Priority,TapalType from TapalInward left join letterForwardDetails fd on fd.tapalmovementid=TapalInward.tapalmovementsid where type='" + tt + "' and TapalInwardDate between '" + dtfromdate.ToString("MM/dd/yyyy") + "' and '" + dttot.ToString("MM/dd/yyyy") + "' and TapalInwardTime between '" + time + "' and '" + time2 + "' and (" + staffcodematch("individual_code", Session["Staff_Code"].ToString()) + " or " + staffcodematch("ccindividual_code", Session["Staff_Code"].ToString()) + ") order by TapalInwardDate ";
                         details += " select * from lettertbl";
                     }
                     else
@@ -452,7 +452,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         if (ds1.Tables[1].Rows.Count > 0)
                         {
                             DataView daview = ds1.Tables[1].DefaultView;
-                            daview.RowFilter = "MemCode='" + stafname + "' and TapalInwardFk='" + tapalcode + "' and date='" + ddate.ToString("MM/dd/yyyy") + "'";
+                            daview.RowFilter = "MemCode='" + stafname.Replace("'", "''") + "' and TapalInwardFk='" + tapalcode + "' and date='" + ddate.ToString("MM/dd/yyyy") + "'";
                             dv = ds1.Tables[1].DefaultView;
                             if (dv.Count > 0)
                             {
@@ -640,9 +640,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                                 }
                                                 else
                                                 {
-                                                    depname1 = getdepartment(code[0]);
-                                                    depname2 = getdepartment(code[1]);
-                                                    depname = depname1 + "," + depname2;
+                                                    depname = getdepartmentnames(code);
                                                 }
                                             }
                                         }
@@ -662,9 +660,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                                 }
                                                 else
                                                 {
-                                                    depname1 = getdepartment(code[0]);
-                                                    depname2 = getdepartment(code[1]);
-                                                    depname3 = depname1 + "," + depname2;
+                                                    depname3 = getdepartmentnames(code);
                                                 }
                                             }
                                         }
@@ -684,9 +680,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                                 }
                                                 else
                                                 {
-                                                    desgname1 = getstaffname(code[0]);
-                                                    desgname2 = getstaffname(code[1]);
-                                                    desgname = desgname1 + "," + desgname2;
+                                                    desgname = getstaffnames(code);
                                                 }
                                             }
                                         }
@@ -706,9 +700,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                                 }
                                                 else
                                                 {
-                                                    desgname2 = getstaffname(code[0]);
-                                                    desgname3 = getstaffname(code[1]);
-                                                    desgname1 = desgname2 + "," + desgname3;
+                                                    desgname1 = getstaffnames(code);
                                                 }
                                             }
                                         }

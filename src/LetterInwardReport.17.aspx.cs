@@ -149,9 +149,9 @@ public partial class LetterInwardReport : System.Web.UI.Page
                     }
                     else
                     {
-                        // Only the first two comma-separated codes are resolved; for example
-                        // "4,7,9" shows the names for 4 and 7 and drops 9. A trailing comma such
-                        // as "4," still takes this branch and looks up an empty code.
+                        // Every comma-separated code is resolved; for example "4,7,9" shows the
+                        // names for 4, 7 and 9. A trailing comma such as "4," still takes this
+                        // branch and looks up an empty code.
                         string[] todeptdetails = todeptcode.Split(',');//tocc
                         if (todeptdetails.Length == 1)
                         {
@@ -159,15 +159,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            todept = getdepartment(todeptdetails[0]);
-                            ccdept = getdepartment(todeptdetails[1]);
-                            todepartment = todept+","+ccdept;
+                            todepartment = getdepartmentnames(todeptdetails);
                         }
                     }
-                    // This blank check tests the same condition twice, so a code of "0" is not
-                    // skipped here as it is in the MoveTo 3 branch. A "0" is sent on to
-                    // getdepartment.
-                    if (toccdeptcode.Trim() == "" || toccdeptcode.Trim() == "")
+                    // A blank or "0" code means no CC department, as in the MoveTo 3 branch.
+                    if (toccdeptcode.Trim() == "" || toccdeptcode.Trim() == "0")
                     {
                         ccdepartment = "";
                     }
@@ -180,9 +176,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            gett = getdepartment(toccdeptdetails[0]);
-                            toccdepartment = getdepartment(toccdeptdetails[1]);
-                            ccdepartment = gett+","+toccdepartment;
+                            ccdepartment = getdepartmentnames(toccdeptdetails);
                         }
                     }
                 }
@@ -203,15 +197,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            // The second code is written into ccindgett, which is also the CC
-                            // Individual cell. If the CC code below is blank, that cell shows this
-                            // second To staff name, because the blank branch clears ccindgett only
-                            // when it runs.
-                            indgett = getstaffname(individual[0]);
-                            ccindgett = getstaffname(individual[1]);
-                            // The separator here is a char, so the string concatenation gives
-                            // "A,B" the same as using ",".
-                            indget = indgett +','+ ccindgett;
+                            indget = getstaffnames(individual);
                         }
                     }
                     if (ccindividual.Trim() == "" || ccindividual == "0")
@@ -227,9 +213,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ccindname = getstaffname(ccindivdual[0]);
-                            ccindget = getstaffname(ccindivdual[1]);
-                            ccindgett = ccindname +','+ ccindget ;
+                            ccindgett = getstaffnames(ccindivdual);
                         }
                     }
                 }
@@ -248,9 +232,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            todept = getdepartment(todeptdetails[0]);
-                            ccdept = getdepartment(todeptdetails[1]);
-                            todepartment = todept+","+ccdept;
+                            todepartment = getdepartmentnames(todeptdetails);
                         }
                     }
                     if (toccdeptcode.Trim() == "" || toccdeptcode.Trim() == "0")
@@ -266,9 +248,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            gett = getdepartment(toccdeptdetails[0]);
-                            toccdepartment = getdepartment(toccdeptdetails[1]);
-                            ccdepartment = gett+","+toccdepartment;
+                            ccdepartment = getdepartmentnames(toccdeptdetails);
                         }
                     }
                     if (individualcode.Trim() == "" || individualcode == "0")
@@ -284,9 +264,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            indgett = getstaffname(individual[0]);
-                            ccindgett = getstaffname(individual[1]);
-                            indget = indgett +','+ ccindgett;
+                            indget = getstaffnames(individual);
                         }
                     }
                     if (ccindividual.Trim() == "" || ccindividual == "0")
@@ -302,9 +280,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ccindname = getstaffname(ccindivdual[0]);
-                            ccindget = getstaffname(ccindivdual[1]);
-                            ccindgett = ccindname+','+ccindget;
+                            ccindgett = getstaffnames(ccindivdual);
                         }
                     }
                 }

@@ -235,9 +235,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     }
                     else
                     {
-                        // Codes are comma-separated, and only the first two are resolved. For
-                        // example, "5,7,9" shows the names for 5 and 7 joined by a comma, and 9 is
-                        // not shown.
+                        // Codes are comma-separated, and each is resolved. For example,
+                        // "5,7,9" shows the names for 5, 7 and 9 joined by commas.
                         deptitem = st.Split(',');
                         if (deptitem.Length == 1)
                         {
@@ -245,14 +244,12 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            todeptc = getdepartment(deptitem[0]);
-                            todeptname = getdepartment(deptitem[1]);
-                            todeptc = todeptc + ',' + todeptname;
+                            todeptc = getdepartmentnames(deptitem);
 
                         }
                     }
 
-                    if ((st1.Trim() == "") || ((st1.Trim()) == ""))
+                    if ((st1.Trim() == "") || ((st1.Trim()) == "0"))
                     {
                         fdept = "";
                     }
@@ -265,9 +262,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            fdept1 = getdepartment(ccdeptitem[0]);
-                            cdept1 = getdepartment(ccdeptitem[1]);
-                            fdept = fdept1 + ',' + cdept1;
+                            fdept = getdepartmentnames(ccdeptitem);
                         }
                     }
                 }
@@ -291,9 +286,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            dept = getstaffname(staffcode[0]);
-                            c = getstaffname(staffcode[1]);
-                            apdept = dept + ',' + c;
+                            apdept = getstaffnames(staffcode);
 
                         }
                     }
@@ -311,10 +304,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            todeptname = getstaffname(cstaffcode[0]);
-                            apdept1 = todeptname;
-                            todeptname = getstaffname(cstaffcode[1]);
-                            apdept1 = apdept1 + ',' + todeptname;
+                            apdept1 = getstaffnames(cstaffcode);
                         }
                     }
                 }
@@ -334,9 +324,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            todeptc = getdepartment(deptitem[0]);
-                            todeptname = getdepartment(deptitem[1]);
-                            todeptc = todeptc + ',' + todeptname;
+                            todeptc = getdepartmentnames(deptitem);
 
                         }
                     }
@@ -356,9 +344,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            fdept1 = getdepartment(ccdeptitem[0]);
-                            cdept1 = getdepartment(ccdeptitem[1]);
-                            fdept = fdept1 + ',' + cdept1;
+                            fdept = getdepartmentnames(ccdeptitem);
                         }
                     }
 
@@ -375,9 +361,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            dept = getstaffname(staffcode[0]);
-                            c = getstaffname(staffcode[1]);
-                            apdept = dept + ',' + c;
+                            apdept = getstaffnames(staffcode);
 
                         }
                     }
@@ -395,10 +379,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            todeptname = getstaffname(cstaffcode[0]);
-                            apdept1 = todeptname;
-                            todeptname = getstaffname(cstaffcode[1]);
-                            apdept1 = apdept1 + ',' + todeptname;
+                            apdept1 = getstaffnames(cstaffcode);
                         }
                     }
 

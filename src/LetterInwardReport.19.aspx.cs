@@ -130,9 +130,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 {
 
 
-                    // A code of "" or "0" means no department. A comma list resolves only its
-                    // first two entries; for example "4,7,9" shows the names for 4 and 7 joined by
-                    // a comma and drops 9.
+                    // A code of "" or "0" means no department. A comma list resolves every
+                    // entry; for example "4,7,9" shows the names for 4, 7 and 9 joined by commas.
                     if (deptcode.Trim() == "" || deptcode.Trim() == "0")
                     {
                         todept2 = "";
@@ -146,13 +145,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            todept = getdepartment(deptar[0]);
-                            todept1 = getdepartment(deptar[1]);
-                            todept2 = todept + ',' + todept1;
+                            todept2 = getdepartmentnames(deptar);
                            
                         }
                     }
-                    if (ccdepcode.Trim() == "" || ccdepcode.Trim() == "")
+                    if (ccdepcode.Trim() == "" || ccdepcode.Trim() == "0")
                     {
                         ccdept2 = "";
                     }
@@ -165,9 +162,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ccdept = getdepartment(ccdeptar[0]);
-                            ccdept1 = getdepartment(ccdeptar[1]);
-                            ccdept2 = ccdept + ',' + ccdept1;
+                            ccdept2 = getdepartmentnames(ccdeptar);
                             
                         }
                     }
@@ -175,8 +170,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
 
                 if (moveto == "2")
                 {
-                    // The same rule holds for staff codes: "0" or blank gives no name, and only
-                    // the first two codes of a comma list are looked up. Here the "0" test runs on
+                    // The same rule holds for staff codes: "0" or blank gives no name, and every
+                    // code of a comma list is looked up. Here the "0" test runs on
                     // the untrimmed value, so " 0" is looked up.
                     if (inscode.Trim() == "" || inscode == "0")
                     {
@@ -191,9 +186,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            tostaff = getstaffname(insar[0]);
-                            toins1 = getstaffname(insar[1]);
-                            toins = tostaff + ',' + toins1;
+                            toins = getstaffnames(insar);
                             
                         }
                     }
@@ -210,9 +203,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ccstaff = getstaffname(ccinsar[0]);
-                            ccins1 = getstaffname(ccinsar[1]);
-                            ccins = ccstaff + ',' + ccins1;
+                            ccins = getstaffnames(ccinsar);
                            
                         }
                     }
@@ -234,9 +225,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            todept = getdepartment(deptar[0]);
-                            todept1 = getdepartment(deptar[1]);
-                            todept2 = todept + ',' + todept1;
+                            todept2 = getdepartmentnames(deptar);
                             
                         }
                     }
@@ -253,9 +242,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ccdept = getdepartment(ccdeptar[0]);
-                            ccdept1 = getdepartment(ccdeptar[1]);
-                            ccdept2 = ccdept + ',' + ccdept1;
+                            ccdept2 = getdepartmentnames(ccdeptar);
                            
                         }
                     }
@@ -273,9 +260,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            tostaff = getstaffname(insar[0]);
-                            toins1 = getstaffname(insar[1]);
-                            toins = tostaff + ',' + toins1;
+                            toins = getstaffnames(insar);
                             
                         }
                     }
@@ -292,9 +277,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ccstaff = getstaffname(ccinsar[0]);
-                            ccins1 = getstaffname(ccinsar[1]);
-                            ccins = ccstaff + ',' + ccins1;
+                            ccins = getstaffnames(ccinsar);
                             
                         }
                     }

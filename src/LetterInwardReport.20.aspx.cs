@@ -163,9 +163,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            deptname = getdepartment(split[0]);
-                            deptname2 = getdepartment(split[1]);
-                            deptname_all = deptname + "," + deptname2;
+                            deptname_all = getdepartmentnames(split);
                         }
                     }
                     if (togdeptcode.Trim() == "" || togdeptcode.Trim() == "0")
@@ -182,9 +180,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            deptname3 = getdepartment(split[0]);
-                            deptname4 = getdepartment(split[1]);
-                            deptname_gall = deptname3 + "," + deptname4;
+                            deptname_gall = getdepartmentnames(split);
                         }
                     }
                 }
@@ -206,9 +202,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            staffname = getstaffname(split[0]);
-                            staffname2 = getstaffname(split[1]);
-                            staffname_all = staffname + "," + staffname2;
+                            staffname_all = getstaffnames(split);
                         }
                     }
                     if (ccindcode.Trim() == "" || ccindcode == "0")
@@ -225,9 +219,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            staffname3 = getstaffname(split[0]);
-                            staffname4 = getstaffname(split[1]);
-                            staffname_gall = staffname3 + "," + staffname4;
+                            staffname_gall = getstaffnames(split);
                         }
                     }
                 }
@@ -251,9 +243,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            deptname = getdepartment(split[0]);
-                            deptname2 = getdepartment(split[1]);
-                            deptname_all = deptname + "," + deptname2;
+                            deptname_all = getdepartmentnames(split);
                         }
                     }
 
@@ -272,9 +262,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            deptname3 = getdepartment(split[0]);
-                            deptname4 = getdepartment(split[1]);
-                            deptname_gall = deptname3 + "," + deptname4;
+                            deptname_gall = getdepartmentnames(split);
                         }
                     }
 
@@ -293,9 +281,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            staffname = getstaffname(split[0]);
-                            staffname2 = getstaffname(split[1]);
-                            staffname_all = staffname + "," + staffname2;
+                            staffname_all = getstaffnames(split);
                         }
                     }
 
@@ -314,9 +300,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            staffname3 = getstaffname(split[0]);
-                            staffname4 = getstaffname(split[1]);
-                            staffname_gall = staffname3 + "," + staffname4;
+                            staffname_gall = getstaffnames(split);
                         }
                     }
                 }

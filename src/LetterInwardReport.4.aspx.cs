@@ -266,8 +266,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         // This query uses an inner join on letterForwardDetails, so only letters
                         // that have a forwarding row appear. Unlike the approver query, it selects
                         // FromName and the approval stage columns, but it leaves out
-                        // individual_code, ccindividual_code and finalcompletioncheck.
-                        _SelectQ_Student = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,r.Stud_Name,r.Roll_No,MoveTo,t.App_No,MemType,ViewStatus,TapalCode,FromName,ActionDesc,fd.ActionStatus,ForwardPerson,agreestatus,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,t.BankCode,BranchName,TapalMovementsID,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,RefNo,TapalSubject,type,Priority,TapalType,isnull(t.ReqApproveStage,0)ReqApproveStage ,isnull(t.ReqAppStatus,0)ReqAppStatus , isnull(t.ReqApprovedStaffAppNo,0)ReqApprovedStaffAppNo from hr_privilege hr, TapalInward t, letterForwardDetails fd,Registration r where fd.tapalmovementid=t.tapalmovementsid and T.App_No =r.App_No and TapalInwardDate between '" + dtin.ToString("MM/dd/yyyy") + "' and '" + dtout.ToString("MM/dd/yyyy") + "'  and MemType ='" + role + "' and type='" + tt + "' and hr.dept_code=t.ToDeptCode and isnull(t.ReqAppStatus,0)=1 and fd.forwardperson in('" + SqlEscape(staffcodesession) + "')";
+                        // finalcompletioncheck.
+                        _SelectQ_Student = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,r.Stud_Name,r.Roll_No,MoveTo,t.App_No,MemType,ViewStatus,TapalCode,FromName,ActionDesc,fd.ActionStatus,ForwardPerson,agreestatus,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,t.BankCode,BranchName,TapalMovementsID,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,individual_code,ccindividual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,RefNo,TapalSubject,type,Priority,TapalType,isnull(t.ReqApproveStage,0)ReqApproveStage ,isnull(t.ReqAppStatus,0)ReqAppStatus , isnull(t.ReqApprovedStaffAppNo,0)ReqApprovedStaffAppNo from hr_privilege hr, TapalInward t, letterForwardDetails fd,Registration r where fd.tapalmovementid=t.tapalmovementsid and T.App_No =r.App_No and TapalInwardDate between '" + dtin.ToString("MM/dd/yyyy") + "' and '" + dtout.ToString("MM/dd/yyyy") + "'  and MemType ='" + role + "' and type='" + tt + "' and hr.dept_code=t.ToDeptCode and isnull(t.ReqAppStatus,0)=1 and fd.forwardperson in('" + SqlEscape(staffcodesession) + "')";
                         if (isdocpri != "0")
                         {
                             _SelectQ_Student = _SelectQ_Student + " and Priority ='" + SqlEscape(isdocpri) + "'";
@@ -665,9 +665,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         else
                                         {
 
-                                            // Code fields may hold a comma-separated pair. Only
-                                            // the first two entries are resolved, so with "a,b,c"
-                                            // the third code is dropped.
+                                            // Code fields may hold a comma-separated list. Every
+                                            // entry is resolved, so "a,b,c" shows three names.
                                             string[] splitpos = getval.Split(new Char[] { ',' });
                                             if (splitpos.Length == 1)
                                             {
@@ -675,9 +674,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                             }
                                             else
                                             {
-                                                deptname1 = getdepartment(splitpos[0]);
-                                                deptname2 = getdepartment(splitpos[1]);
-                                                deptname = deptname1 + "," + deptname2;
+                                                deptname = getdepartmentnames(splitpos);
                                             }
                                         }
 
@@ -697,9 +694,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                             }
                                             else
                                             {
-                                                ccdeptname1 = getdepartment(splitpos[0]);
-                                                ccdeptname2 = getdepartment(splitpos[1]);
-                                                ccdeptname = ccdeptname1 + "," + ccdeptname2;
+                                                ccdeptname = getdepartmentnames(splitpos);
                                             }
                                         }
                                     }
@@ -718,9 +713,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                             }
                                             else
                                             {
-                                                staffname1 = getstaffname(splitpos[0]);
-                                                staffname2 = getstaffname(splitpos[1]);
-                                                staffname = staffname1+ ","+ staffname2;
+                                                staffname = getstaffnames(splitpos);
                                             }
                                         }
                                     }
@@ -739,9 +732,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                             }
                                             else
                                             {
-                                                ccstaffname1 = getstaffname(splitpos[0]);
-                                                ccstaffname2 = getstaffname(splitpos[1]);
-                                                ccstaffname = ccstaffname1 + "," + ccstaffname2;
+                                                ccstaffname = getstaffnames(splitpos);
                                             }
                                         }
                                     }

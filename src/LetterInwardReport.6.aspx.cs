@@ -83,8 +83,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             Status = "0";
         if (Session["Staff_Code"] != null && Session["Staff_Code"] != "")
         {
-            string staffCode = Session["Staff_Code"].ToString().Replace("'", "''");
-            qry = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,DDNo,BankCode,BranchName,ViewStatus,t.App_No, r.Stud_Name,r.Roll_No,a.parent_name,ActionDesc,ActionStatus,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalMovementsID,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,MoveTo,ToDeptCode,ToCCDeptCode,individual_code,tostudentno,ccindividual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,RefNo,type,TapalSubject,Priority,TapalType from TapalInward t,Registration r,applyn a where T.App_No =r.App_No and a.app_no =r.App_No and TapalInwardDate between '" + fromdate.ToString("MM/dd/yyyy") + "' and '" + todate3.ToString("MM/dd/yyyy") + "'   and MemType ='" + fyear1 + "' and type='" + tt + "' and ((individual_code like '" + staffCode + "%' or individual_code like '%" + staffCode + ",') or (ccindividual_code like '" + staffCode + "%' or ccindividual_code like '%" + staffCode + ",')) and ISNULL(t.ViewStatus,0) in('" + Status + "')  order by TapalInwardDate";
+            string staffCode = Session["Staff_Code"].ToString();
+            qry = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,DDNo,BankCode,BranchName,ViewStatus,t.App_No, r.Stud_Name,r.Roll_No,a.parent_name,ActionDesc,ActionStatus,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalMovementsID,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,MoveTo,ToDeptCode,ToCCDeptCode,individual_code,tostudentno,ccindividual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,RefNo,type,TapalSubject,Priority,TapalType from TapalInward t,Registration r,applyn a where T.App_No =r.App_No and a.app_no =r.App_No and TapalInwardDate between '" + fromdate.ToString("MM/dd/yyyy") + "' and '" + todate3.ToString("MM/dd/yyyy") + "'   and MemType ='" + fyear1 + "' and type='" + tt + "' and (" + staffcodematch("individual_code", staffCode) + " or " + staffcodematch("ccindividual_code", staffCode) + ") and ISNULL(t.ViewStatus,0) in('" + Status + "')  order by TapalInwardDate";
             qry += " select * from lettertbl where Memtype='3'";
         }
         else
@@ -340,9 +340,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        dep1 = getdepartment(staffsplit[0]);
-                                        dep2 = getdepartment(staffsplit[1]);
-                                        staff1 = dep1 + "," + dep2;
+                                        staff1 = getdepartmentnames(staffsplit);
                                     }
                                 }
                             }
@@ -376,9 +374,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        dep3 = getdepartment(staffsplit1[0]);
-                                        dep4 = getdepartment(staffsplit1[1]);
-                                        staff2 = dep3 + "," + dep4;
+                                        staff2 = getdepartmentnames(staffsplit1);
                                     }
                                 }
                             }
@@ -397,9 +393,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        ind1 = getstaffname(deptsplit[0]);
-                                        ind2 = getstaffname(deptsplit[1]);
-                                        dept1 = ind1 + "," + ind2;
+                                        dept1 = getstaffnames(deptsplit);
                                     }
                                 }
                             }
@@ -418,9 +412,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        ccind1 = getstaffname(deptsplit1[0]);
-                                        ccind2 = getstaffname(deptsplit1[1]);
-                                        dept2 = ccind1 + "," + ccind2;
+                                        dept2 = getstaffnames(deptsplit1);
                                     }
                                 }
                             }
@@ -439,9 +431,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        std1 = getstudenamespd(staffsplit2[0]);
-                                        std2 = getstudenamespd(staffsplit2[1]);
-                                        stud = std1 + "," + std2;
+                                        stud = getstudentnames(staffsplit2);
                                     }
                                 }
                             }

@@ -164,7 +164,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     }
                     else if (inout == "1")
                     {
-                        query = " select distinct  ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,t.BankCode,BranchName,MoveTo,ActionDesc,TapalCode,fd.ActionStatus,ForwardPerson,agreestatus,DDNo,FromName,TapalMovementsID,ToDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ccindividual_code,RefNo,TapalSubject,type,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,Priority,TapalType,TapalType,isnull(t.ReqApproveStage,0)ReqApproveStage ,isnull(t.ReqAppStatus,0)ReqAppStatus , isnull(t.ReqApprovedStaffAppNo,0)ReqApprovedStaffAppNo,datetime from TapalInward t,staffmaster s,hr_privilege hr,letterForwardDetails fd where fd.tapalmovementid=t.tapalmovementsid and TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "' and MemType ='" + mem + "' and type='" + tt + "' and hr.dept_code=t.ToDeptCode and isnull(t.ReqAppStatus,0)=1 and fd.forwardperson in('" + staffcodesession + "')";
+                        query = " select distinct  ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,t.BankCode,BranchName,MoveTo,ActionDesc,TapalCode,fd.ActionStatus,ForwardPerson,agreestatus,DDNo,FromName,TapalMovementsID,ToDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,individual_code,ccindividual_code,RefNo,TapalSubject,type,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,Priority,TapalType,TapalType,isnull(t.ReqApproveStage,0)ReqApproveStage ,isnull(t.ReqAppStatus,0)ReqAppStatus , isnull(t.ReqApprovedStaffAppNo,0)ReqApprovedStaffAppNo,datetime from TapalInward t,staffmaster s,hr_privilege hr,letterForwardDetails fd where fd.tapalmovementid=t.tapalmovementsid and TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "' and MemType ='" + mem + "' and type='" + tt + "' and hr.dept_code=t.ToDeptCode and isnull(t.ReqAppStatus,0)=1 and fd.forwardperson in('" + staffcodesession + "')";
                         if (prio != "0")
                         {
                             query = query + " and Priority ='" + prio + "'";
@@ -199,7 +199,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 {
                     if (Session["Staff_Code"] != null && Session["Staff_Code"] != "")
                     {
-                        query = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,Convert(varchar(11),TapalInwardTime,103) as Tapaltime,ViewStatus,t.BankCode,BranchName,DDNo,FromName,MoveTo,TapalCode,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalMovementsID,ActionDesc,t.ActionStatus,fd.ForwardPerson,fd.agreestatus,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,individual_code,ccindividual_code,RefNo,type,TapalSubject,Priority,TapalType from TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid,Registration r,staffmaster s where TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "' and TapalInwardTime between '" + fromtime + "' and '" + totime + "' and  MemType ='" + mem + "' and type='" + tt + "' and Priority='" + prio + "' and ((individual_code like '" + Session["Staff_Code"] + "%' or individual_code like '%" + Session["Staff_Code"] + ",') or (ccindividual_code like '" + Session["Staff_Code"] + "%' or ccindividual_code like '%" + Session["Staff_Code"] + ",')) and ISNULL(t.ActionStatus,0) in('" + statusbased + "') order by TapalInwardDate";
+                        query = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,Convert(varchar(11),TapalInwardTime,103) as Tapaltime,ViewStatus,t.BankCode,BranchName,DDNo,FromName,MoveTo,TapalCode,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalMovementsID,ActionDesc,t.ActionStatus,fd.ForwardPerson,fd.agreestatus,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,individual_code,ccindividual_code,RefNo,type,TapalSubject,Priority,TapalType from TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid,Registration r,staffmaster s where TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "' and TapalInwardTime between '" + fromtime + "' and '" + totime + "' and  MemType ='" + mem + "' and type='" + tt + "' and Priority='" + prio + "' and (" + staffcodematch("individual_code", Convert.ToString(Session["Staff_Code"])) + " or " + staffcodematch("ccindividual_code", Convert.ToString(Session["Staff_Code"])) + ") and ISNULL(t.ActionStatus,0) in('" + statusbased + "') order by TapalInwardDate";
                         query = query + " select * from lettertbl where Memtype='4'";
                     }
                     else
@@ -212,7 +212,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 {
                     if (Session["Staff_Code"] != null && Session["Staff_Code"] != "")
                     {
-                        query = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,Convert(varchar(11),TapalInwardTime,103) as Tapaltime,ViewStatus,t.BankCode,BranchName,DDNo,FromName,MoveTo,TapalCode,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalMovementsID,ActionDesc,t.ActionStatus,fd.ForwardPerson,fd.agreestatus,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,individual_code,ccindividual_code,RefNo,type,TapalSubject,Priority,TapalType from TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid,Registration r,staffmaster s where TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "' and TapalInwardTime between '" + fromtime + "' and '" + totime + "' and  MemType ='" + mem + "' and type='" + tt + "' and ((individual_code like '" + Session["Staff_Code"] + "%' or individual_code like '%" + Session["Staff_Code"] + ",') or (ccindividual_code like '" + Session["Staff_Code"] + "%' or ccindividual_code like '%" + Session["Staff_Code"] + ",')) and ISNULL(t.ActionStatus,0) in('" + statusbased + "') order by TapalInwardDate";
+                        query = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,Convert(varchar(11),TapalInwardTime,103) as Tapaltime,ViewStatus,t.BankCode,BranchName,DDNo,FromName,MoveTo,TapalCode,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalMovementsID,ActionDesc,t.ActionStatus,fd.ForwardPerson,fd.agreestatus,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,individual_code,ccindividual_code,RefNo,type,TapalSubject,Priority,TapalType from TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid,Registration r,staffmaster s where TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "' and TapalInwardTime between '" + fromtime + "' and '" + totime + "' and  MemType ='" + mem + "' and type='" + tt + "' and (" + staffcodematch("individual_code", Convert.ToString(Session["Staff_Code"])) + " or " + staffcodematch("ccindividual_code", Convert.ToString(Session["Staff_Code"])) + ") and ISNULL(t.ActionStatus,0) in('" + statusbased + "') order by TapalInwardDate";
                         query = query + " select * from lettertbl where Memtype='4'";
                     }
                     else
@@ -521,9 +521,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            deptname1 = getdepartment(valuesplit[0]);
-                                            deptname2 = getdepartment(valuesplit[1]);
-                                            deptname = deptname1 + "," + deptname2;
+                                            deptname = getdepartmentnames(valuesplit);
                                         }
                                     }
                                 }
@@ -542,9 +540,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            deptname2 = getdepartment(valuesplit[0]);
-                                            deptname3 = getdepartment(valuesplit[1]);
-                                            deptname2 = deptname2 + "," + deptname3;
+                                            deptname2 = getdepartmentnames(valuesplit);
                                         }
                                     }
                                 }
@@ -563,9 +559,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            strindiv2 = getstaffname(valuesplit[0]);
-                                            strindiv3 = getstaffname(valuesplit[1]);
-                                            strindiv1 = strindiv2 + "," + strindiv3;
+                                            strindiv1 = getstaffnames(valuesplit);
                                         }
                                     }
                                 }
@@ -584,9 +578,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            strindiv3 = getstaffname(valuesplit[0]);
-                                            strindiv4 = getstaffname(valuesplit[1]);
-                                            strindiv3 = strindiv3 + "," + strindiv4;
+                                            strindiv3 = getstaffnames(valuesplit);
                                         }
                                     }
                                 }

@@ -65,7 +65,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
         }
         if (Session["Staff_Code"] != null && Session["Staff_Code"] != "")
         {
-            strquery = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,DDNo,t.BankCode,BranchName,FromName,MoveTo,TapalMovementsID,ToDeptCode,ActionDesc,ActionStatus,CONVERT(varchar(10),TapalInwardTime,108)as TapalInwardTime,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,individual_code,ccindividual_code,RefNo,type,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalSubject,Priority,TapalType from TapalInward t,Registration r,staffmaster s where TapalInwardDate between '" + dtfrom.ToString("MM/dd/yyyy") + "' and '" + dtto.ToString("MM/dd/yyyy") + "'  and  MemType ='" + Memtype + "' and type='" + tt + "' and ((individual_code like '" + Session["Staff_Code"].ToString() + "%' or individual_code like '%" + Session["Staff_Code"].ToString() + ",') or (ccindividual_code like '" + Session["Staff_Code"].ToString() + "%' or ccindividual_code like '%" + Session["Staff_Code"].ToString() + ",')) and ISNULL(t.ViewStatus,0) in('" + status + "')order by TapalInwardDate";
+            strquery = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,DDNo,t.BankCode,BranchName,FromName,MoveTo,TapalMovementsID,ToDeptCode,ActionDesc,ActionStatus,CONVERT(varchar(10),TapalInwardTime,108)as TapalInwardTime,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,individual_code,ccindividual_code,RefNo,type,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalSubject,Priority,TapalType from TapalInward t,Registration r,staffmaster s where TapalInwardDate between '" + dtfrom.ToString("MM/dd/yyyy") + "' and '" + dtto.ToString("MM/dd/yyyy") + "'  and  MemType ='" + Memtype + "' and type='" + tt + "' and (" + staffcodematch("individual_code", Session["Staff_Code"].ToString()) + " or " + staffcodematch("ccindividual_code", Session["Staff_Code"].ToString()) + ") and ISNULL(t.ViewStatus,0) in('" + status + "')order by TapalInwardDate";
             strquery = strquery + " select * from lettertbl where Memtype='5'";
         }
         else
@@ -345,9 +345,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        partito1 = getdepartment(toporomaporo[0]);
-                                        partito2 = getdepartment(toporomaporo[1]);
-                                        partio2 = partito1 + "," + partito2;
+                                        partio2 = getdepartmentnames(toporomaporo);
 
                                     }
                                 }
@@ -383,9 +381,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        partioss1 = getdepartment(toporomaporo[0]);
-                                        partioss2 = getdepartment(toporomaporo[1]);
-                                        partios1 = partioss1 + "," + partioss2;
+                                        partios1 = getdepartmentnames(toporomaporo);
 
                                     }
                                 }
@@ -406,9 +402,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        partirea1 = getstaffname(smaporo[0]);
-                                        partirea2 = getstaffname(smaporo[1]);
-                                        partiread2 = partirea1 + "," + partirea2;
+                                        partiread2 = getstaffnames(smaporo);
 
                                     }
                                 }
@@ -429,9 +423,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        partiref1 = getstaffname(smapoross[0]);
-                                        partirefs2 = getstaffname(smapoross[1]);
-                                        partiref2 = partiref1 + "," + partirefs2;
+                                        partiref2 = getstaffnames(smapoross);
 
                                     }
                                 }

@@ -180,9 +180,9 @@ public partial class LetterInwardReport : System.Web.UI.Page
     {
         ddl_seconds.Items.Clear();
         ddl_endsecnonds.Items.Clear();
-        // The loop runs from 0 to 60, so 61 items are added. Single digits get a leading zero, so
+        // The loop runs from 0 to 59, so 60 items are added. Single digits get a leading zero, so
         // 5 becomes "05".
-        for (int sec = 0; sec <= 60; sec++)
+        for (int sec = 0; sec <= 59; sec++)
         {
             string s = Convert.ToString(sec);
             if (s.Length == 1)

@@ -239,8 +239,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     }
                     else
                     {
-                        // Codes are comma-separated, but only the first two are resolved. For
-                        // example, "5,7,9" shows the names for 5 and 7 only.
+                        // Codes are comma-separated, and each is resolved. For example,
+                        // "5,7,9" shows the names for 5, 7 and 9.
                         string[] splt_1 = check_to1.Split(',');
                         if (splt_1.Length == 1)
                         {
@@ -248,21 +248,13 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            to_id1 = splt_1[0];
-                            to_id2 = splt_1[1];
-
-
-                            to_1 = getdepartment(to_id1);
-                            to_2 = getdepartment(to_id2);
-                            to_get = to_1 + "," + to_2;
+                            to_get = getdepartmentnames(splt_1);
                         }
                     }
 
 
-                    // Both sides of this test are the same, so a CC department code of "0" is not
-                    // skipped here and is passed to getdepartment; the MoveTo "3" branch below
-                    // does skip "0".
-                    if (check_cc1.Trim() == "" || check_cc1.Trim() == "")
+                    // A CC department code of "" or "0" means none, as in the MoveTo "3" branch.
+                    if (check_cc1.Trim() == "" || check_cc1.Trim() == "0")
                     {
                         CC_get = "";
                     }
@@ -276,13 +268,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            CC_id1 = splt_2[0];
-                            CC_id2 = splt_2[1];
-
-
-                            CC_1 = getdepartment(CC_id1);
-                            CC_2 = getdepartment(CC_id2);
-                            CC_get = CC_1 + "," + CC_2;
+                            CC_get = getdepartmentnames(splt_2);
                         }
                     }
                 }
@@ -304,11 +290,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            to_id1 = split_p[0];
-                            to_id2 = split_p[1];
-                            to_1 = getstaffname(to_id1);
-                            to_2 = getstaffname(to_id2);
-                            toind_get = to_1 + "," + to_2;
+                            toind_get = getstaffnames(split_p);
 
                         }
 
@@ -326,11 +308,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            CC_id1 = split_CC[0];
-                            CC_id2 = split_CC[1];
-                            CC_1 = getstaffname(CC_id1);
-                            CC_2 = getstaffname(CC_id2);
-                            ccind_get = CC_1 + "," + CC_2;
+                            ccind_get = getstaffnames(split_CC);
                         }
 
                     }
@@ -351,11 +329,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            to_id1 = splt_1[0];
-                            to_id2 = splt_1[1];
-                            to_1 = getdepartment(to_id1);
-                            to_2 = getdepartment(to_id2);
-                            to_get = to_1 + "," + to_2;
+                            to_get = getdepartmentnames(splt_1);
                         }
                     }
 
@@ -374,11 +348,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            CC_id1 = splt_2[0];
-                            CC_id2 = splt_2[1];
-                            CC_1 = getdepartment(CC_id1);
-                            CC_2 = getdepartment(CC_id2);
-                            CC_get = CC_1 + "," + CC_2;
+                            CC_get = getdepartmentnames(splt_2);
                         }
                     }
                     if (check_to.Trim() == "" || check_to == "0")
@@ -394,11 +364,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            to_id1 = split_p[0];
-                            to_id2 = split_p[1];
-                            to_1 = getstaffname(to_id1);
-                            to_2 = getstaffname(to_id2);
-                            toind_get = to_1 + "," + to_2;
+                            toind_get = getstaffnames(split_p);
 
                         }
 
@@ -416,11 +382,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            CC_id1 = split_CC[0];
-                            CC_id2 = split_CC[1];
-                            CC_1 = getstaffname(CC_id1);
-                            CC_2 = getstaffname(CC_id2);
-                            ccind_get = CC_1 + "," + CC_2;
+                            ccind_get = getstaffnames(split_CC);
                         }
 
                     }

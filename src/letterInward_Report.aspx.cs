@@ -42,6 +42,49 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
     }
 
     /// <summary>
+    /// The names of every code in a comma-separated list, joined with commas in list order.
+    /// </summary>
+    public string getdepartmentnames(string[] codes)
+    {
+        string names = getdepartment(codes[0]);
+        for (int i = 1; i < codes.Length; i++)
+        {
+            names = names + "," + getdepartment(codes[i]);
+        }
+        return names;
+    }
+
+    public string getstaffnames(string[] codes)
+    {
+        string names = getstaffname(codes[0]);
+        for (int i = 1; i < codes.Length; i++)
+        {
+            names = names + "," + getstaffname(codes[i]);
+        }
+        return names;
+    }
+
+    /// <summary>
+    /// A condition that holds when code is one whole entry of the comma-separated list in column:
+    /// S1 matches "S1", "S1,S2,", "S2,S1" and "S2,S1,S3", but not "S10,S2".
+    /// </summary>
+    public string staffcodematch(string column, string code)
+    {
+        string text = SqlText(code);
+        return "(" + column + " = '" + text + "' or " + column + " like '" + text + ",%' or " + column + " like '%," + text + "' or " + column + " like '%," + text + ",%')";
+    }
+
+    public string getstudentnames(string[] codes)
+    {
+        string names = getstudenamespd(codes[0]);
+        for (int i = 1; i < codes.Length; i++)
+        {
+            names = names + "," + getstudenamespd(codes[i]);
+        }
+        return names;
+    }
+
+    /// <summary>
     /// Priority labels come from the TAPri master values. The sibling lookups differ only in
     /// criteria: TASta, TDSta and TAcst.
     /// </summary>
