@@ -68,6 +68,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            showsearcherror(ex, div_others, Fpspread7, lbl_err_other);
         }
     }
 

@@ -839,7 +839,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         }
         catch (Exception ex)
         {
-            d2.sendErrorMail(ex, collegecode1, "LetterInwardReport");
+            showsearcherror(ex, div_others, Fpspread7, lbl_err_other);
         }
     }
 }

@@ -621,8 +621,9 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             loadcolumns_all(sender, e);
             all_search();
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            showsearcherror(ex, div_all, Fpspread9, lbl_all_err);
         }
     }
 

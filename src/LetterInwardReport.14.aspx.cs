@@ -909,8 +909,9 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             div_parent.Visible = false;
             div_all.Visible = true;
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            showsearcherror(ex, div_all, Fpspread9, lbl_all_err);
         }
     }
 }

@@ -189,11 +189,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 letstatustype = "Completed";
             }
             DateTime dt = DateTime.Now;
-            string dtd = Convert.ToString(dt);
-            string[] dsplit = dtd.Split(' ');
-            string[] dsplit1 = dsplit[0].Split('/');
             string dt5;
-            dt5 = dsplit1[1] + '-' + dsplit1[0] + '-' + dsplit1[2];
+            dt5 = dt.ToString("d-M-yyyy");
 
             string header1 = string.Empty;
             if (letstatustype != "")
@@ -306,6 +303,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
             if (CheckBox_column.Checked == true)
             {
                 ItemList.Clear();
+                Itemindex.Clear();
                 for (int i = 0; i < cblcolumnorder.Items.Count; i++)
                 {
                     string si = Convert.ToString(i);
@@ -439,6 +437,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
             if (CheckBox_column11.Checked == true)
             {
                 ItemList_par.Clear();
+                Itemindex_par.Clear();
                 for (int i = 0; i < cblcolumnorder1.Items.Count; i++)
                 {
                     string si = Convert.ToString(i);
@@ -572,6 +571,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
             if (CheckBox_column2.Checked == true)
             {
                 ItemList_comp.Clear();
+                Itemindex_comp.Clear();
                 for (int i = 0; i < cblcolumnorder2.Items.Count; i++)
                 {
                     string si = Convert.ToString(i);
@@ -642,6 +642,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
             if (CheckBox_column3.Checked == true)
             {
                 ItemList_indi.Clear();
+                Itemindex_indi.Clear();
                 for (int i = 0; i < cblcolumnorder3.Items.Count; i++)
                 {
                     string si = Convert.ToString(i);
@@ -775,6 +776,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
             if (CheckBox_column4.Checked == true)
             {
                 ItemList_mag.Clear();
+                Itemindex_mag.Clear();
                 for (int i = 0; i < cblcolumnorder4.Items.Count; i++)
                 {
                     string si = Convert.ToString(i);
@@ -910,6 +912,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
             if (CheckBox_column5.Checked == true)
             {
                 ItemList_othr.Clear();
+                Itemindex_othr.Clear();
                 for (int i = 0; i < cblcolumnorder5.Items.Count; i++)
                 {
                     string si = Convert.ToString(i);

@@ -106,9 +106,9 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         {
             if (CheckBox_column0.Checked == true)
             {
-                // Only ItemList_stud is cleared before refilling; Itemindex_stud is not, so
-                // repeated ticks add duplicate index strings.
+                // Both lists are cleared before refilling, so repeated ticks add no duplicates.
                 ItemList_stud.Clear();
+                Itemindex_stud.Clear();
                 for (int i = 0; i < cblcolumnorder0.Items.Count; i++)
                 {
                     String value = Convert.ToString(i);
@@ -255,6 +255,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             if (CheckBox_columnall.Checked == true)
             {
                 ItemList_all.Clear();
+                Itemindex_all.Clear();
                 for (int i = 0; i < cblcolumnorderall.Items.Count; i++)
                 {
                     String value = Convert.ToString(i);
@@ -874,8 +875,11 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 Label3.Text = "You Want To Delete This Record";
             }
         }
-        catch
+        catch (Exception ex)
         {
+            d2.sendErrorMail(ex, collegecode1, "LetterInwardReport");
+            imgdiv2.Visible = true;
+            Label1.Text = ex.Message;
         }
     }
     public void btn_cls_cnmf_Click(object sender, EventArgs e)

@@ -65,6 +65,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
         Fpspread8.Sheets[0].ColumnCount = 5;
 
 
+        // Rows of an earlier letter are cleared first, whether or not this one has rows.
+        Fpspread8.Sheets[0].RowCount = 0;
         if (ds.Tables[0].Rows.Count > 0)
         {
             // Three header rows: "From" spans all three rows, "To" spans four columns in the top
@@ -96,9 +98,6 @@ public partial class LetterInwardReport : System.Web.UI.Page
             Fpspread8.Sheets[0].ColumnHeader.Cells[Fpspread8.Sheets[0].ColumnHeader.RowCount - 1, 4].Text = "CC Individual";
             Fpspread8.Sheets[0].ColumnHeader.Cells[Fpspread8.Sheets[0].ColumnHeader.RowCount - 1, 4].Font.Bold = true;
 
-            // The grid is cleared only when the entry query returns rows; with no rows, the old
-            // rows stay and the Subject heading below is added after them.
-            Fpspread8.Sheets[0].RowCount = 0;
             for (i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 string todeptcode = ds.Tables[0].Rows[i]["ToDeptCode"].ToString();
@@ -108,10 +107,9 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 string moveto = ds.Tables[0].Rows[i]["MoveTo"].ToString();
                 string stuname = ds.Tables[0].Rows[i]["Stud_Name"].ToString();
 
-                // Looks the student up by name only, so two students with the same name both
-                // match. The loop below keeps only the last row it reads, and if nothing matches,
-                // details keeps whatever value it already had.
-                string sql1 = "select  r.Reg_No, a.parent_name,a.stud_name, r.Roll_no,r.Stud_Type,c.Course_Name,dt.Dept_Name,r.Current_Semester ,r.Sections ,r.Batch_Year,a.parent_addressP,a.parent_pincodec,Streetp,Cityp,StuPer_Id,Student_Mobile,(select TextVal  from TextValTable where TextCode =ISNULL( parent_statep,0))as State  from applyn a,Registration r ,Degree d,course  c,Department dt where a.app_no=r.app_no and r.degree_code=d.Degree_Code and d.Course_Id=c.Course_Id and d.Dept_Code=dt.Dept_Code and CC=0 and DelFlag =0 and Exam_Flag <>'DEBAR' and a.stud_name='" + EscapeSqlText(stuname) + "'";
+                // Looks the student up by the letter's App_No. If nothing matches, details keeps
+                // whatever value it already had.
+                string sql1 = "select  r.Reg_No, a.parent_name,a.stud_name, r.Roll_no,r.Stud_Type,c.Course_Name,dt.Dept_Name,r.Current_Semester ,r.Sections ,r.Batch_Year,a.parent_addressP,a.parent_pincodec,Streetp,Cityp,StuPer_Id,Student_Mobile,(select TextVal  from TextValTable where TextCode =ISNULL( parent_statep,0))as State  from applyn a,Registration r ,Degree d,course  c,Department dt where a.app_no=r.app_no and r.degree_code=d.Degree_Code and d.Course_Id=c.Course_Id and d.Dept_Code=dt.Dept_Code and CC=0 and DelFlag =0 and Exam_Flag <>'DEBAR' and a.app_no='" + EscapeSqlText(ds.Tables[0].Rows[i]["App_No"].ToString()) + "'";
                 ds1 = d2.select_method_wo_parameter(sql1, "Text");
                 for (int j = 0; j < ds1.Tables[0].Rows.Count; j++)
                 {

@@ -29,14 +29,6 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         string fromname = string.Empty;
         int approvestage = 0;
         int reviewstage = 0;
-        if (approvestage == 0)
-        {
-            reviewstage = 1;
-        }
-        else
-        {
-            reviewstage = approvestage + 1;
-        }
         string actrow = "";
 
 
@@ -74,6 +66,14 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             ccdeptname = Convert.ToString(dsset.Tables[1].Rows[0]["appl_name"]);
         }
 
+        if (approvestage == 0)
+        {
+            reviewstage = 1;
+        }
+        else
+        {
+            reviewstage = approvestage + 1;
+        }
         deptname = d2.GetFunction(" select s.staff_name  from RQ_RequestHierarchy rh,staff_appl_master sm,staffmaster s where sm.appl_no=s.appl_no and appl_id=rh.ReqAppStaffAppNo and RequestType='12' and ReqStaffAppNo='" + (todeptcode ?? "").Replace("'", "''") + "' and ReqApproveStage='" + (reviewstage + 1) + "'");
 
         txt_viewdetails4.Text = ccdeptname;
@@ -141,6 +141,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         // grid.
         Fpspread8.Sheets[0].ColumnCount = 5;
 
+        // Rows of an earlier letter are cleared first, whether or not this one has rows.
+        Fpspread8.Sheets[0].RowCount = 0;
         if (ds.Tables[0].Rows.Count > 0)
         {
             // The review controls are considered only in approve mode, and only when the letter
@@ -203,9 +205,6 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
 
 
-            // Rows are cleared before appending, so repeated calls on postback do not stack up
-            // earlier letters.
-            Fpspread8.Sheets[0].RowCount = 0;
 
             // The loop counter i is a page-level field, not a local, and the later loops reuse it.
             for (i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -427,7 +426,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = "Subject";
         Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].HorizontalAlign = HorizontalAlign.Center;
         Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Bold = true;
-        Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Column.Locked = true;
+        Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Locked = true;
         // The span covers all five columns, so the banner fills the full width.
         Fpspread8.Sheets[0].SpanModel.Add(Fpspread8.Sheets[0].RowCount - 1, 0, 1, 5);
         if (ds.Tables[0].Rows.Count > 0)
@@ -440,7 +439,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = Convert.ToString(ds.Tables[0].Rows[i]["TapalSubject"]);
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Name = "Book Antiqua";
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Size = FontUnit.Medium;
-                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Column.Locked = true;
+                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Locked = true;
                 // Each subject row is also spanned across all five columns, one row per letter
                 // row.
                 Fpspread8.Sheets[0].SpanModel.Add(Fpspread8.Sheets[0].RowCount - 1, 0, 1, 5);
@@ -554,8 +553,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = type;
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Name = "Book Antiqua";
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Size = FontUnit.Medium;
-                // Locked is set on the whole column through the cell, not only on this one cell.
-                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Column.Locked = false;
+                // Locked is set on this one cell, so the subject cells above stay locked.
+                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Locked = false;
 
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 1].HorizontalAlign = HorizontalAlign.Center;
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 1].Text = paymenttype;

@@ -54,6 +54,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
         Fpspread8.Sheets[0].AutoPostBack = true;
         Fpspread8.Sheets[0].ColumnCount = 5;
 
+        // Rows of an earlier letter are cleared first, whether or not this one has rows.
+        Fpspread8.Sheets[0].RowCount = 0;
         if (ds.Tables[0].Rows.Count > 0)
         {
             // Three header rows: row 0 holds "From" spanning all three rows and "To" spanning
@@ -85,9 +87,6 @@ public partial class LetterInwardReport : System.Web.UI.Page
             Fpspread8.Sheets[0].ColumnHeader.Cells[Fpspread8.Sheets[0].ColumnHeader.RowCount - 1, 4].Text = "CC Individual";
             Fpspread8.Sheets[0].ColumnHeader.Cells[Fpspread8.Sheets[0].ColumnHeader.RowCount - 1, 4].Font.Bold = true;
 
-            // Clears rows from a previous selection so each call shows only the current letter;
-            // the header, subject, attachment and payment rows are all appended after this point.
-            Fpspread8.Sheets[0].RowCount = 0;
             for (i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 string deptcode = ds.Tables[0].Rows[i]["ToDeptCode"].ToString();
@@ -324,7 +323,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
         Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = "Subject";
         Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].HorizontalAlign = HorizontalAlign.Center;
         Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Bold = true;
-        Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Column.Locked = true;
+        Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Locked = true;
         // Each banner and subject row spans all five columns so the text spans the whole grid
         // width.
         Fpspread8.Sheets[0].SpanModel.Add(Fpspread8.Sheets[0].RowCount - 1, 0, 1, 5);
@@ -338,7 +337,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = Convert.ToString(ds.Tables[0].Rows[i]["TapalSubject"]);
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Name = "Book Antiqua";
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Size = FontUnit.Medium;
-                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Column.Locked = true;
+                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Locked = true;
                 Fpspread8.Sheets[0].SpanModel.Add(Fpspread8.Sheets[0].RowCount - 1, 0, 1, 5);
             }
         }
@@ -449,7 +448,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Name = "Book Antiqua";
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Size = FontUnit.Medium;
                 // These cells are left unlocked, unlike the subject rows, which are locked.
-                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Column.Locked = false;
+                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Locked = false;
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 1].HorizontalAlign = HorizontalAlign.Center;
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 1].Text = pagparty;
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 1].Font.Name = "Book Antiqua";

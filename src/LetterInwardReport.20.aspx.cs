@@ -54,6 +54,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
         Fpspread8.Sheets[0].ColumnCount = 5;
         // The three-row header and the recipient rows appear only when the letter query returned
         // rows. The Subject banner below is added either way.
+        // Rows of an earlier letter are cleared first, whether or not this one has rows.
+        Fpspread8.Sheets[0].RowCount = 0;
         if (ds.Tables[0].Rows.Count > 0)
         {
             // The header is three rows deep. "From" spans all three rows of column 0. "To" spans
@@ -94,9 +96,6 @@ public partial class LetterInwardReport : System.Web.UI.Page
             Fpspread8.Sheets[0].ColumnHeader.Cells[Fpspread8.Sheets[0].ColumnHeader.RowCount - 1, 4].Font.Bold = true;
 
 
-            // The sheet starts empty for each view, so rows from an earlier selection do not
-            // remain.
-            Fpspread8.Sheets[0].RowCount = 0;
             // i is a class field, not a local. Each loop below resets it to 0 before use.
             for (i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
@@ -349,7 +348,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
         Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = "Subject";
         Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].HorizontalAlign = HorizontalAlign.Center;
         Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Bold = true;
-        Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Column.Locked = true;
+        Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Locked = true;
         // Spanning one row across all 5 columns lets the banner and the subject text use the full
         // sheet width.
         Fpspread8.Sheets[0].SpanModel.Add(Fpspread8.Sheets[0].RowCount - 1, 0, 1, 5);
@@ -366,7 +365,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = Convert.ToString(ds.Tables[0].Rows[i]["TapalSubject"]);
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Name = "Book Antiqua";
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Size = FontUnit.Medium;
-                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Column.Locked = true;
+                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Locked = true;
                 Fpspread8.Sheets[0].SpanModel.Add(Fpspread8.Sheets[0].RowCount - 1, 0, 1, 5);
             }
         }
@@ -484,10 +483,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = bankbran;
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Name = "Book Antiqua";
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Size = FontUnit.Medium;
-                // Setting Locked through Column affects the whole column, not just this cell.
-                // These payment rows leave columns 0 to 4 unlocked, which overrides the Locked =
-                // true set on column 0 for the subject rows.
-                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Column.Locked = false;
+                // Locked is set on this one cell, so the subject cells of column 0 stay locked.
+                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Locked = false;
 
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 1].HorizontalAlign = HorizontalAlign.Center;
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 1].Text = paytype_ty;

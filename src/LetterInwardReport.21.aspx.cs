@@ -204,6 +204,9 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             }
                         }
                     }
+                    // The filter above already finds the user's own row among all the rows of
+                    // the stage, so one pass does the whole save.
+                    break;
                 }
             }
             // No hierarchy step for the next stage means the user is acting as a forwarded
@@ -293,6 +296,9 @@ public partial class LetterInwardReport : System.Web.UI.Page
        }
        catch(Exception ex)
        {
+            d2.sendErrorMail(ex, collegecode1, "LetterInwardReport");
+            imgdiv2.Visible = true;
+            Label1.Text = ex.Message;
        }
     }
 
@@ -413,6 +419,9 @@ public partial class LetterInwardReport : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            d2.sendErrorMail(ex, collegecode1, "LetterInwardReport");
+            imgdiv4.Visible = true;
+            lbl_erroralert1.Text = ex.Message;
         }
 
     }
@@ -464,6 +473,9 @@ public partial class LetterInwardReport : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            d2.sendErrorMail(ex, collegecode1, "LetterInwardReport");
+            imgdiv6.Visible = true;
+            lbl_erroralert2.Text = ex.Message;
         }
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Linq;
 using System.Web;
@@ -33,10 +34,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
             cbl_dept.Items.Clear();
             // Joins across three tables, so a department only appears when it has matching rows in
             // department and hr_privilege. DISTINCT removes the duplicates that hr_privilege rows
-            // would otherwise produce. The college code here is fixed in the query text, not taken
-            // from collegecode1.
-            string strdept = "SELECT distinct h.Dept_Code,h.Dept_Name FROM HRDept_Master h,department d,hr_privilege hr WHERE h.dept_code=d.dept_code and d.College_Code=h.College_Code and h.College_Code = '13'  and hr.dept_code=h.dept_code and h.College_Code=hr.college_code order by h.Dept_Name";
-            ds = d2.select_method_wo_parameter(strdept, "Text");
+            // would otherwise produce. The college is the signed-in user's, collegecode1.
+            string strdept = "SELECT distinct h.Dept_Code,h.Dept_Name FROM HRDept_Master h,department d,hr_privilege hr WHERE h.dept_code=d.dept_code and d.College_Code=h.College_Code and h.College_Code = @collegecode  and hr.dept_code=h.dept_code and h.College_Code=hr.college_code order by h.Dept_Name";
+            Hashtable hatdept = new Hashtable();
+            hatdept.Add("@collegecode", collegecode1);
+            ds = d2.select_method(strdept, hatdept, "Text");
             // Tables[0] is read without checking Tables.Count. If no table comes back, the
             // exception goes to the empty catch, and the summary text keeps its previous value.
             if (ds.Tables[0].Rows.Count > 0)

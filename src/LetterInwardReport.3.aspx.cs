@@ -144,6 +144,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, IRequiresSessionSt
         }
         catch (Exception ex)
         {
+            showsearcherror(ex, div_student, Fpspread1, lbl_err_stud);
         }
     }
 }

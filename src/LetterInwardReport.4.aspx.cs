@@ -47,8 +47,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
     /// approver row in RQ_RequestHierarchy for request type 12. The second is for a logged-in staff
     /// member with no such row, and it runs only for the approved stage. The third is for a request
     /// with no staff session. The batch returns two result sets: the letters in table 0 and the
-    /// lettertbl attachment rows in table 1. The catch block swallows every exception, so a
-    /// malformed date or a missing column leaves the page in whatever state it had reached.
+    /// lettertbl attachment rows in table 1. A failure, such as a malformed date, is mailed
+    /// and its message shown in the student panel in place of the grid.
     /// </summary>
     public void stud_search()
     {
@@ -978,7 +978,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         }
         catch (Exception ex)
         {
-
+            showsearcherror(ex, div_student, Fpspread1, lbl_err_stud);
         }
     }
 }

@@ -69,7 +69,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         }
         catch (Exception ex)
         {
-
+            showsearcherror(ex, div_company, Fpspread4, lbl_err_comp);
         }
     }
 

@@ -788,7 +788,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
         catch (Exception ex)
         {
-            d2.sendErrorMail(ex, collegecode1, "LetterInwardReport");
+            showsearcherror(ex, div_company, Fpspread4, lbl_err_comp);
         }
     }
     #endregion

@@ -42,17 +42,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         dsget.Clear();
 
         string mapfromdept = string.Empty;
-        // Stratges is still 0 when this test runs, so Sno is always 1 here; the stage read from
-        // the database further down does not change Sno.
         int Stratges = 0;
-        if (Stratges == 0)
-        {
-            Sno = 1;
-        }
-        else
-        {
-            Sno = Stratges + 1;
-        }
 
         // ActiveRow is turned into a string and parsed back with Convert.ToInt32 at each use, so a
         // non-numeric value would throw there rather than here.
@@ -78,7 +68,17 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             MoveTo_from = Convert.ToString(dsget.Tables[1].Rows[0]["appl_name"]);
         }
 
-        // The hierarchy lookup uses stage Sno + 1, which is 2 since Sno is 1, and request type
+        // Sno follows the letter's stored stage: 1 for stage 0, else the stage plus one.
+        if (Stratges == 0)
+        {
+            Sno = 1;
+        }
+        else
+        {
+            Sno = Stratges + 1;
+        }
+
+        // The hierarchy lookup uses stage Sno + 1 and request type
         // '12'. mapfromdept is compared against ReqStaffAppNo. The result is treated as empty when
         // it is "" or "0".
         MoveTo = d2.GetFunction(" select s.staff_name  from RQ_RequestHierarchy rh,staff_appl_master sm,staffmaster s where sm.appl_no=s.appl_no and appl_id=rh.ReqAppStaffAppNo and RequestType='12' and ReqStaffAppNo='" + EscapeSqlValue(mapfromdept) + "' and ReqApproveStage='" + (Sno + 1) + "' and ReqApproveStage>=1");
@@ -137,6 +137,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         Fpspread8.Sheets[0].AutoPostBack = false;
         Fpspread8.Sheets[0].ColumnCount = 5;
 
+        // Rows of an earlier letter are cleared first, whether or not this one has rows.
+        Fpspread8.Sheets[0].RowCount = 0;
         if (ds.Tables[0].Rows.Count > 0)
         {
 
@@ -178,8 +180,6 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
             Fpspread8.Sheets[0].ColumnHeader.Cells[Fpspread8.Sheets[0].ColumnHeader.RowCount - 1, 4].Font.Bold = true;
 
-            // Clears rows from any earlier letter before the body is rebuilt.
-            Fpspread8.Sheets[0].RowCount = 0;
             for (i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 string check_to1 = ds.Tables[0].Rows[i]["ToDeptCode"].ToString();
@@ -450,9 +450,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Name = "Book Antiqua";
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Size = FontUnit.Medium;
 
-                // Column.Locked acts on the whole column 0, not just this cell. Later rows set the
-                // same column back to unlocked, so the last assignment made is the one that holds.
-                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Column.Locked = true;
+                // Locked acts on this subject cell alone; later rows unlock only their own cells.
+                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Locked = true;
                 Fpspread8.Sheets[0].SpanModel.Add(Fpspread8.Sheets[0].RowCount - 1, 0, 1, 5);
 
             }
@@ -466,7 +465,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
             Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Bold = true;
 
-            Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Column.Locked = false;
+            Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Locked = false;
             Fpspread8.Sheets[0].SpanModel.Add(Fpspread8.Sheets[0].RowCount - 1, 0, 1, 5);
             for (i = 0; i < ds.Tables[1].Rows.Count; i++)
             {
@@ -568,7 +567,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Name = "Book Antiqua";
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Font.Size = FontUnit.Medium;
 
-                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Column.Locked = false;
+                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Locked = false;
 
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 1].HorizontalAlign = HorizontalAlign.Center;
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 1].Text = ddate_value;

@@ -181,6 +181,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         }
         catch (Exception ex)
         {
+            d2.sendErrorMail(ex, collegecode1, "LetterInwardReport");
+            showstaffpanel(ex.Message);
         }
     }
 
@@ -462,5 +464,17 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         div_others.Visible = false;
         div_all.Visible = false;
         div_staff.Visible = true;
+    }
+
+    /// <summary>
+    /// Mails a failed search and shows its message in the category's panel in place of the grid.
+    /// </summary>
+    public void showsearcherror(Exception ex, System.Web.UI.HtmlControls.HtmlGenericControl panel, FarPoint.Web.Spread.FpSpread grid, Label message)
+    {
+        d2.sendErrorMail(ex, collegecode1, "LetterInwardReport");
+        panel.Visible = true;
+        grid.Visible = false;
+        message.Visible = true;
+        message.Text = ex.Message;
     }
 }
