@@ -12,12 +12,12 @@ public class SearchTests
     public void J5_AllShowsEveryKindWithItsMemberType()
     {
         var seed = new Seed();
-        seed.Letter(4, "All company " + seed.Code, fromName: "Firm " + seed.Code);
-        seed.Letter(1, "All student " + seed.Code);
+        seed.Letter(4, "All company " + seed.Code, fromName: "Firm's " + seed.Code);
+        seed.Attach(seed.Letter(1, "All student " + seed.Code), "all" + seed.Code + ".txt", new byte[] { 1 }, "text/plain");
         seed.Letter(4, "All old " + seed.Code, daysAgo: 40);
         var browser = seed.SignIn().ClickImage("imgbtn_all");
         var rows = Rows(browser, "Fpspread9");
-        Assert.Contains(rows, row => row.Contains("All company " + seed.Code) && row.Contains("Company"));
+        Assert.Contains(rows, row => row.Contains("All company " + seed.Code) && row.Contains("Firm's " + seed.Code) && row.Contains("Company"));
         Assert.Contains(rows, row => row.Contains("All student " + seed.Code) && row.Contains("Student"));
         Assert.DoesNotContain(rows, row => row.Contains("All old " + seed.Code));
     }
@@ -99,9 +99,15 @@ public class SearchTests
         var seed = new Seed();
         seed.Letter(5, "Individual letter " + seed.Code, fromName: "Person " + seed.Code);
         seed.Letter(5, "Old individual " + seed.Code, daysAgo: 40, fromName: "Old person " + seed.Code);
+        int last = seed.Letter(5, "Last " + seed.Code, fromName: "Last " + seed.Code);
+        int longer = seed.Letter(5, "Longer " + seed.Code, fromName: "Longer " + seed.Code);
+        Db.Exec("update TapalInward set individual_code=@p1 where TapalMovementsID=@p0", last, "X1," + seed.Approver);
+        Db.Exec("update TapalInward set individual_code=@p1 where TapalMovementsID=@p0", longer, seed.Approver + "9,");
         var browser = seed.SignIn().ClickImage("imgbtn_individual");
         Assert.True(Lists(browser, "Fpspread5", "Person " + seed.Code));
         Assert.False(Lists(browser, "Fpspread5", "Old person " + seed.Code));
+        Assert.True(Lists(browser, "Fpspread5", "Last " + seed.Code));
+        Assert.False(Lists(browser, "Fpspread5", "Longer " + seed.Code));
     }
 
     [Fact]
@@ -181,5 +187,11 @@ public class SearchTests
 
         var again = seed.SignIn().ClickImage("imgbtn_stud");
         Assert.Contains("name=\"CheckBox_column0\" checked", again.Page.Replace(" onclick", "").Replace("type=\"checkbox\" ", ""));
+
+        for (int round = 0; round < 3; round++)
+            again.Post(new() { ["cblcolumnorder0$1"] = null }, "cblcolumnorder0$1").Post(new() { ["CheckBox_column0"] = "on" }, "CheckBox_column0");
+        again.Post(new() { ["cblcolumnorder0$5"] = null }, "cblcolumnorder0$5");
+        again.Post(new() { ["cblcolumnorder0$5"] = "TapalSubject" }, "cblcolumnorder0$5");
+        Assert.Contains("Subject(", again.Value("tborder0"));
     }
 }

@@ -19,6 +19,8 @@ public class StartTests
         Assert.Contains(">Urgent</option>", browser.Page);
         Assert.Contains("for=\"cbl_status_2\">Filed</label>", browser.Page);
         Assert.Equal("--Select--", browser.Value("txt_status"));
+        Assert.Contains("<option value=\"59\">", browser.Page);
+        Assert.DoesNotContain("<option value=\"60\">", browser.Page);
 
         var refused = new Browser().SignIn("u" + college, "");
         Assert.EndsWith("/Default.aspx", refused.Url);
