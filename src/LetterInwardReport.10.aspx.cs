@@ -568,7 +568,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    studverify = getdepartmentnames(nam);
+                                    studverify = getnames(nam, getdepartment);
                                 }
                             }
                         }
@@ -589,7 +589,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    staffadd = getdepartmentnames(nam);
+                                    staffadd = getnames(nam, getdepartment);
                                 }
                             }
                         }
@@ -610,7 +610,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    staffdesignation = getstaffnames(nam);
+                                    staffdesignation = getnames(nam, getstaffname);
                                 }
                             }
                         }
@@ -631,7 +631,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    studclg = getstaffnames(nam);
+                                    studclg = getnames(nam, getstaffname);
                                 }
                             }
                         }

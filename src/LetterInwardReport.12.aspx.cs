@@ -520,7 +520,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            dept2 = getdepartmentnames(todate1);
+                                            dept2 = getnames(todate1, getdepartment);
                                         }
                                     }
                                 }
@@ -539,7 +539,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            dept3 = getdepartmentnames(todatecc);
+                                            dept3 = getnames(todatecc, getdepartment);
                                         }
                                     }
                                 }
@@ -559,7 +559,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            staffname2 = getstaffnames(todate1);
+                                            staffname2 = getnames(todate1, getstaffname);
                                         }
                                     }
                                 }
@@ -579,7 +579,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            staffname3 = getstaffnames(todate1);
+                                            staffname3 = getnames(todate1, getstaffname);
                                         }
                                     }
                                 }

@@ -282,7 +282,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                dptc1 = getdepartmentnames(split2);
+                                dptc1 = getnames(split2, getdepartment);
                             }
                         }
 
@@ -303,7 +303,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                dptc2 = getdepartmentnames(split21);
+                                dptc2 = getnames(split21, getdepartment);
                             }
                         }
 
@@ -327,7 +327,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                indvc1 = getstaffnames(split211);
+                                indvc1 = getnames(split211, getstaffname);
                             }
                         }
 
@@ -346,7 +346,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                indvc2 = getstaffnames(split2111);
+                                indvc2 = getnames(split2111, getstaffname);
                             }
                         }
 
@@ -370,7 +370,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                dptc1 = getdepartmentnames(split3);
+                                dptc1 = getnames(split3, getdepartment);
                             }
                         }
 
@@ -388,7 +388,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                dptc2 = getdepartmentnames(split31);
+                                dptc2 = getnames(split31, getdepartment);
                             }
                         }
 
@@ -407,7 +407,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                indvc1 = getstaffnames(split311);
+                                indvc1 = getnames(split311, getstaffname);
                             }
                         }
 
@@ -425,7 +425,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else
                             {
-                                indvc2 = getstaffnames(split3111);
+                                indvc2 = getnames(split3111, getstaffname);
                             }
                         }
 

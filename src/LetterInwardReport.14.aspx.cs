@@ -640,7 +640,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                                 }
                                                 else
                                                 {
-                                                    depname = getdepartmentnames(code);
+                                                    depname = getnames(code, getdepartment);
                                                 }
                                             }
                                         }
@@ -660,7 +660,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                                 }
                                                 else
                                                 {
-                                                    depname3 = getdepartmentnames(code);
+                                                    depname3 = getnames(code, getdepartment);
                                                 }
                                             }
                                         }
@@ -680,7 +680,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                                 }
                                                 else
                                                 {
-                                                    desgname = getstaffnames(code);
+                                                    desgname = getnames(code, getstaffname);
                                                 }
                                             }
                                         }
@@ -700,7 +700,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                                 }
                                                 else
                                                 {
-                                                    desgname1 = getstaffnames(code);
+                                                    desgname1 = getnames(code, getstaffname);
                                                 }
                                             }
                                         }

@@ -157,7 +157,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            todepartment = getdepartmentnames(todeptdetails);
+                            todepartment = getnames(todeptdetails, getdepartment);
                         }
                     }
                     // A blank or "0" code means no CC department, as in the MoveTo 3 branch.
@@ -174,7 +174,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ccdepartment = getdepartmentnames(toccdeptdetails);
+                            ccdepartment = getnames(toccdeptdetails, getdepartment);
                         }
                     }
                 }
@@ -195,7 +195,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            indget = getstaffnames(individual);
+                            indget = getnames(individual, getstaffname);
                         }
                     }
                     if (ccindividual.Trim() == "" || ccindividual == "0")
@@ -211,7 +211,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ccindgett = getstaffnames(ccindivdual);
+                            ccindgett = getnames(ccindivdual, getstaffname);
                         }
                     }
                 }
@@ -230,7 +230,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            todepartment = getdepartmentnames(todeptdetails);
+                            todepartment = getnames(todeptdetails, getdepartment);
                         }
                     }
                     if (toccdeptcode.Trim() == "" || toccdeptcode.Trim() == "0")
@@ -246,7 +246,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ccdepartment = getdepartmentnames(toccdeptdetails);
+                            ccdepartment = getnames(toccdeptdetails, getdepartment);
                         }
                     }
                     if (individualcode.Trim() == "" || individualcode == "0")
@@ -262,7 +262,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            indget = getstaffnames(individual);
+                            indget = getnames(individual, getstaffname);
                         }
                     }
                     if (ccindividual.Trim() == "" || ccindividual == "0")
@@ -278,7 +278,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ccindgett = getstaffnames(ccindivdual);
+                            ccindgett = getnames(ccindivdual, getstaffname);
                         }
                     }
                 }

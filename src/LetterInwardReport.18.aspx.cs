@@ -243,7 +243,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            todeptc = getdepartmentnames(deptitem);
+                            todeptc = getnames(deptitem, getdepartment);
 
                         }
                     }
@@ -261,7 +261,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            fdept = getdepartmentnames(ccdeptitem);
+                            fdept = getnames(ccdeptitem, getdepartment);
                         }
                     }
                 }
@@ -285,7 +285,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            apdept = getstaffnames(staffcode);
+                            apdept = getnames(staffcode, getstaffname);
 
                         }
                     }
@@ -303,7 +303,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            apdept1 = getstaffnames(cstaffcode);
+                            apdept1 = getnames(cstaffcode, getstaffname);
                         }
                     }
                 }
@@ -323,7 +323,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            todeptc = getdepartmentnames(deptitem);
+                            todeptc = getnames(deptitem, getdepartment);
 
                         }
                     }
@@ -343,7 +343,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            fdept = getdepartmentnames(ccdeptitem);
+                            fdept = getnames(ccdeptitem, getdepartment);
                         }
                     }
 
@@ -360,7 +360,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            apdept = getstaffnames(staffcode);
+                            apdept = getnames(staffcode, getstaffname);
 
                         }
                     }
@@ -378,7 +378,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            apdept1 = getstaffnames(cstaffcode);
+                            apdept1 = getnames(cstaffcode, getstaffname);
                         }
                     }
 

@@ -144,7 +144,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            todept2 = getdepartmentnames(deptar);
+                            todept2 = getnames(deptar, getdepartment);
                            
                         }
                     }
@@ -161,7 +161,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ccdept2 = getdepartmentnames(ccdeptar);
+                            ccdept2 = getnames(ccdeptar, getdepartment);
                             
                         }
                     }
@@ -185,7 +185,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            toins = getstaffnames(insar);
+                            toins = getnames(insar, getstaffname);
                             
                         }
                     }
@@ -202,7 +202,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ccins = getstaffnames(ccinsar);
+                            ccins = getnames(ccinsar, getstaffname);
                            
                         }
                     }
@@ -224,7 +224,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            todept2 = getdepartmentnames(deptar);
+                            todept2 = getnames(deptar, getdepartment);
                             
                         }
                     }
@@ -241,7 +241,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ccdept2 = getdepartmentnames(ccdeptar);
+                            ccdept2 = getnames(ccdeptar, getdepartment);
                            
                         }
                     }
@@ -259,7 +259,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            toins = getstaffnames(insar);
+                            toins = getnames(insar, getstaffname);
                             
                         }
                     }
@@ -276,7 +276,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            ccins = getstaffnames(ccinsar);
+                            ccins = getnames(ccinsar, getstaffname);
                             
                         }
                     }

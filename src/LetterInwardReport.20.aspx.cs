@@ -162,7 +162,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            deptname_all = getdepartmentnames(split);
+                            deptname_all = getnames(split, getdepartment);
                         }
                     }
                     if (togdeptcode.Trim() == "" || togdeptcode.Trim() == "0")
@@ -179,7 +179,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            deptname_gall = getdepartmentnames(split);
+                            deptname_gall = getnames(split, getdepartment);
                         }
                     }
                 }
@@ -201,7 +201,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            staffname_all = getstaffnames(split);
+                            staffname_all = getnames(split, getstaffname);
                         }
                     }
                     if (ccindcode.Trim() == "" || ccindcode == "0")
@@ -218,7 +218,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            staffname_gall = getstaffnames(split);
+                            staffname_gall = getnames(split, getstaffname);
                         }
                     }
                 }
@@ -242,7 +242,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            deptname_all = getdepartmentnames(split);
+                            deptname_all = getnames(split, getdepartment);
                         }
                     }
 
@@ -261,7 +261,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            deptname_gall = getdepartmentnames(split);
+                            deptname_gall = getnames(split, getdepartment);
                         }
                     }
 
@@ -280,7 +280,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            staffname_all = getstaffnames(split);
+                            staffname_all = getnames(split, getstaffname);
                         }
                     }
 
@@ -299,7 +299,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         }
                         else
                         {
-                            staffname_gall = getstaffnames(split);
+                            staffname_gall = getnames(split, getstaffname);
                         }
                     }
                 }

@@ -674,7 +674,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                             }
                                             else
                                             {
-                                                deptname = getdepartmentnames(splitpos);
+                                                deptname = getnames(splitpos, getdepartment);
                                             }
                                         }
 
@@ -694,7 +694,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                             }
                                             else
                                             {
-                                                ccdeptname = getdepartmentnames(splitpos);
+                                                ccdeptname = getnames(splitpos, getdepartment);
                                             }
                                         }
                                     }
@@ -713,7 +713,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                             }
                                             else
                                             {
-                                                staffname = getstaffnames(splitpos);
+                                                staffname = getnames(splitpos, getstaffname);
                                             }
                                         }
                                     }
@@ -732,7 +732,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                             }
                                             else
                                             {
-                                                ccstaffname = getstaffnames(splitpos);
+                                                ccstaffname = getnames(splitpos, getstaffname);
                                             }
                                         }
                                     }

@@ -340,7 +340,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        staff1 = getdepartmentnames(staffsplit);
+                                        staff1 = getnames(staffsplit, getdepartment);
                                     }
                                 }
                             }
@@ -374,7 +374,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        staff2 = getdepartmentnames(staffsplit1);
+                                        staff2 = getnames(staffsplit1, getdepartment);
                                     }
                                 }
                             }
@@ -393,7 +393,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        dept1 = getstaffnames(deptsplit);
+                                        dept1 = getnames(deptsplit, getstaffname);
                                     }
                                 }
                             }
@@ -412,7 +412,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        dept2 = getstaffnames(deptsplit1);
+                                        dept2 = getnames(deptsplit1, getstaffname);
                                     }
                                 }
                             }
@@ -431,7 +431,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        stud = getstudentnames(staffsplit2);
+                                        stud = getnames(staffsplit2, getstudenamespd);
                                     }
                                 }
                             }

@@ -521,7 +521,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            deptname = getdepartmentnames(valuesplit);
+                                            deptname = getnames(valuesplit, getdepartment);
                                         }
                                     }
                                 }
@@ -540,7 +540,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            deptname2 = getdepartmentnames(valuesplit);
+                                            deptname2 = getnames(valuesplit, getdepartment);
                                         }
                                     }
                                 }
@@ -559,7 +559,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            strindiv1 = getstaffnames(valuesplit);
+                                            strindiv1 = getnames(valuesplit, getstaffname);
                                         }
                                     }
                                 }
@@ -578,7 +578,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            strindiv3 = getstaffnames(valuesplit);
+                                            strindiv3 = getnames(valuesplit, getstaffname);
                                         }
                                     }
                                 }

@@ -345,7 +345,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        partio2 = getdepartmentnames(toporomaporo);
+                                        partio2 = getnames(toporomaporo, getdepartment);
 
                                     }
                                 }
@@ -381,7 +381,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        partios1 = getdepartmentnames(toporomaporo);
+                                        partios1 = getnames(toporomaporo, getdepartment);
 
                                     }
                                 }
@@ -402,7 +402,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        partiread2 = getstaffnames(smaporo);
+                                        partiread2 = getnames(smaporo, getstaffname);
 
                                     }
                                 }
@@ -423,7 +423,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        partiref2 = getstaffnames(smapoross);
+                                        partiref2 = getnames(smapoross, getstaffname);
 
                                     }
                                 }

@@ -248,7 +248,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            to_get = getdepartmentnames(splt_1);
+                            to_get = getnames(splt_1, getdepartment);
                         }
                     }
 
@@ -268,7 +268,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            CC_get = getdepartmentnames(splt_2);
+                            CC_get = getnames(splt_2, getdepartment);
                         }
                     }
                 }
@@ -290,7 +290,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            toind_get = getstaffnames(split_p);
+                            toind_get = getnames(split_p, getstaffname);
 
                         }
 
@@ -308,7 +308,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            ccind_get = getstaffnames(split_CC);
+                            ccind_get = getnames(split_CC, getstaffname);
                         }
 
                     }
@@ -329,7 +329,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            to_get = getdepartmentnames(splt_1);
+                            to_get = getnames(splt_1, getdepartment);
                         }
                     }
 
@@ -348,7 +348,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            CC_get = getdepartmentnames(splt_2);
+                            CC_get = getnames(splt_2, getdepartment);
                         }
                     }
                     if (check_to.Trim() == "" || check_to == "0")
@@ -364,7 +364,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            toind_get = getstaffnames(split_p);
+                            toind_get = getnames(split_p, getstaffname);
 
                         }
 
@@ -382,7 +382,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         else
                         {
-                            ccind_get = getstaffnames(split_CC);
+                            ccind_get = getnames(split_CC, getstaffname);
                         }
 
                     }

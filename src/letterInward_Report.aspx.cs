@@ -42,24 +42,15 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
     }
 
     /// <summary>
-    /// The names of every code in a comma-separated list, joined with commas in list order.
+    /// The names of every code in a comma-separated list, each found by lookup (getdepartment,
+    /// getstaffname or getstudenamespd), joined with commas in list order.
     /// </summary>
-    public string getdepartmentnames(string[] codes)
+    public string getnames(string[] codes, Func<string, string> lookup)
     {
-        string names = getdepartment(codes[0]);
+        string names = lookup(codes[0]);
         for (int i = 1; i < codes.Length; i++)
         {
-            names = names + "," + getdepartment(codes[i]);
-        }
-        return names;
-    }
-
-    public string getstaffnames(string[] codes)
-    {
-        string names = getstaffname(codes[0]);
-        for (int i = 1; i < codes.Length; i++)
-        {
-            names = names + "," + getstaffname(codes[i]);
+            names = names + "," + lookup(codes[i]);
         }
         return names;
     }
@@ -72,16 +63,6 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
     {
         string text = SqlText(code);
         return "(" + column + " = '" + text + "' or " + column + " like '" + text + ",%' or " + column + " like '%," + text + "' or " + column + " like '%," + text + ",%')";
-    }
-
-    public string getstudentnames(string[] codes)
-    {
-        string names = getstudenamespd(codes[0]);
-        for (int i = 1; i < codes.Length; i++)
-        {
-            names = names + "," + getstudenamespd(codes[i]);
-        }
-        return names;
     }
 
     /// <summary>
