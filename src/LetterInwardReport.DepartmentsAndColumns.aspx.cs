@@ -12,15 +12,6 @@ using System.Web.UI.WebControls.WebParts;
 public partial class LetterInwardReport : System.Web.UI.Page
 {
     /// <summary>
-    /// Doubles single quotes so a value can sit inside a '...' SQL literal built by string
-    /// concatenation. Null passes through as null, which concatenates as an empty string.
-    /// </summary>
-    private static string EscapeSql(string value)
-    {
-        return value == null ? null : value.Replace("'", "''");
-    }
-
-    /// <summary>
     /// Fills the department checkbox list and selects every entry by default, so the report covers
     /// all departments unless the user narrows it. Any exception is swallowed and leaves the list
     /// in whatever state it reached.
@@ -123,7 +114,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
             lstcolorder.Items.Clear();
             // The saved setting is read before any branch runs. It is only used when no checkbox
             // is selected, because columncount() is tested first.
-            string selqueryclr = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "'";
+            string selqueryclr = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "'";
             dscol.Clear();
             dscol = d2.select_method_wo_parameter(selqueryclr, "Text");
             // A live selection always wins over the stored one, so ticking columns and posting
@@ -210,9 +201,9 @@ public partial class LetterInwardReport : System.Web.UI.Page
             {
                 // This is an upsert in one batch: update the row if the user/college/link key
                 // exists, otherwise insert it. The key is matched on all three columns, so each
-                // user keeps separate settings per college. Values pass through EscapeSql because
+                // user keeps separate settings per college. Values pass through SqlText because
                 // they are concatenated into the SQL text.
-                string updatequery = " if exists(select * from New_InsSettings where LinkName='" + LinkName + "' and college_code='" + EscapeSql(collegecode1) + "' and user_Code='" + EscapeSql(usercode) + "') update New_InsSettings set LinkValue='" + EscapeSql(colval) + "' where LinkName='" + LinkName + "' and user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "' else insert into New_InsSettings (LinkName,LinkValue,user_code,college_code)values('" + LinkName + "','" + EscapeSql(colval) + "','" + EscapeSql(usercode) + "','" + EscapeSql(collegecode1) + "')";
+                string updatequery = " if exists(select * from New_InsSettings where LinkName='" + LinkName + "' and college_code='" + SqlText(collegecode1) + "' and user_Code='" + SqlText(usercode) + "') update New_InsSettings set LinkValue='" + SqlText(colval) + "' where LinkName='" + LinkName + "' and user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "' else insert into New_InsSettings (LinkName,LinkValue,user_code,college_code)values('" + LinkName + "','" + SqlText(colval) + "','" + SqlText(usercode) + "','" + SqlText(collegecode1) + "')";
                 count = d2.update_method_wo_parameter(updatequery, "Text");
             }
             // The reload runs only when the update call reports exactly 1. Any other result, such
@@ -220,7 +211,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
             // and the "all columns" checkbox.
             if (count == 1)
             {
-                string selcol = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "' ";
+                string selcol = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "' ";
                 DataSet dscc = new DataSet();
                 dscc.Clear();
                 dscc = d2.select_method_wo_parameter(selcol, "Text");
@@ -305,7 +296,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
             int count = 0;
             DataSet dscol = new DataSet();
             lb_allcollorder.Items.Clear();
-            string selqueryclr = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "'";
+            string selqueryclr = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "'";
             dscol.Clear();
             dscol = d2.select_method_wo_parameter(selqueryclr, "Text");
             if (columncountall() == true)
@@ -378,12 +369,12 @@ public partial class LetterInwardReport : System.Web.UI.Page
             }
             if (colval != "" && colval != null)
             {
-                string updatequery = " if exists(select * from New_InsSettings where LinkName='" + LinkName + "' and college_code='" + EscapeSql(collegecode1) + "' and user_Code='" + EscapeSql(usercode) + "') update New_InsSettings set LinkValue='" + EscapeSql(colval) + "' where LinkName='" + LinkName + "' and user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "' else insert into New_InsSettings (LinkName,LinkValue,user_code,college_code)values('" + LinkName + "','" + EscapeSql(colval) + "','" + EscapeSql(usercode) + "','" + EscapeSql(collegecode1) + "')";
+                string updatequery = " if exists(select * from New_InsSettings where LinkName='" + LinkName + "' and college_code='" + SqlText(collegecode1) + "' and user_Code='" + SqlText(usercode) + "') update New_InsSettings set LinkValue='" + SqlText(colval) + "' where LinkName='" + LinkName + "' and user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "' else insert into New_InsSettings (LinkName,LinkValue,user_code,college_code)values('" + LinkName + "','" + SqlText(colval) + "','" + SqlText(usercode) + "','" + SqlText(collegecode1) + "')";
                 count = d2.update_method_wo_parameter(updatequery, "Text");
             }
             if (count == 1)
             {
-                string selcol = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "' ";
+                string selcol = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "' ";
                 DataSet dscc = new DataSet();
                 dscc.Clear();
                 dscc = d2.select_method_wo_parameter(selcol, "Text");
@@ -459,7 +450,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
             int count = 0;
             DataSet dscol = new DataSet();
             lb_colorderstudent.Items.Clear();
-            string selqueryclr = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "'";
+            string selqueryclr = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "'";
             dscol.Clear();
             dscol = d2.select_method_wo_parameter(selqueryclr, "Text");
             if (columncountstudent() == true)
@@ -532,12 +523,12 @@ public partial class LetterInwardReport : System.Web.UI.Page
             }
             if (colval != "" && colval != null)
             {
-                string updatequery = " if exists(select * from New_InsSettings where LinkName='" + LinkName + "' and college_code='" + EscapeSql(collegecode1) + "' and user_Code='" + EscapeSql(usercode) + "') update New_InsSettings set LinkValue='" + EscapeSql(colval) + "' where LinkName='" + LinkName + "' and user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "' else insert into New_InsSettings (LinkName,LinkValue,user_code,college_code)values('" + LinkName + "','" + EscapeSql(colval) + "','" + EscapeSql(usercode) + "','" + EscapeSql(collegecode1) + "')";
+                string updatequery = " if exists(select * from New_InsSettings where LinkName='" + LinkName + "' and college_code='" + SqlText(collegecode1) + "' and user_Code='" + SqlText(usercode) + "') update New_InsSettings set LinkValue='" + SqlText(colval) + "' where LinkName='" + LinkName + "' and user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "' else insert into New_InsSettings (LinkName,LinkValue,user_code,college_code)values('" + LinkName + "','" + SqlText(colval) + "','" + SqlText(usercode) + "','" + SqlText(collegecode1) + "')";
                 count = d2.update_method_wo_parameter(updatequery, "Text");
             }
             if (count == 1)
             {
-                string selcol = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "' ";
+                string selcol = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "' ";
                 DataSet dscc = new DataSet();
                 dscc.Clear();
                 dscc = d2.select_method_wo_parameter(selcol, "Text");
@@ -613,7 +604,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
             int count = 0;
             DataSet dscol = new DataSet();
             lb_colordercompany.Items.Clear();
-            string selqueryclr = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "'";
+            string selqueryclr = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "'";
             dscol.Clear();
             dscol = d2.select_method_wo_parameter(selqueryclr, "Text");
             if (columncountcompany() == true)
@@ -686,12 +677,12 @@ public partial class LetterInwardReport : System.Web.UI.Page
             }
             if (colval != "" && colval != null)
             {
-                string updatequery = " if exists(select * from New_InsSettings where LinkName='" + LinkName + "' and college_code='" + EscapeSql(collegecode1) + "' and user_Code='" + EscapeSql(usercode) + "') update New_InsSettings set LinkValue='" + EscapeSql(colval) + "' where LinkName='" + LinkName + "' and user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "' else insert into New_InsSettings (LinkName,LinkValue,user_code,college_code)values('" + LinkName + "','" + EscapeSql(colval) + "','" + EscapeSql(usercode) + "','" + EscapeSql(collegecode1) + "')";
+                string updatequery = " if exists(select * from New_InsSettings where LinkName='" + LinkName + "' and college_code='" + SqlText(collegecode1) + "' and user_Code='" + SqlText(usercode) + "') update New_InsSettings set LinkValue='" + SqlText(colval) + "' where LinkName='" + LinkName + "' and user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "' else insert into New_InsSettings (LinkName,LinkValue,user_code,college_code)values('" + LinkName + "','" + SqlText(colval) + "','" + SqlText(usercode) + "','" + SqlText(collegecode1) + "')";
                 count = d2.update_method_wo_parameter(updatequery, "Text");
             }
             if (count == 1)
             {
-                string selcol = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "' ";
+                string selcol = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "' ";
                 DataSet dscc = new DataSet();
                 dscc.Clear();
                 dscc = d2.select_method_wo_parameter(selcol, "Text");
@@ -767,7 +758,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
             int count = 0;
             DataSet dscol = new DataSet();
             lb_colorderothers.Items.Clear();
-            string selqueryclr = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "'";
+            string selqueryclr = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "'";
             dscol.Clear();
             dscol = d2.select_method_wo_parameter(selqueryclr, "Text");
             if (columncountothers() == true)
@@ -840,12 +831,12 @@ public partial class LetterInwardReport : System.Web.UI.Page
             }
             if (colval != "" && colval != null)
             {
-                string updatequery = " if exists(select * from New_InsSettings where LinkName='" + LinkName + "' and college_code='" + EscapeSql(collegecode1) + "' and user_Code='" + EscapeSql(usercode) + "') update New_InsSettings set LinkValue='" + EscapeSql(colval) + "' where LinkName='" + LinkName + "' and user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "' else insert into New_InsSettings (LinkName,LinkValue,user_code,college_code)values('" + LinkName + "','" + EscapeSql(colval) + "','" + EscapeSql(usercode) + "','" + EscapeSql(collegecode1) + "')";
+                string updatequery = " if exists(select * from New_InsSettings where LinkName='" + LinkName + "' and college_code='" + SqlText(collegecode1) + "' and user_Code='" + SqlText(usercode) + "') update New_InsSettings set LinkValue='" + SqlText(colval) + "' where LinkName='" + LinkName + "' and user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "' else insert into New_InsSettings (LinkName,LinkValue,user_code,college_code)values('" + LinkName + "','" + SqlText(colval) + "','" + SqlText(usercode) + "','" + SqlText(collegecode1) + "')";
                 count = d2.update_method_wo_parameter(updatequery, "Text");
             }
             if (count == 1)
             {
-                string selcol = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + EscapeSql(usercode) + "' and college_code='" + EscapeSql(collegecode1) + "' ";
+                string selcol = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + SqlText(usercode) + "' and college_code='" + SqlText(collegecode1) + "' ";
                 DataSet dscc = new DataSet();
                 dscc.Clear();
                 dscc = d2.select_method_wo_parameter(selcol, "Text");

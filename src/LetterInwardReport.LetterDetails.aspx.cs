@@ -13,13 +13,6 @@ using System.Drawing;
 using Farpoint = FarPoint.Web.Spread;
 public partial class LetterInwardReport : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
-    private static string EscapeSqlValue(string value)
-    {
-        // Doubles every single quote so the value can sit inside a quoted SQL literal; null
-        // becomes an empty string, so a null id matches only rows whose column is empty.
-        return value == null ? "" : value.Replace("'", "''");
-    }
-
     /// <summary>
     /// Builds the detail grid Fpspread8 for the letter on the active row of the grid given (the
     /// all grid Fpspread9, or the student, staff and others grids, which have no builder of their
@@ -52,8 +45,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         // Two statements go in one batch: Tables[0] is the letter's ToDeptCode and
         // ReqApproveStage, Tables[1] is the current staff member's appl_id and appl_name. Both
         // tables are read by index below, so the order of the statements matters.
-        string sqlstr11 = "select ToDeptCode,ReqApproveStage from TapalInward where TapalMovementsID='" + EscapeSqlValue(val_tapal) + "'";
-        sqlstr11 = sqlstr11 + " select sm.appl_id,sm.appl_name from staff_appl_master sm,staffmaster s where sm.appl_no=s.appl_no and staff_code='" + EscapeSqlValue(staffcodesession) + "'";
+        string sqlstr11 = "select ToDeptCode,ReqApproveStage from TapalInward where TapalMovementsID='" + SqlText(val_tapal) + "'";
+        sqlstr11 = sqlstr11 + " select sm.appl_id,sm.appl_name from staff_appl_master sm,staffmaster s where sm.appl_no=s.appl_no and staff_code='" + SqlText(staffcodesession) + "'";
 
         dsget = d2.select_method_wo_parameter(sqlstr11, "text");
         if (dsget.Tables[0].Rows.Count > 0)
@@ -81,7 +74,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         // The hierarchy lookup uses stage Sno + 1 and request type
         // '12'. mapfromdept is compared against ReqStaffAppNo. The result is treated as empty when
         // it is "" or "0".
-        MoveTo = d2.GetFunction(" select s.staff_name  from RQ_RequestHierarchy rh,staff_appl_master sm,staffmaster s where sm.appl_no=s.appl_no and appl_id=rh.ReqAppStaffAppNo and RequestType='12' and ReqStaffAppNo='" + EscapeSqlValue(mapfromdept) + "' and ReqApproveStage='" + (Sno + 1) + "' and ReqApproveStage>=1");
+        MoveTo = d2.GetFunction(" select s.staff_name  from RQ_RequestHierarchy rh,staff_appl_master sm,staffmaster s where sm.appl_no=s.appl_no and appl_id=rh.ReqAppStaffAppNo and RequestType='12' and ReqStaffAppNo='" + SqlText(mapfromdept) + "' and ReqApproveStage='" + (Sno + 1) + "' and ReqApproveStage>=1");
         txt_viewdetails4.Text = MoveTo_from;
 
         // Whatever was assigned just above, the box always ends up empty.
@@ -118,10 +111,10 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         // no join condition, and the SELECT DISTINCT is what collapses the repeated rows that such
         // a listing produces. The TapalMovementsID condition appears twice with the same value.
         // Dates use style 103, dd/mm/yyyy, and time uses style 108, hh:mm:ss.
-        string saveall = "select distinct t.App_No,t.staff_code,TapalMovementsID,BranchName,t.BankCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,FromName,MoveTo,ToDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,individual_code,ccindividual_code,RefNo,type,TapalSubject,Priority,TapalType from TapalInward t,Registration r,staffmaster s where TapalMovementsID='" + EscapeSqlValue(val_move) + "' and TapalMovementsID='" + EscapeSqlValue(val_move) + "'";
+        string saveall = "select distinct t.App_No,t.staff_code,TapalMovementsID,BranchName,t.BankCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,FromName,MoveTo,ToDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,individual_code,ccindividual_code,RefNo,type,TapalSubject,Priority,TapalType from TapalInward t,Registration r,staffmaster s where TapalMovementsID='" + SqlText(val_move) + "' and TapalMovementsID='" + SqlText(val_move) + "'";
         // Tables[1] lists the attachments whose filename matches the attachment text of the
         // active row and that belong to this letter.
-        saveall = saveall + " select * from lettertbl where filename='" + EscapeSqlValue(filename_val) + "' and TapalInwardFk='" + EscapeSqlValue(val_move) + "'";
+        saveall = saveall + " select * from lettertbl where filename='" + SqlText(filename_val) + "' and TapalInwardFk='" + SqlText(val_move) + "'";
         ds = d2.select_method_wo_parameter(saveall, "Text");
 
         Farpoint.StyleInfo headstyle = new FarPoint.Web.Spread.StyleInfo();
@@ -204,7 +197,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 }
                 else
                 {
-                    from_val = d2.GetFunction("select Stud_Name  from Registration  where App_No='" + EscapeSqlValue(App_No) + "'");
+                    from_val = d2.GetFunction("select Stud_Name  from Registration  where App_No='" + SqlText(App_No) + "'");
                 }
 
                 string to_id1 = "";

@@ -14,16 +14,6 @@ using System.Data.OleDb;
 public partial class LetterInwardReport : System.Web.UI.Page
 {
     /// <summary>
-    /// Doubles every single quote so a value can sit inside a quoted SQL literal, e.g. O'Neil
-    /// becomes O''Neil; null becomes an empty string, so the query matches an empty value instead
-    /// of failing.
-    /// </summary>
-    private static string EscapeSqlText(string value)
-    {
-        return value == null ? "" : value.Replace("'", "''");
-    }
-
-    /// <summary>
     /// Builds the detail grid for the row currently active in Fpspread3. It appends sections in a
     /// fixed order: a From/To row per entry, a Subject block, an Attachment block only when files
     /// exist, and a Payment block. Every append depends on RowCount - 1 being the row just added.
@@ -45,8 +35,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
         // Two statements go in one batch, so the result holds two tables: table 0 is the inward
         // entry joined to the student, and table 1 is the attachment rows for the same entry.
         // Later code reads both by position, so the order of the two selects must not change.
-        string crtview = "select r.Stud_Name,r.Roll_No,MoveTo,t.App_No,MemType,BranchName,BankCode,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ccindividual_code,RefNo,TapalSubject,type,Priority,TapalType from TapalInward t,Registration r where T.App_No =r.App_No   and r.Stud_Name='" + EscapeSqlText(stu_name) + "' and TapalMovementsID='" + EscapeSqlText(val_move) + "'";
-        crtview = crtview + " select * from lettertbl where Memtype='3' and filename='" + EscapeSqlText(filename) + "' and TapalInwardFk='" + EscapeSqlText(val_move) + "'";
+        string crtview = "select r.Stud_Name,r.Roll_No,MoveTo,t.App_No,MemType,BranchName,BankCode,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ccindividual_code,RefNo,TapalSubject,type,Priority,TapalType from TapalInward t,Registration r where T.App_No =r.App_No   and r.Stud_Name='" + SqlText(stu_name) + "' and TapalMovementsID='" + SqlText(val_move) + "'";
+        crtview = crtview + " select * from lettertbl where Memtype='3' and filename='" + SqlText(filename) + "' and TapalInwardFk='" + SqlText(val_move) + "'";
 
         ds = d2.select_method_wo_parameter(crtview, "Text");
 
@@ -109,7 +99,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
 
                 // Looks the student up by the letter's App_No. If nothing matches, details keeps
                 // whatever value it already had.
-                string sql1 = "select  r.Reg_No, a.parent_name,a.stud_name, r.Roll_no,r.Stud_Type,c.Course_Name,dt.Dept_Name,r.Current_Semester ,r.Sections ,r.Batch_Year,a.parent_addressP,a.parent_pincodec,Streetp,Cityp,StuPer_Id,Student_Mobile,(select TextVal  from TextValTable where TextCode =ISNULL( parent_statep,0))as State  from applyn a,Registration r ,Degree d,course  c,Department dt where a.app_no=r.app_no and r.degree_code=d.Degree_Code and d.Course_Id=c.Course_Id and d.Dept_Code=dt.Dept_Code and CC=0 and DelFlag =0 and Exam_Flag <>'DEBAR' and a.app_no='" + EscapeSqlText(ds.Tables[0].Rows[i]["App_No"].ToString()) + "'";
+                string sql1 = "select  r.Reg_No, a.parent_name,a.stud_name, r.Roll_no,r.Stud_Type,c.Course_Name,dt.Dept_Name,r.Current_Semester ,r.Sections ,r.Batch_Year,a.parent_addressP,a.parent_pincodec,Streetp,Cityp,StuPer_Id,Student_Mobile,(select TextVal  from TextValTable where TextCode =ISNULL( parent_statep,0))as State  from applyn a,Registration r ,Degree d,course  c,Department dt where a.app_no=r.app_no and r.degree_code=d.Degree_Code and d.Course_Id=c.Course_Id and d.Dept_Code=dt.Dept_Code and CC=0 and DelFlag =0 and Exam_Flag <>'DEBAR' and a.app_no='" + SqlText(ds.Tables[0].Rows[i]["App_No"].ToString()) + "'";
                 ds1 = d2.select_method_wo_parameter(sql1, "Text");
                 for (int j = 0; j < ds1.Tables[0].Rows.Count; j++)
                 {

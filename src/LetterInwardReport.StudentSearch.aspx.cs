@@ -14,15 +14,6 @@ using FarPoint.Web.Spread;
 public partial class LetterInwardReport : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
     /// <summary>
-    /// Doubles single quotes so a value can sit inside a single-quoted SQL literal. A null value
-    /// becomes an empty string through Convert.ToString, so it yields '' rather than failing.
-    /// </summary>
-    private static string SqlEscape(object value)
-    {
-        return Convert.ToString(value).Replace("'", "''");
-    }
-
-    /// <summary>
     /// Builds the inside of an SQL IN list from the selected items, escaped and joined by "','".
     /// The caller supplies the outer quotes, so values 0 and 1 come out as 0','1 and become
     /// in('0','1') once wrapped. With nothing selected it returns an empty string, and the caller
@@ -35,7 +26,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         {
             if (item.Selected)
             {
-                values.Add(SqlEscape(item.Value));
+                values.Add(SqlText(item.Value));
             }
         }
         return string.Join("','", values.ToArray());
@@ -64,12 +55,12 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             string reqstaffappno = string.Empty;
             // Resolves the session staff code to its application id. That id is then used to find
             // the staff members this person approves for under request type 12.
-            staffappno = d2.GetFunction("select appl_id  from staff_appl_master a, staffmaster s where a.appl_no=s.appl_no and staff_code='" + SqlEscape(staffcodesession) + "'");
+            staffappno = d2.GetFunction("select appl_id  from staff_appl_master a, staffmaster s where a.appl_no=s.appl_no and staff_code='" + SqlText(staffcodesession) + "'");
 
             // GetFunction returns a single value, so only one ReqStaffAppNo is kept even when the
             // approver has several rows. The check further down treats "" and "0" as having no
             // hierarchy.
-            reqstaffappno = d2.GetFunction("select ReqStaffAppNo  from RQ_RequestHierarchy where RequestType=12 and ReqAppStaffAppNo in('" + SqlEscape(staffappno) + "')");
+            reqstaffappno = d2.GetFunction("select ReqStaffAppNo  from RQ_RequestHierarchy where RequestType=12 and ReqAppStaffAppNo in('" + SqlText(staffappno) + "')");
             td_stud.BgColor = "#c4c4c4";
             td_staff.BgColor = "white";
             td_par.BgColor = "white";
@@ -170,7 +161,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     // The left join keeps letters that have no forwarding row, so fd.ActionStatus
                     // can be null, which is why the status filters wrap it in ISNULL. Dates are
                     // sent as MM/dd/yyyy strings, and the between range is inclusive of both days.
-                    _SelectQ_Student = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,r.Stud_Name,r.Roll_No,MoveTo,t.App_No,MemType,ViewStatus,TapalCode,ActionDesc,fd.ActionStatus,ForwardPerson,agreestatus,finalcompletioncheck,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,BankCode,BranchName,TapalMovementsID,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ccindividual_code,RefNo,TapalSubject,type,Priority,TapalType from RQ_RequestHierarchy rh, TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid,Registration r where rh.ReqStaffAppNo=t.ToDeptCode and T.App_No =r.App_No and TapalInwardDate between '" + dtin.ToString("MM/dd/yyyy") + "' and '" + dtout.ToString("MM/dd/yyyy") + "'  and MemType ='" + role + "' and type='" + tt + "'  and rh.ReqAppStaffAppNo='" + SqlEscape(staffappno) + "' and rh.ReqStaffAppNo=t.ToDeptCode and rh.RequestType='12'and isnull(t.ReqAppStatus,0)=" + priorty + " and t.ToDeptCode=rh.ReqStaffAppNo";
+                    _SelectQ_Student = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,r.Stud_Name,r.Roll_No,MoveTo,t.App_No,MemType,ViewStatus,TapalCode,ActionDesc,fd.ActionStatus,ForwardPerson,agreestatus,finalcompletioncheck,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,BankCode,BranchName,TapalMovementsID,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ccindividual_code,RefNo,TapalSubject,type,Priority,TapalType from RQ_RequestHierarchy rh, TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid,Registration r where rh.ReqStaffAppNo=t.ToDeptCode and T.App_No =r.App_No and TapalInwardDate between '" + dtin.ToString("MM/dd/yyyy") + "' and '" + dtout.ToString("MM/dd/yyyy") + "'  and MemType ='" + role + "' and type='" + tt + "'  and rh.ReqAppStaffAppNo='" + SqlText(staffappno) + "' and rh.ReqStaffAppNo=t.ToDeptCode and rh.RequestType='12'and isnull(t.ReqAppStatus,0)=" + priorty + " and t.ToDeptCode=rh.ReqStaffAppNo";
 
                     // While a letter is still awaiting approval, the approver sees only letters
                     // sitting exactly one stage below their own level. For example, an approver at
@@ -183,7 +174,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     // added.
                     if (isdocpri != "0")
                     {
-                        _SelectQ_Student = _SelectQ_Student + " and Priority ='" + SqlEscape(isdocpri) + "'";
+                        _SelectQ_Student = _SelectQ_Student + " and Priority ='" + SqlText(isdocpri) + "'";
                     }
 
                     if (isstatus != "")
@@ -267,10 +258,10 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         // that have a forwarding row appear. Unlike the approver query, it selects
                         // FromName and the approval stage columns, but it leaves out
                         // finalcompletioncheck.
-                        _SelectQ_Student = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,r.Stud_Name,r.Roll_No,MoveTo,t.App_No,MemType,ViewStatus,TapalCode,FromName,ActionDesc,fd.ActionStatus,ForwardPerson,agreestatus,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,t.BankCode,BranchName,TapalMovementsID,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,individual_code,ccindividual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,RefNo,TapalSubject,type,Priority,TapalType,isnull(t.ReqApproveStage,0)ReqApproveStage ,isnull(t.ReqAppStatus,0)ReqAppStatus , isnull(t.ReqApprovedStaffAppNo,0)ReqApprovedStaffAppNo from hr_privilege hr, TapalInward t, letterForwardDetails fd,Registration r where fd.tapalmovementid=t.tapalmovementsid and T.App_No =r.App_No and TapalInwardDate between '" + dtin.ToString("MM/dd/yyyy") + "' and '" + dtout.ToString("MM/dd/yyyy") + "'  and MemType ='" + role + "' and type='" + tt + "' and hr.dept_code=t.ToDeptCode and isnull(t.ReqAppStatus,0)=1 and fd.forwardperson in('" + SqlEscape(staffcodesession) + "')";
+                        _SelectQ_Student = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,r.Stud_Name,r.Roll_No,MoveTo,t.App_No,MemType,ViewStatus,TapalCode,FromName,ActionDesc,fd.ActionStatus,ForwardPerson,agreestatus,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,t.BankCode,BranchName,TapalMovementsID,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,individual_code,ccindividual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,RefNo,TapalSubject,type,Priority,TapalType,isnull(t.ReqApproveStage,0)ReqApproveStage ,isnull(t.ReqAppStatus,0)ReqAppStatus , isnull(t.ReqApprovedStaffAppNo,0)ReqApprovedStaffAppNo from hr_privilege hr, TapalInward t, letterForwardDetails fd,Registration r where fd.tapalmovementid=t.tapalmovementsid and T.App_No =r.App_No and TapalInwardDate between '" + dtin.ToString("MM/dd/yyyy") + "' and '" + dtout.ToString("MM/dd/yyyy") + "'  and MemType ='" + role + "' and type='" + tt + "' and hr.dept_code=t.ToDeptCode and isnull(t.ReqAppStatus,0)=1 and fd.forwardperson in('" + SqlText(staffcodesession) + "')";
                         if (isdocpri != "0")
                         {
-                            _SelectQ_Student = _SelectQ_Student + " and Priority ='" + SqlEscape(isdocpri) + "'";
+                            _SelectQ_Student = _SelectQ_Student + " and Priority ='" + SqlText(isdocpri) + "'";
                         }
 
                         if (isstatus != "")
@@ -505,7 +496,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
                         // The Registration app_no is looked up by roll number on every row, which
                         // means one extra query per row. It is used as the attachment fileid.
-                        string tapall_roll = d2.GetFunction("select app_no  from Registration  where roll_No='" + SqlEscape(ds.Tables[0].Rows[tapalrep_row]["Roll_No"]) + "'");
+                        string tapall_roll = d2.GetFunction("select app_no  from Registration  where roll_No='" + SqlText(Convert.ToString(ds.Tables[0].Rows[tapalrep_row]["Roll_No"])) + "'");
                         string tapal_date = Convert.ToString(ds.Tables[0].Rows[tapalrep_row]["TapalInwardDate"]);
                         string tapal_inwardpk = Convert.ToString(ds.Tables[0].Rows[tapalrep_row]["TapalMovementsID"]);
                         // TapalInwardDate came back as dd/MM/yyyy (style 103). It is reordered so
