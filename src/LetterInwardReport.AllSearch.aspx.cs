@@ -473,13 +473,9 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         string type = "";
                         string move = "";
                         string depname = "";
-                        string depname1 = "";
-                        string depname2 = "";
                         string depname3 = "";
                         string desgname = "";
                         string desgname1 = "";
-                        string desgname2 = "";
-                        string desgname3 = "";
                         string actionstat1 = "";
                         string rolname = "";
                         string studrol = "";

@@ -22,11 +22,9 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         loaddesc();
         DataSet dsset = new DataSet(), dscom = new DataSet();
         string todeptcode = string.Empty;
-        DataSet dsattach = new DataSet();
         string todeptsp = string.Empty, deptname = string.Empty;
         string ccdeptname = string.Empty;
         dsset.Clear();
-        string fromname = string.Empty;
         int approvestage = 0;
         int reviewstage = 0;
         string actrow = "";
@@ -37,7 +35,6 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         StyleInfo borderleft;
         string strclitm1, strclitm2, strclitm3, strclitm4, strclitm5, strclitm6, strclitm7, strclitm8, strclitm9, strclitm10, strclitm11, strclitm12, strbatch, strdegree, strbranch, strsem;
         string[] deptitem, ccdeptitem, staffcode, cstaffcode;
-        string getstaffcode;
         string dispname = "", phoneno = "", email = "", issue = "";
         byte b = 0;
         int rcnt, colcnt;

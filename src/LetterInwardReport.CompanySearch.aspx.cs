@@ -393,13 +393,9 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         string inouttype = "";
                         string tpapalstatus = "";
                         string deptname = "";
-                        string deptname1 = "";
                         string deptname2 = "";
-                        string deptname3 = "";
                         string strindiv1 = "";
-                        string strindiv2 = "";
                         string strindiv3 = "";
-                        string strindiv4 = "";
                         string priority = "";
                         string doctype = "";
                         string actioncode = "";

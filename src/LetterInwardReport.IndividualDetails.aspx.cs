@@ -94,18 +94,10 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 string inscode = ds.Tables[0].Rows[i]["individual_code"].ToString();
                 string ccinscode = ds.Tables[0].Rows[i]["ccindividual_code"].ToString();
                 string moveto = ds.Tables[0].Rows[i]["MoveTo"].ToString();
-                string todept = "";
-                string todept1 = "";
                 string todept2 = "";
-                string ccdept = "";
-                string ccdept1 = "";
                 string ccdept2 = "";
                 string toins = "";
-                string toins1 = "";
-                string tostaff = "";
                 string ccins = "";
-                string ccins1 = "";
-                string ccstaff = "";
 
                 string[] deptar;
                 string[] ccdeptar;

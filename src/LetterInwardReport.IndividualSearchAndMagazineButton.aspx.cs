@@ -241,23 +241,15 @@ public partial class LetterInwardReport : System.Web.UI.Page
 
                     int s = 3;
                     string In_or_outtype = "";
-                    string part1 = "";
-                    string partito1 = "";
-                    string partito2 = "";
-                    string partioss1 = "";
-                    string partioss2 = "";
-                    string partirea1 = "";
-                    string partirea2 = "";
-                    string partiref1 = "";
-                    string partirefs2 = "";
-                    string partio2 = "";
-                    string partios1 = "";
-                    string partiread2 = "";
-                    string partiref2 = "";
+                    string moveto = "";
+                    string deptname = "";
+                    string ccdeptname = "";
+                    string staffname = "";
+                    string ccstaffname = "";
                     string prioritytxt = "";
                     string tapaltypetxt = "";
-                    string personname = "";
-                    string depadd = "";
+                    string actionstatus = "";
+                    string actiondesc = "";
                     string responsstaff = "";
                     string paytype = "";
                     string banktxt = "";
@@ -296,37 +288,37 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             {
                                 if (value == "" || value == "0")
                                 {
-                                    depadd = "";
+                                    actiondesc = "";
                                 }
                                 else
                                 {
-                                    depadd = gettextpop(value);
+                                    actiondesc = gettextpop(value);
                                 }
                             }
                             if (getname == "ActionStatus")
                             {
                                 if (value == "0" || value == "")
                                 {
-                                    personname = "";
+                                    actionstatus = "";
                                 }
                                 else
                                 {
-                                    personname = gettextpopact(value);
+                                    actionstatus = gettextpopact(value);
                                 }
                             }
                             if (getname == "MoveTo")
                             {
                                 if (value == "1")
                                 {
-                                    part1 = "Department";
+                                    moveto = "Department";
                                 }
                                 if (value == "2")
                                 {
-                                    part1 = "Individual";
+                                    moveto = "Individual";
                                 }
                                 if (value == "3")
                                 {
-                                    part1 = "Department and Individual";
+                                    moveto = "Department and Individual";
                                 }
 
                             }
@@ -334,18 +326,18 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             {
                                 if (value.Trim() == "0" || value.Trim() == "")
                                 {
-                                    partio2 = "";
+                                    deptname = "";
                                 }
                                 else
                                 {
-                                    string[] toporomaporo = value.Split(',');
-                                    if (toporomaporo.Length == 1)
+                                    string[] codes = value.Split(',');
+                                    if (codes.Length == 1)
                                     {
-                                        partio2 = getdepartment(value);
+                                        deptname = getdepartment(value);
                                     }
                                     else
                                     {
-                                        partio2 = getnames(toporomaporo, getdepartment);
+                                        deptname = getnames(codes, getdepartment);
 
                                     }
                                 }
@@ -370,18 +362,18 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             {
                                 if (value.Trim() == "0" || value.Trim() == "")
                                 {
-                                    partios1 = "";
+                                    ccdeptname = "";
                                 }
                                 else
                                 {
-                                    string[] toporomaporo = value.Split(',');
-                                    if (toporomaporo.Length == 1)
+                                    string[] codes = value.Split(',');
+                                    if (codes.Length == 1)
                                     {
-                                        partios1 = getdepartment(value);
+                                        ccdeptname = getdepartment(value);
                                     }
                                     else
                                     {
-                                        partios1 = getnames(toporomaporo, getdepartment);
+                                        ccdeptname = getnames(codes, getdepartment);
 
                                     }
                                 }
@@ -391,18 +383,18 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             {
                                 if (value.Trim() == "0" || value.Trim() == "")
                                 {
-                                    partiread2 = "";
+                                    staffname = "";
                                 }
                                 else
                                 {
-                                    string[] smaporo = value.Split(',');
-                                    if (smaporo.Length == 1)
+                                    string[] codes = value.Split(',');
+                                    if (codes.Length == 1)
                                     {
-                                        partiread2 = getstaffname(value);
+                                        staffname = getstaffname(value);
                                     }
                                     else
                                     {
-                                        partiread2 = getnames(smaporo, getstaffname);
+                                        staffname = getnames(codes, getstaffname);
 
                                     }
                                 }
@@ -412,18 +404,18 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             {
                                 if (value.Trim() == "0" || value.Trim() == "")
                                 {
-                                    partiref2 = "";
+                                    ccstaffname = "";
                                 }
                                 else
                                 {
-                                    string[] smapoross = value.Split(',');
-                                    if (smapoross.Length == 1)
+                                    string[] codes = value.Split(',');
+                                    if (codes.Length == 1)
                                     {
-                                        partiref2 = getstaffname(value);
+                                        ccstaffname = getstaffname(value);
                                     }
                                     else
                                     {
-                                        partiref2 = getnames(smapoross, getstaffname);
+                                        ccstaffname = getnames(codes, getstaffname);
 
                                     }
                                 }
@@ -463,7 +455,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             Fpspread5.Sheets[0].Columns[2].CellType = txt;
                             if (getname == "MoveTo")
                             {
-                                Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Text = part1;
+                                Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Text = moveto;
                                 Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Column.Width = 200;
                             }
                             else
@@ -487,37 +479,37 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                         else
                                             if (getname == "ActionDesc")
                                             {
-                                                Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Text = depadd;
+                                                Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Text = actiondesc;
                                                 Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Column.Width = 100;
                                             }
                                             else
                                                 if (getname == "ActionStatus")
                                                 {
-                                                    Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Text = personname;
+                                                    Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Text = actionstatus;
                                                     Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Column.Width = 100;
                                                 }
                                                 else
                                                     if (getname == "ToDeptCode")
                                                     {
-                                                        Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Text = partio2;
+                                                        Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Text = deptname;
                                                         Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Column.Width = 350;
                                                     }
                                                     else
                                                         if (getname == "ToCCDeptCode")
                                                         {
-                                                            Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Text = partios1;
+                                                            Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Text = ccdeptname;
                                                             Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Column.Width = 350;
                                                         }
                                                         else
                                                             if (getname == "individual_code")
                                                             {
-                                                                Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Text = partiread2;
+                                                                Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Text = staffname;
                                                                 Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Column.Width = 350;
                                                             }
                                                             else
                                                                 if (getname == "ccindividual_code")
                                                                 {
-                                                                    Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Text = partiref2;
+                                                                    Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Text = ccstaffname;
                                                                     Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, s].Column.Width = 350;
                                                                 }
                                                                 else

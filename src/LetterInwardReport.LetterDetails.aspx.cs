@@ -25,13 +25,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         string view_spread = "";
         int Sno;
         DataSet dsget = new DataSet();
-        DataSet dsloadmap = new DataSet();
-        string sssql = string.Empty;
-        string totalstrength = string.Empty;
-        string unilevel = string.Empty;
         string MoveTo = string.Empty;
         string MoveTo_from = string.Empty;
-        string Cmdtext = string.Empty;
         dsget.Clear();
 
         string mapfromdept = string.Empty;
@@ -200,18 +195,10 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     from_val = d2.GetFunction("select Stud_Name  from Registration  where App_No='" + SqlText(App_No) + "'");
                 }
 
-                string to_id1 = "";
-                string to_id2 = "";
-                string CC_id1 = "";
-                string CC_id2 = "";
                 string to_get = "";
                 string CC_get = "";
                 string toind_get = "";
                 string ccind_get = "";
-                string to_1 = "";
-                string to_2 = "";
-                string CC_1 = "";
-                string CC_2 = "";
 
                 if(check_to.Trim() == "")
                 {

@@ -408,37 +408,30 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 int colcnt = 3;
 
                 // These holders are declared inside the row loop, so each row starts with empty
-                // text. Several of them are reused below for partial names in the code-list
-                // branches.
-                string stud33 = "";
+                // text.
+                string responsestaff = "";
 
-                string stud33_1 = "";
+                string actiondesc = "";
 
-                string stud55 = "";
+                string actionstatus = "";
 
-                string stud55_1 = "";
+                string deptname = "";
 
-                string stud22 = "";
+                string ccdeptname = "";
 
-                string stud22_1 = "";
+                string staffname = "";
 
-                string studverify = "";
+                string ccstaffname = "";
 
-                string staffadd = "";
+                string moveto = "";
 
-                string staffdesignation = "";
+                string paymenttype = "";
 
-                string studclg = "";
+                string bankname = "";
 
-                string stud32 = "";
+                string priority = "";
 
-                string stud65 = "";
-
-                string stud65_2 = "";
-
-                string empid = "";
-
-                string studdep = "";
+                string tapaltype = "";
 
                 string inOut = "";
 
@@ -466,11 +459,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             // blank.
                             if (value == "0" || value == "")
                             {
-                                stud33 = "";
+                                responsestaff = "";
                             }
                             else
                             {
-                                stud33 = getstaffname(value);
+                                responsestaff = getstaffname(value);
                             }
                         }
 
@@ -478,11 +471,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             if (value == "" || value == "0")
                             {
-                                stud55 = "";
+                                actiondesc = "";
                             }
                             else
                             {
-                                stud55 = gettextpop(value);
+                                actiondesc = gettextpop(value);
                             }
                         }
 
@@ -492,15 +485,15 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             // blank.
                             if (value.Trim() == "0")
                             {
-                                stud65 = "Cheque";
+                                paymenttype = "Cheque";
                             }
                             else if (value.Trim() == "1")
                             {
-                                stud65 = "DD";
+                                paymenttype = "DD";
                             }
                             else
                             {
-                                stud65 = "";
+                                paymenttype = "";
                             }
                         }
 
@@ -509,11 +502,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             if (value != "")
                             {
 
-                                stud65_2 = gettextbank(value);
+                                bankname = gettextbank(value);
                             }
                             else
                             {
-                                stud65_2 = "";
+                                bankname = "";
                             }
                         }
 
@@ -524,11 +517,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             if (value == "0" || value == "")
                             {
-                                stud22 = "";
+                                actionstatus = "";
                             }
                             else
                             {
-                                stud22 = gettextpopact(value);
+                                actionstatus = gettextpopact(value);
                             }
                         }
 
@@ -538,15 +531,15 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             if (value == "1")
                             {
-                                stud32 = "Department";
+                                moveto = "Department";
                             }
                             if (value == "2")
                             {
-                                stud32 = "Individual";
+                                moveto = "Individual";
                             }
                             if (value == "3")
                             {
-                                stud32 = "Department and Individual";
+                                moveto = "Department and Individual";
                             }
                         }
 
@@ -554,7 +547,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             if (value.Trim() == "0" || value.Trim() == "")
                             {
-                                studverify = "";
+                                deptname = "";
                             }
                             else
                             {
@@ -564,11 +557,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 string[] nam = value.Split(new char[] { ',' });
                                 if (nam.Length == 1)
                                 {
-                                    studverify = getdepartment(value);
+                                    deptname = getdepartment(value);
                                 }
                                 else
                                 {
-                                    studverify = getnames(nam, getdepartment);
+                                    deptname = getnames(nam, getdepartment);
                                 }
                             }
                         }
@@ -577,7 +570,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             if (value.Trim() == "0" || value.Trim() == "")
                             {
-                                staffadd = "";
+                                ccdeptname = "";
                             }
                             else
                             {
@@ -585,11 +578,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 string[] nam = value.Split(new char[] { ',' });
                                 if (nam.Length == 1)
                                 {
-                                    staffadd = getdepartment(value);
+                                    ccdeptname = getdepartment(value);
                                 }
                                 else
                                 {
-                                    staffadd = getnames(nam, getdepartment);
+                                    ccdeptname = getnames(nam, getdepartment);
                                 }
                             }
                         }
@@ -598,7 +591,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             if (value.Trim() == "0" || value.Trim() == "")
                             {
-                                staffdesignation = "";
+                                staffname = "";
                             }
                             else
                             {
@@ -606,11 +599,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 string[] nam = value.Split(new char[] { ',' });
                                 if (nam.Length == 1)
                                 {
-                                    staffdesignation = getstaffname(value);
+                                    staffname = getstaffname(value);
                                 }
                                 else
                                 {
-                                    staffdesignation = getnames(nam, getstaffname);
+                                    staffname = getnames(nam, getstaffname);
                                 }
                             }
                         }
@@ -619,7 +612,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             if (value.Trim() == "0" || value.Trim() == "")
                             {
-                                studclg = "";
+                                ccstaffname = "";
                             }
                             else
                             {
@@ -627,11 +620,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 string[] nam = value.Split(new char[] { ',' });
                                 if (nam.Length == 1)
                                 {
-                                    studclg = getstaffname(value);
+                                    ccstaffname = getstaffname(value);
                                 }
                                 else
                                 {
-                                    studclg = getnames(nam, getstaffname);
+                                    ccstaffname = getnames(nam, getstaffname);
                                 }
                             }
                         }
@@ -641,11 +634,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             // A Priority of "0" shows blank. Any other value is resolved to text.
                             if (value.Trim() == "0")
                             {
-                                empid = "";
+                                priority = "";
                             }
                             else
                             {
-                                empid = gettext(value);
+                                priority = gettext(value);
                             }
                         }
 
@@ -653,11 +646,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             if (value.Trim() == "0")
                             {
-                                studdep = "";
+                                tapaltype = "";
                             }
                             else
                             {
-                                studdep = gettext1(value);
+                                tapaltype = gettext1(value);
                             }
                         }
 
@@ -681,73 +674,73 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         // column. All other columns show the raw value in the else branch.
                         if (name == "MoveTo")
                         {
-                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = stud32;
+                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = moveto;
                             
                             Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Column.Width = 200;
                         }
                         else if (name == "ResponseStaff")
                         {
-                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = stud33;
+                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = responsestaff;
 
                             Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Column.Width = 200;
                         }
                         else if (name == "BankCode")
                         {
-                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = stud65_2;
+                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = bankname;
 
                             Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Column.Width = 200;
                         }
                         else if (name == "ActionDesc")
                         {
-                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = stud55;
+                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = actiondesc;
 
                             Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Column.Width = 100;
                         }
                         else if (name == "PaymentType")
                         {
-                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = stud65;
+                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = paymenttype;
 
                             Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Column.Width = 100;
                         }
                         else if (name == "ActionStatus")
                         {
-                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = stud22;
+                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = actionstatus;
 
                             Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Column.Width = 100;
                         }
                         else if (name == "ToDeptCode")
                         {
-                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = studverify;
+                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = deptname;
 
                             Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Column.Width = 350;
                         }
                         else if (name == "ToCCDeptCode")
                         {
-                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = staffadd;
+                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = ccdeptname;
 
                             Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Column.Width = 350;
                         }
                         else if (name == "individual_code")
                         {
-                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = staffdesignation;
+                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = staffname;
 
                             Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Column.Width = 350;
                         }
                         else if (name == "ccindividual_code")
                         {
-                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = studclg;
+                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = ccstaffname;
 
                             Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Column.Width = 350;
                         }
                         else if (name == "Priority")
                         {
-                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = empid;
+                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = priority;
 
                             Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Column.Width = 200;
                         }
                         else if (name == "TapalType")
                         {
-                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = studdep;
+                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Text = tapaltype;
 
                             Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, colcnt].Column.Width = 200;
                         }

@@ -445,8 +445,6 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         int cnt = 3;
                         string answer_key = "";
                         string diptect = "";
-                        string staffname = "";
-                        string staffname1 = "";
                         string staffname2 = "";
                         string staffname3 = "";
                         string Priority_ID1 = "";
@@ -454,8 +452,6 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         string respstaffperson = "";
                         string action = "";
                         string action1 = "";
-                        string dept = "";
-                        string dept1 = "";
                         string dept2 = "";
                         string dept3 = "";
                         string tapaltype1 = "";

@@ -108,15 +108,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
 
                 string todepartment = "";
                 string ccdepartment = "";
-                string gett = "";
-                string toccdepartment = "";
-                string todept = "";
-                string ccdept = "";
-                string indgett = "";
                 string ccindgett = "";
                 string indget = "";
-                string ccindname = "";
-                string ccindget = "";
                 // These two checks set variables that are already empty, so they change nothing.
                 // They are not what blanks the cells; the MoveTo branches below do that.
                 if (individualcode.Trim() == "")

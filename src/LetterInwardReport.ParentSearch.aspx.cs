@@ -251,29 +251,19 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                     }
                     int col = 3;
-                    string type1 = "";
-                    string in1 = "";
-                    string dep1 = "";
-                    string dep2 = "";
-                    string dep3 = "";
-                    string dep4 = "";
-                    string ind1 = "";
-                    string ind2 = "";
-                    string ccind1 = "";
-                    string ccind2 = "";
-                    string staff1 = "";
-                    string staff2 = "";
-                    string dept1 = "";
-                    string dept2 = "";
-                    string stud = "";
-                    string std1 = "";
-                    string std2 = "";
+                    string inout = "";
+                    string moveto = "";
+                    string deptname = "";
+                    string ccdeptname = "";
+                    string staffname = "";
+                    string ccstaffname = "";
+                    string studentname = "";
                     string priority = "";
                     string tapaltype = "";
-                    string dormd = "";
-                    string tapalinward = "";
+                    string actionstatus = "";
+                    string actiondesc = "";
                     string respstaff = "";
-                    string tpapltyp = "";
+                    string paymenttype = "";
                     string bank = "";
                     if (ItemList_par.Count > 0 && hat2.Count > 0)
                     {
@@ -285,9 +275,9 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             if (staffcode1 == "ActionDesc")
                             {
                                 if ((link_name1 == "") || (link_name1 == "0"))
-                                    tapalinward = "";
+                                    actiondesc = "";
                                 else
-                                    tapalinward = gettextpop(link_name1);
+                                    actiondesc = gettextpop(link_name1);
                             }
                             if (staffcode1 == "ResponseStaff")
                             {
@@ -299,9 +289,9 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             if (staffcode1 == "ActionStatus")
                             {
                                 if ((link_name1 == "0") || (link_name1 == ""))
-                                    dormd = "";
+                                    actionstatus = "";
                                 else
-                                    dormd = gettextpopact(link_name1);
+                                    actionstatus = gettextpopact(link_name1);
                             }
                             if (staffcode1 == "BankCode")
                             {
@@ -314,33 +304,33 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             {
                                 if (link_name1 == "1")
                                 {
-                                    in1 = "Department";
+                                    moveto = "Department";
                                 }
                                 if (link_name1 == "2")
                                 {
-                                    in1 = "Individual";
+                                    moveto = "Individual";
                                 }
                                 if (link_name1 == "3")
                                 {
-                                    in1 = "Department and Individual";
+                                    moveto = "Department and Individual";
                                 }
                             }
                             if (staffcode1 == "ToDeptCode")
                             {
                                 if ((link_name1.Trim() == "0") || (link_name1.Trim() == ""))
                                 {
-                                    staff1 = "";
+                                    deptname = "";
                                 }
                                 else
                                 {
-                                    string[] staffsplit = link_name1.Split(',');
-                                    if (staffsplit.Length == 1)
+                                    string[] codes = link_name1.Split(',');
+                                    if (codes.Length == 1)
                                     {
-                                        staff1 = getdepartment(link_name1);
+                                        deptname = getdepartment(link_name1);
                                     }
                                     else
                                     {
-                                        staff1 = getnames(staffsplit, getdepartment);
+                                        deptname = getnames(codes, getdepartment);
                                     }
                                 }
                             }
@@ -348,33 +338,33 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             {
                                 if (link_name1.Trim() == "0")
                                 {
-                                    tpapltyp = "Cheque";
+                                    paymenttype = "Cheque";
                                 }
                                 else if (link_name1.Trim() == "1")
                                 {
-                                    tpapltyp = "DD";
+                                    paymenttype = "DD";
                                 }
                                 else
                                 {
-                                    tpapltyp = "";
+                                    paymenttype = "";
                                 }
                             }
                             if (staffcode1 == "ToCCDeptCode")
                             {
                                 if ((link_name1.Trim() == "0") || (link_name1.Trim() == ""))
                                 {
-                                    staff2 = "";
+                                    ccdeptname = "";
                                 }
                                 else
                                 {
-                                    string[] staffsplit1 = link_name1.Split(',');
-                                    if (staffsplit1.Length == 1)
+                                    string[] codes = link_name1.Split(',');
+                                    if (codes.Length == 1)
                                     {
-                                        staff2 = getdepartment(link_name1);
+                                        ccdeptname = getdepartment(link_name1);
                                     }
                                     else
                                     {
-                                        staff2 = getnames(staffsplit1, getdepartment);
+                                        ccdeptname = getnames(codes, getdepartment);
                                     }
                                 }
                             }
@@ -382,18 +372,18 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             {
                                 if ((link_name1.Trim() == "0") || (link_name1.Trim() == ""))
                                 {
-                                    dept1 = "";
+                                    staffname = "";
                                 }
                                 else
                                 {
-                                    string[] deptsplit = link_name1.Split(',');
-                                    if (deptsplit.Length == 1)
+                                    string[] codes = link_name1.Split(',');
+                                    if (codes.Length == 1)
                                     {
-                                        dept1 = getstaffname(link_name1);
+                                        staffname = getstaffname(link_name1);
                                     }
                                     else
                                     {
-                                        dept1 = getnames(deptsplit, getstaffname);
+                                        staffname = getnames(codes, getstaffname);
                                     }
                                 }
                             }
@@ -401,18 +391,18 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             {
                                 if ((link_name1.Trim() == "0") || (link_name1.Trim() == ""))
                                 {
-                                    dept2 = "";
+                                    ccstaffname = "";
                                 }
                                 else
                                 {
-                                    string[] deptsplit1 = link_name1.Split(',');
-                                    if (deptsplit1.Length == 1)
+                                    string[] codes = link_name1.Split(',');
+                                    if (codes.Length == 1)
                                     {
-                                        dept2 = getstaffname(link_name1);
+                                        ccstaffname = getstaffname(link_name1);
                                     }
                                     else
                                     {
-                                        dept2 = getnames(deptsplit1, getstaffname);
+                                        ccstaffname = getnames(codes, getstaffname);
                                     }
                                 }
                             }
@@ -420,18 +410,18 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             {
                                 if ((link_name1.Trim() == "0") || (link_name1.Trim() == ""))
                                 {
-                                    stud = "";
+                                    studentname = "";
                                 }
                                 else
                                 {
-                                    string[] staffsplit2 = link_name1.Split(',');
-                                    if (staffsplit2.Length == 1)
+                                    string[] codes = link_name1.Split(',');
+                                    if (codes.Length == 1)
                                     {
-                                        stud = getstudenamespd(link_name1);
+                                        studentname = getstudenamespd(link_name1);
                                     }
                                     else
                                     {
-                                        stud = getnames(staffsplit2, getstudenamespd);
+                                        studentname = getnames(codes, getstudenamespd);
                                     }
                                 }
                             }
@@ -459,18 +449,18 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             if (staffcode1 == "type" && link_name1 == "False")
                             {
-                                type1 = Convert.ToString("IN");
+                                inout = Convert.ToString("IN");
                             }
                             if (link_name1 == "True")
                             {
-                                type1 = Convert.ToString("OUT");
+                                inout = Convert.ToString("OUT");
                             }
                             col++;
                             FarPoint.Web.Spread.TextCellType txtcel = new FarPoint.Web.Spread.TextCellType();
                             Fpspread3.Sheets[0].Columns[2].CellType = txtcel;
                             if (staffcode1 == "MoveTo")
                             {
-                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = in1;
+                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = moveto;
                                 Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Column.Width = 200;
                             }
                             else if (staffcode1 == "ResponseStaff")
@@ -485,42 +475,42 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else if (staffcode1 == "ActionDesc")
                             {
-                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = tapalinward;
+                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = actiondesc;
                                 Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Column.Width = 100;
                             }
                             else if (staffcode1 == "PaymentType")
                             {
-                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = tpapltyp;
+                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = paymenttype;
                                 Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Column.Width = 100;
                             }
                             else if (staffcode1 == "ActionStatus")
                             {
-                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = dormd;
+                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = actionstatus;
                                 Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Column.Width = 100;
                             }
                             else if (staffcode1 == "ToDeptCode")
                             {
-                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = staff1;
+                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = deptname;
                                 Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Column.Width = 350;
                             }
                             else if (staffcode1 == "ToCCDeptCode")
                             {
-                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = staff2;
+                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = ccdeptname;
                                 Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Column.Width = 350;
                             }
                             else if (staffcode1 == "individual_code")
                             {
-                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = dept1;
+                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = staffname;
                                 Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Column.Width = 350;
                             }
                             else if (staffcode1 == "ccindividual_code")
                             {
-                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = dept2;
+                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = ccstaffname;
                                 Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Column.Width = 350;
                             }
                             else if (staffcode1 == "tostudentno")
                             {
-                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = stud;
+                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = studentname;
                                 Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Column.Width = 350;
                             }
                             else if (staffcode1 == "Priority")
@@ -535,7 +525,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             else if (staffcode1 == "type")
                             {
-                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = type1;
+                                Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Text = inout;
                                 Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].Column.Width = 50;
                                 Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, col].HorizontalAlign = HorizontalAlign.Center;
                             }

@@ -84,14 +84,10 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             string dptcode = "";
             string dptcodecc = "";
             string deptc11 = "";
-            string dptcode1 = "";
-            string dptcode2 = "";
             string dptc1 = "";
             string dptc2 = "";
             string indvc1 = "";
             string indvc2 = "";
-            string indvcc1 = "";
-            string indvcc2 = "";
             string getinvc = "";
             string getinvcc = "";
             string movto = "";

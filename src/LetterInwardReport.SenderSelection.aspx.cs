@@ -165,7 +165,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
     /// selections in cbl_select. After this runs, the visible controls can differ from the checked
     /// items until the list changes again.
     /// </summary>
-    public void cb()
+    public void showsenderfilters()
     {
         if (cb_selectall.Checked == true)
         {
@@ -276,10 +276,10 @@ public partial class LetterInwardReport : System.Web.UI.Page
     }
 
     /// <summary>
-    /// Checks every item but does not update the controls; they change only when cb or the list's
-    /// change handler runs. An empty list does nothing.
+    /// Checks every item but does not update the controls; they change only when showsenderfilters
+    /// or the list's change handler runs. An empty list does nothing.
     /// </summary>
-    public void cbl()
+    public void selectallsenders()
     {
         try
         {

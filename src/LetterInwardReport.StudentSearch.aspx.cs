@@ -545,16 +545,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         string movementtocell = "";
                         string deptname = "";
                         string ccdeptname = "";
-                        string deptname1 = "";
-                        string ccdeptname1 = "";
-                        string deptname2 = "";
-                        string ccdeptname2 = "";
                         string staffname = "";
-                        string staffname1 = "";
-                        string staffname2 = "";
                         string ccstaffname = "";
-                        string ccstaffname1 = "";
-                        string ccstaffname2 = "";
                         string prioritytext = "";
                         string doctypetext = "";
                         string viewdetailsgettext = "";

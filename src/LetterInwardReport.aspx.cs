@@ -33,7 +33,6 @@ public partial class LetterInwardReport : System.Web.UI.Page
             // before any other session value is read.
             if (Session["collegecode"] == null)
                 Response.Redirect("~/Default.aspx");
-            DataSet ds = new DataSet();
 
             #region Since hw paananathula
             // These session values are read with ToString, so a missing key throws here and is
@@ -94,7 +93,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
 
                 popup_select.Visible = false;
 
-                cbl();
+                selectallsenders();
 
                 cb_selectall.Checked = true;
 
@@ -230,8 +229,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 cbl_select.Items[i].Selected = false;
             }
         }
-        // cb is called after every item has been set, so it sees the final selection state.
-        cb();
+        // showsenderfilters runs after every item has been set, so it sees the final selection.
+        showsenderfilters();
     }
 
     /// <summary>
