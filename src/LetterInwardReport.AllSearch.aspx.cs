@@ -469,22 +469,22 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         int hatp = 3;
 
-                        string name = "";
+                        string forwardperson = "";
                         string type = "";
-                        string move = "";
-                        string depname = "";
-                        string depname3 = "";
-                        string desgname = "";
-                        string desgname1 = "";
-                        string actionstat1 = "";
-                        string rolname = "";
+                        string moveto = "";
+                        string deptname = "";
+                        string ccdeptname = "";
+                        string staffname = "";
+                        string ccstaffname = "";
+                        string actionstatus = "";
+                        string studentname = "";
                         string studrol = "";
                         string priority = "";
                         string tapaltype = "";
                         string actiondesc = "";
-                        string namenew = "";
+                        string responsestaff = "";
                         string staffcode = "";
-                        string banknew = "";
+                        string bankname = "";
                         string paymenttype = "";
                         if (ItemList_all.Count > 0)
                         {
@@ -514,46 +514,46 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         {
                                             if (valuee != "")
                                             {
-                                                banknew = gettextbank(valuee);
+                                                bankname = gettextbank(valuee);
                                             }
                                             else
                                             {
 
-                                                banknew = "";
+                                                bankname = "";
                                             }
                                         }
                                         if (bindcol == "ActionStatus")
                                         {
                                             if (valuee == "0" || valuee == "")
                                             {
-                                                actionstat1 = "Pending";
+                                                actionstatus = "Pending";
                                             }
                                             if (valuee == "1")
                                             {
-                                                actionstat1 = "Completed";
+                                                actionstatus = "Completed";
                                             }
                                         }
                                         if (bindcol == "ForwardPerson")
                                         {
                                             if (valuee == "0" || valuee == "")
                                             {
-                                                name = "";
+                                                forwardperson = "";
                                             }
                                             else
                                             {
-                                                name = getstaffname(valuee);
+                                                forwardperson = getstaffname(valuee);
                                             }
                                         }
                                         if (bindcol == "ResponseStaff")
                                         {
                                             if (valuee == "0" || valuee == "")
                                             {
-                                                namenew = "";
+                                                responsestaff = "";
 
                                             }
                                             else
                                             {
-                                                namenew = getstaffname(valuee);
+                                                responsestaff = getstaffname(valuee);
                                             }
                                         }
                                         if (bindcol == "staff_code")
@@ -588,19 +588,19 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         {
                                             if (valuee.Trim() == "" || valuee.Trim() == "0")
                                             {
-                                                rolname = "";
+                                                studentname = "";
                                             }
                                             else
                                             {
                                                 studrol = d2.GetFunction("select roll_no  from Registration where app_no ='" + valuee + "'");
                                                 if (studrol == "0")
                                                 {
-                                                    rolname = "";
+                                                    studentname = "";
                                                 }
                                                 else
                                                 {
                                                     string studname1 = d2.GetFunction("select Stud_Name from Registration where Roll_No='" + studrol + "'");
-                                                    rolname = studname1;
+                                                    studentname = studname1;
                                                 }
                                             }
                                         }
@@ -609,15 +609,15 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         {
                                             if (valuee == "1")
                                             {
-                                                move = "Department";
+                                                moveto = "Department";
                                             }
                                             if (valuee == "2")
                                             {
-                                                move = "Individual";
+                                                moveto = "Individual";
                                             }
                                             if (valuee == "3")
                                             {
-                                                move = "Department and Individual";
+                                                moveto = "Department and Individual";
                                             }
                                         }
 
@@ -625,18 +625,18 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         {
                                             if (valuee.Trim() == "0" || valuee.Trim() == "")
                                             {
-                                                depname = "";
+                                                deptname = "";
                                             }
                                             else
                                             {
                                                 string[] code = valuee.Split(',');
                                                 if (code.Length == 1)
                                                 {
-                                                    depname = getdepartment(valuee);
+                                                    deptname = getdepartment(valuee);
                                                 }
                                                 else
                                                 {
-                                                    depname = getnames(code, getdepartment);
+                                                    deptname = getnames(code, getdepartment);
                                                 }
                                             }
                                         }
@@ -645,18 +645,18 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         {
                                             if (valuee.Trim() == "0" || valuee.Trim() == "")
                                             {
-                                                depname3 = "";
+                                                ccdeptname = "";
                                             }
                                             else
                                             {
                                                 string[] code = valuee.Split(',');
                                                 if (code.Length == 1)
                                                 {
-                                                    depname3 = getdepartment(valuee);
+                                                    ccdeptname = getdepartment(valuee);
                                                 }
                                                 else
                                                 {
-                                                    depname3 = getnames(code, getdepartment);
+                                                    ccdeptname = getnames(code, getdepartment);
                                                 }
                                             }
                                         }
@@ -665,18 +665,18 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         {
                                             if (valuee.Trim() == "0" || valuee.Trim() == "")
                                             {
-                                                desgname = "";
+                                                staffname = "";
                                             }
                                             else
                                             {
                                                 string[] code = valuee.Split(',');
                                                 if (code.Length == 1)
                                                 {
-                                                    desgname = getstaffname(valuee);
+                                                    staffname = getstaffname(valuee);
                                                 }
                                                 else
                                                 {
-                                                    desgname = getnames(code, getstaffname);
+                                                    staffname = getnames(code, getstaffname);
                                                 }
                                             }
                                         }
@@ -685,18 +685,18 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         {
                                             if (valuee.Trim() == "0" || valuee.Trim() == "")
                                             {
-                                                desgname1 = "";
+                                                ccstaffname = "";
                                             }
                                             else
                                             {
                                                 string[] code = valuee.Split(',');
                                                 if (code.Length == 1)
                                                 {
-                                                    desgname1 = getstaffname(valuee);
+                                                    ccstaffname = getstaffname(valuee);
                                                 }
                                                 else
                                                 {
-                                                    desgname1 = getnames(code, getstaffname);
+                                                    ccstaffname = getnames(code, getstaffname);
                                                 }
                                             }
                                         }
@@ -740,7 +740,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         Fpspread9.Sheets[0].Columns[2].CellType = tt_type;
                                         if (bindcol == "MoveTo")
                                         {
-                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = move;
+                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = moveto;
                                             Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Column.Width = 200;
                                         }
                                         else if (bindcol == "PaymentType")
@@ -755,17 +755,17 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else if (bindcol == "ActionStatus")
                                         {
-                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = actionstat1;
+                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = actionstatus;
                                             Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Column.Width = 100;
                                         }
                                         else if (bindcol == "ResponseStaff")
                                         {
-                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = namenew;
+                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = responsestaff;
                                             Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Column.Width = 200;
                                         }
                                         else if (bindcol == "BankCode")
                                         {
-                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = banknew;
+                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = bankname;
                                             Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Column.Width = 200;
                                         }
                                         else if (bindcol == "staff_code")
@@ -775,27 +775,27 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else if (bindcol == "App_No")
                                         {
-                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = rolname;
+                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = studentname;
                                             Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Column.Width = 150;
                                         }
                                         else if (bindcol == "ToDeptCode")
                                         {
-                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = depname;
+                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = deptname;
                                             Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Column.Width = 350;
                                         }
                                         else if (bindcol == "ToCCDeptCode")
                                         {
-                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = depname3;
+                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = ccdeptname;
                                             Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Column.Width = 350;
                                         }
                                         else if (bindcol == "individual_code")
                                         {
-                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = desgname;
+                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = staffname;
                                             Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Column.Width = 350;
                                         }
                                         else if (bindcol == "ccindividual_code")
                                         {
-                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = desgname1;
+                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = ccstaffname;
                                             Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Column.Width = 350;
                                         }
                                         else if (bindcol == "Priority")
@@ -816,7 +816,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else if (bindcol == "ForwardPerson")
                                         {
-                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = name;
+                                            Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Text = forwardperson;
                                             Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, hatp].Column.Width = 200;
                                         }
                                         else if (bindcol == "TapalCode")

@@ -391,19 +391,19 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         }
                         int header1 = 2;
                         string inouttype = "";
-                        string tpapalstatus = "";
+                        string moveto = "";
                         string deptname = "";
-                        string deptname2 = "";
-                        string strindiv1 = "";
-                        string strindiv3 = "";
+                        string ccdeptname = "";
+                        string staffname = "";
+                        string ccstaffname = "";
                         string priority = "";
                         string doctype = "";
-                        string actioncode = "";
-                        string access1 = "";
-                        string areport = "";
+                        string actionstatus = "";
+                        string actiondesc = "";
+                        string responsestaff = "";
                         string paymentype = "";
                         string bankname = "";
-                        string forward1 = "";
+                        string forwardperson = "";
                         if (ItemList_comp.Count > 0 && hat3.Count > 0)
                         {
                             for (int hd = 0; hd < ItemList_comp.Count; hd++)
@@ -411,33 +411,33 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
 
                                 string value = Convert.ToString(ItemList_comp[hd].ToString());
-                                string clg = Convert.ToString(hat3[value].ToString());
-                                string col_value = ds.Tables[0].Rows[i][clg].ToString();
+                                string name = Convert.ToString(hat3[value].ToString());
+                                string col_value = ds.Tables[0].Rows[i][name].ToString();
 
-                                if (clg == "ResponseStaff")
+                                if (name == "ResponseStaff")
                                 {
                                     if (col_value == "0" || col_value == "")
                                     {
-                                        areport = "";
+                                        responsestaff = "";
                                     }
                                     else
                                     {
-                                        areport = getstaffname(col_value);
+                                        responsestaff = getstaffname(col_value);
                                     }
                                 }
 
-                                if (clg == "ActionDesc")
+                                if (name == "ActionDesc")
                                 {
                                     if (col_value == "" || col_value == "0")
                                     {
-                                        access1 = "";
+                                        actiondesc = "";
                                     }
                                     else
                                     {
-                                        access1 = gettextpop(col_value);
+                                        actiondesc = gettextpop(col_value);
                                     }
                                 }
-                                if (clg == "BankCode")
+                                if (name == "BankCode")
                                 {
                                     if (col_value != "")
                                     {
@@ -448,30 +448,30 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         bankname = "";
                                     }
                                 }
-                                if (clg == "ActionStatus")
+                                if (name == "ActionStatus")
                                 {
                                     if (col_value == "0" || col_value == "")
                                     {
-                                        actioncode = "Pending";
+                                        actionstatus = "Pending";
                                     }
                                     if (col_value == "1")
                                     {
-                                        actioncode = "Completed";
+                                        actionstatus = "Completed";
                                     }
                                 }
-                                if (clg == "ForwardPerson")
+                                if (name == "ForwardPerson")
                                 {
                                     if (col_value == "0" || col_value == "")
                                     {
-                                        forward1 = "";
+                                        forwardperson = "";
                                     }
                                     else
                                     {
-                                        forward1 = getstaffname(col_value);
+                                        forwardperson = getstaffname(col_value);
                                     }
                                 }
 
-                                if (clg == "PaymentType")
+                                if (name == "PaymentType")
                                 {
                                     if (col_value.Trim() == "0")
                                     {
@@ -486,23 +486,23 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         paymentype = "";
                                     }
                                 }
-                                if (clg == "MoveTo")
+                                if (name == "MoveTo")
                                 {
                                     if (col_value == "1")
                                     {
-                                        tpapalstatus = "Department";
+                                        moveto = "Department";
                                     }
                                     if (col_value == "2")
                                     {
-                                        tpapalstatus = "Individual";
+                                        moveto = "Individual";
                                     }
                                     if (col_value == "3")
                                     {
-                                        tpapalstatus = "Department and Individual";
+                                        moveto = "Department and Individual";
                                     }
                                 }
 
-                                if (clg == "ToDeptCode")
+                                if (name == "ToDeptCode")
                                 {
                                     if (col_value.Trim() == "0" || col_value.Trim() == "")
                                     {
@@ -521,65 +521,65 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                     }
                                 }
-                                if (clg == "ToCCDeptCode")
+                                if (name == "ToCCDeptCode")
                                 {
                                     if (col_value.Trim() == "0" || col_value.Trim() == "")
                                     {
-                                        deptname2 = "";
+                                        ccdeptname = "";
                                     }
                                     else
                                     {
                                         string[] valuesplit = col_value.Split(',');
                                         if (valuesplit.Length == 1)
                                         {
-                                            deptname2 = getdepartment(col_value);
+                                            ccdeptname = getdepartment(col_value);
                                         }
                                         else
                                         {
-                                            deptname2 = getnames(valuesplit, getdepartment);
+                                            ccdeptname = getnames(valuesplit, getdepartment);
                                         }
                                     }
                                 }
-                                if (clg == "individual_code")
+                                if (name == "individual_code")
                                 {
                                     if (col_value.Trim() == "0" || col_value.Trim() == "")
                                     {
-                                        strindiv1 = "";
+                                        staffname = "";
                                     }
                                     else
                                     {
                                         string[] valuesplit = col_value.Split(',');
                                         if (valuesplit.Length == 1)
                                         {
-                                            strindiv1 = getstaffname(col_value);
+                                            staffname = getstaffname(col_value);
                                         }
                                         else
                                         {
-                                            strindiv1 = getnames(valuesplit, getstaffname);
+                                            staffname = getnames(valuesplit, getstaffname);
                                         }
                                     }
                                 }
-                                if (clg == "ccindividual_code")
+                                if (name == "ccindividual_code")
                                 {
                                     if (col_value.Trim() == "0" || col_value.Trim() == "")
                                     {
-                                        strindiv3 = "";
+                                        ccstaffname = "";
                                     }
                                     else
                                     {
                                         string[] valuesplit = col_value.Split(',');
                                         if (valuesplit.Length == 1)
                                         {
-                                            strindiv3 = getstaffname(col_value);
+                                            ccstaffname = getstaffname(col_value);
                                         }
                                         else
                                         {
-                                            strindiv3 = getnames(valuesplit, getstaffname);
+                                            ccstaffname = getnames(valuesplit, getstaffname);
                                         }
                                     }
                                 }
 
-                                if (clg == "Priority")
+                                if (name == "Priority")
                                 {
                                     if (col_value.Trim() == "0")
                                     {
@@ -590,7 +590,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         priority = gettext(col_value);
                                     }
                                 }
-                                if (clg == "TapalType")
+                                if (name == "TapalType")
                                 {
                                     if (col_value.Trim() == "0")
                                     {
@@ -601,7 +601,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         doctype = gettext1(col_value);
                                     }
                                 }
-                                if (clg == "type")
+                                if (name == "type")
                                 {
                                     if (col_value == "False")
                                     {
@@ -617,95 +617,95 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 Fpspread4.Sheets[0].Columns[2].CellType = textType;
 
 
-                                if (clg == "MoveTo")
+                                if (name == "MoveTo")
                                 {
-                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = tpapalstatus;
+                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = moveto;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 200;
                                 }
 
-                                else if (clg == "ResponseStaff")
+                                else if (name == "ResponseStaff")
                                 {
-                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = areport;
+                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = responsestaff;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 200;
                                 }
-                                else if (clg == "ActionDesc")
+                                else if (name == "ActionDesc")
                                 {
-                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = access1;
+                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = actiondesc;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 100;
 
                                 }
 
-                                else if (clg == "BankCode")
+                                else if (name == "BankCode")
                                 {
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = bankname;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 200;
                                 }
                                 
-                                else if (clg == "PaymentType")
+                                else if (name == "PaymentType")
                                 {
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = paymentype;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 100;
                                 }
-                                else if (clg == "ActionStatus")
+                                else if (name == "ActionStatus")
                                 {
-                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = actioncode;
+                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = actionstatus;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 100;
                                 }
-                                else if (clg == "ToDeptCode")
+                                else if (name == "ToDeptCode")
                                 {
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = deptname;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 350;
                                 }
-                                else if (clg == "ToCCDeptCode")
+                                else if (name == "ToCCDeptCode")
                                 {
-                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = deptname2;
+                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = ccdeptname;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 350;
                                 }
-                                else if (clg == "individual_code")
+                                else if (name == "individual_code")
                                 {
-                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = strindiv1;
+                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = staffname;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 350;
                                 }
-                                else if (clg == "ccindividual_code")
+                                else if (name == "ccindividual_code")
                                 {
-                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = strindiv3;
+                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = ccstaffname;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 350;
                                 }
-                                else if (clg == "Priority")
+                                else if (name == "Priority")
                                 {
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = priority;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 150;
                                 }
-                                else if (clg == "TapalType")
+                                else if (name == "TapalType")
                                 {
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = doctype;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 150;
                                 }
-                                else if (clg == "type")
+                                else if (name == "type")
                                 {
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = inouttype;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 50;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].HorizontalAlign = HorizontalAlign.Center;
                                 }
-                                else if (clg == "ForwardPerson")
+                                else if (name == "ForwardPerson")
                                 {
-                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = forward1;
+                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = forwardperson;
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 200;
                                 }
-                                else if (clg == "TapalCode")
+                                else if (name == "TapalCode")
                                 {
-                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = ds.Tables[0].Rows[i][clg].ToString();
+                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = ds.Tables[0].Rows[i][name].ToString();
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 200;
                                 }
-                                else if (clg == "DateTime")
+                                else if (name == "DateTime")
                                 {
-                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = ds.Tables[0].Rows[i][clg].ToString();
+                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = ds.Tables[0].Rows[i][name].ToString();
                                     Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 200;
                                 }
 
                                 else
                                 {
-                                    if (clg == "RefNo")
+                                    if (name == "RefNo")
                                     {
                                         Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].HorizontalAlign = HorizontalAlign.Center;
                                     }
@@ -713,11 +713,11 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     {
                                         Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].HorizontalAlign = HorizontalAlign.Left;
                                     }
-                                    if (clg == "TapalInwardDate")
+                                    if (name == "TapalInwardDate")
                                     {
                                         Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 100;
                                     }
-                                    else if (clg == "TapalInwardTime")
+                                    else if (name == "TapalInwardTime")
                                     {
                                         Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 70;
                                     }
@@ -725,7 +725,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     {
                                         Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Column.Width = 150;
                                     }
-                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = ds.Tables[0].Rows[i][clg].ToString();
+                                    Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Text = ds.Tables[0].Rows[i][name].ToString();
                                 }
                                 Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Font.Name = "Book Antiqua";
                                 Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, header1].Font.Size = FontUnit.Medium;

@@ -443,17 +443,17 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         #endregion
                         #region Mergeng
                         int cnt = 3;
-                        string answer_key = "";
-                        string diptect = "";
-                        string staffname2 = "";
-                        string staffname3 = "";
+                        string inout = "";
+                        string moveto = "";
+                        string staffname = "";
+                        string ccstaffname = "";
                         string Priority_ID1 = "";
                         string forwardperson = "";
                         string respstaffperson = "";
-                        string action = "";
-                        string action1 = "";
-                        string dept2 = "";
-                        string dept3 = "";
+                        string actiondesc = "";
+                        string actionstatus = "";
+                        string deptname = "";
+                        string ccdeptname = "";
                         string tapaltype1 = "";
                         string PaymentType1 = "";
                         string banktext = "";
@@ -490,33 +490,33 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 {
                                     if (BindName == "1")
                                     {
-                                        diptect = "Department";
+                                        moveto = "Department";
                                     }
                                     if (BindName == "2")
                                     {
-                                        diptect = "Individual";
+                                        moveto = "Individual";
                                     }
                                     if (BindName == "3")
                                     {
-                                        diptect = "Department and Individual";
+                                        moveto = "Department and Individual";
                                     }
                                 }
                                 if (Header_PK == "ToDeptCode")
                                 {
                                     if (BindName.Trim() == "0" || BindName.Trim() == "")
                                     {
-                                        dept2 = "";
+                                        deptname = "";
                                     }
                                     else
                                     {
-                                        string[] todate1 = BindName.Split(',');
-                                        if (todate1.Length == 1)
+                                        string[] codes = BindName.Split(',');
+                                        if (codes.Length == 1)
                                         {
-                                            dept2 = getdepartment(BindName);
+                                            deptname = getdepartment(BindName);
                                         }
                                         else
                                         {
-                                            dept2 = getnames(todate1, getdepartment);
+                                            deptname = getnames(codes, getdepartment);
                                         }
                                     }
                                 }
@@ -524,18 +524,18 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 {
                                     if (BindName.Trim() == "0" || BindName.Trim() == "")
                                     {
-                                        dept3 = "";
+                                        ccdeptname = "";
                                     }
                                     else
                                     {
-                                        string[] todatecc = BindName.Split(',');
-                                        if (todatecc.Length == 1)
+                                        string[] codes = BindName.Split(',');
+                                        if (codes.Length == 1)
                                         {
-                                            dept3 = getdepartment(BindName);
+                                            ccdeptname = getdepartment(BindName);
                                         }
                                         else
                                         {
-                                            dept3 = getnames(todatecc, getdepartment);
+                                            ccdeptname = getnames(codes, getdepartment);
                                         }
                                     }
                                 }
@@ -544,18 +544,18 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 {
                                     if (BindName.Trim() == "0" || BindName.Trim() == "")
                                     {
-                                        staffname2 = "";
+                                        staffname = "";
                                     }
                                     else
                                     {
-                                        string[] todate1 = BindName.Split(',');
-                                        if (todate1.Length == 1)
+                                        string[] codes = BindName.Split(',');
+                                        if (codes.Length == 1)
                                         {
-                                            staffname2 = getstaffname(BindName);
+                                            staffname = getstaffname(BindName);
                                         }
                                         else
                                         {
-                                            staffname2 = getnames(todate1, getstaffname);
+                                            staffname = getnames(codes, getstaffname);
                                         }
                                     }
                                 }
@@ -564,18 +564,18 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 {
                                     if (BindName.Trim() == "0" || BindName.Trim() == "")
                                     {
-                                        staffname3 = "";
+                                        ccstaffname = "";
                                     }
                                     else
                                     {
-                                        string[] todate1 = BindName.Split(',');
-                                        if (todate1.Length == 1)
+                                        string[] codes = BindName.Split(',');
+                                        if (codes.Length == 1)
                                         {
-                                            staffname3 = getstaffname(BindName);
+                                            ccstaffname = getstaffname(BindName);
                                         }
                                         else
                                         {
-                                            staffname3 = getnames(todate1, getstaffname);
+                                            ccstaffname = getnames(codes, getstaffname);
                                         }
                                     }
                                 }
@@ -584,11 +584,11 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
                                     if (BindName == "" || BindName == "0")
                                     {
-                                        action = "";
+                                        actiondesc = "";
                                     }
                                     else
                                     {
-                                        action = gettextpop(BindName);
+                                        actiondesc = gettextpop(BindName);
                                     }
                                 }
 
@@ -596,11 +596,11 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 {
                                     if (BindName == "0" || BindName == "")
                                     {
-                                        action1 = "Pending";
+                                        actionstatus = "Pending";
                                     }
                                     if (BindName == "1")
                                     {
-                                        action1 = "Completed";
+                                        actionstatus = "Completed";
                                     }
                                 }
 
@@ -634,13 +634,13 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
                                     if (BindName == "False")
                                     {
-                                        answer_key = Convert.ToString("IN");
+                                        inout = Convert.ToString("IN");
                                     }
                                 }
 
                                 if (BindName == "True")
                                 {
-                                    answer_key = Convert.ToString("OUT");
+                                    inout = Convert.ToString("OUT");
                                 }
 
                                 if (Header_PK == "ForwardPerson")
@@ -669,7 +669,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 Fpspread7.Sheets[0].Columns[2].CellType = txtt;
                                 if (Header_PK == "MoveTo")
                                 {
-                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = diptect;
+                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = moveto;
                                     Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Column.Width = 200;
                                 }
                                 else if (Header_PK == "ResponseStaff")
@@ -685,28 +685,28 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 }
                                 else if (Header_PK == "ActionDesc")
                                 {
-                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = action;
+                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = actiondesc;
                                     Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Column.Width = 100;
                                 }
                                 else if (Header_PK == "ActionStatus")
                                 {
-                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = action1;
+                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = actionstatus;
                                     Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Column.Width = 100;
                                 }
 
                                 else if (Header_PK == "ToDeptCode")
                                 {
-                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = dept2;
+                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = deptname;
                                     Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Column.Width = 350;
                                 }
                                 else if (Header_PK == "ToCCDeptCode")
                                 {
-                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = dept3;
+                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = ccdeptname;
                                     Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Column.Width = 350;
                                 }
                                 else if (Header_PK == "individual_code")
                                 {
-                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = staffname2;
+                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = staffname;
                                     Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Column.Width = 350;
                                 }
                                 else if (Header_PK == "PaymentType")
@@ -716,7 +716,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 }
                                 else if (Header_PK == "ccindividual_code")
                                 {
-                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = staffname3;
+                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = ccstaffname;
                                     Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Column.Width = 350;
                                 }
                                 else if (Header_PK == "Priority")
@@ -733,7 +733,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 }
                                 else if (Header_PK == "type")
                                 {
-                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = answer_key;
+                                    Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Text = inout;
                                     Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].HorizontalAlign = HorizontalAlign.Center;
                                     Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, cnt].Column.Width = 50;
 
