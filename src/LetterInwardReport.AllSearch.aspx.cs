@@ -73,16 +73,16 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             darkstyle.ForeColor = Color.Black;
             darkstyle.HorizontalAlign = HorizontalAlign.Center;
             Fpspread9.ActiveSheetView.ColumnHeader.DefaultStyle = darkstyle;
-            string hour = Convert.ToString(ddl_hour.SelectedItem.Text);
-            string min = Convert.ToString(ddl_minits.SelectedItem.Text);
-            string format = Convert.ToString(ddl_timeformate.SelectedItem.Text);
-            string hour1 = Convert.ToString(ddl_endhour.SelectedItem.Text);
-            string min1 = Convert.ToString(ddl_endminit.SelectedItem.Text);
-            string format1 = Convert.ToString(ddl_endformate.SelectedItem.Text);
+            string hour = ddl_hour.SelectedItem.Text;
+            string min = ddl_minits.SelectedItem.Text;
+            string format = ddl_timeformate.SelectedItem.Text;
+            string hour1 = ddl_endhour.SelectedItem.Text;
+            string min1 = ddl_endminit.SelectedItem.Text;
+            string format1 = ddl_endformate.SelectedItem.Text;
             string time = SqlText(hour + ":" + min + ":" + format);
             string time2 = SqlText(hour1 + ":" + min1 + ":" + format1);
 
-            string type1 = SqlText(Convert.ToString(ddl_stf_docpri.SelectedItem.Value));
+            string type1 = SqlText(ddl_stf_docpri.SelectedItem.Value);
             string[] fromdate = txt_fromdate.Text.Split('/');
             string[] todate = txt_todate.Text.Split('/');
 
@@ -458,7 +458,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             {
                                 string filenamecode = Convert.ToString(dv[0]["filename"]);
                                 Fpspread9.ActiveSheetView.Cells[Fpspread9.Sheets[0].RowCount - 1, 1].CellType = new FarPoint.Web.Spread.ButtonCellType("OneCommand", FarPoint.Web.Spread.ButtonType.LinkButton, filenamecode);
-                                Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, 1].Text = filenamecode.ToString();
+                                Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, 1].Text = filenamecode;
                                 Fpspread9.Sheets[0].Cells[Fpspread9.Sheets[0].RowCount - 1, 1].Tag = Convert.ToString(dv[0]["fileid"]);
 
                             }
@@ -495,8 +495,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 {
                                     for (int p = 0; p < ItemList_all.Count; p++)
                                     {
-                                        string items = Convert.ToString(ItemList_all[p].ToString());
-                                        string bindcol = Convert.ToString(hat7[items].ToString());
+                                        string items = ItemList_all[p].ToString();
+                                        string bindcol = hat7[items].ToString();
                                         hatp++;
                                         string valuee = ds.Tables[0].Rows[row_cnt][bindcol].ToString();
                                         if (bindcol == "ActionDesc")
@@ -728,12 +728,12 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         {
                                             if (valuee == "False")
                                             {
-                                                type = System.Convert.ToString("IN");
+                                                type = "IN";
                                             }
                                         }
                                         if (valuee == "True")
                                         {
-                                            type = System.Convert.ToString("OUT");
+                                            type = "OUT";
                                         }
 
                                         FarPoint.Web.Spread.TextCellType tt_type = new FarPoint.Web.Spread.TextCellType();

@@ -115,12 +115,12 @@ public partial class LetterInwardReport : System.Web.UI.Page
                     // before it is stored. Input with fewer than two '/' separators throws here
                     // and is caught by the outer handler.
                     string[] split = txt_popviewdate.Text.Split(new Char[] { '/' });
-                    dt = split[1].ToString() + "/" + split[0].ToString() + "/" + split[2].ToString();
-                    string time = Convert.ToString(txt_viewtime.Text);
-                    forwardcode = Convert.ToString(txt_viewdetails4.Text);
-                    Receivedcode = Convert.ToString(txt_receiveperson.Text);
-                    string popdesc1 = Convert.ToString(ddl_viewdetails1.SelectedItem.Value);
-                    string popdesc2 = Convert.ToString(ddl_viewdetails2.SelectedItem.Value);
+                    dt = split[1] + "/" + split[0] + "/" + split[2];
+                    string time = txt_viewtime.Text;
+                    forwardcode = txt_viewdetails4.Text;
+                    Receivedcode = txt_receiveperson.Text;
+                    string popdesc1 = ddl_viewdetails1.SelectedItem.Value;
+                    string popdesc2 = ddl_viewdetails2.SelectedItem.Value;
                     string forwardcode1 = d2.GetFunction("select staff_code from staffmaster where staff_name='" + SqlText(forwardcode) + "'");
                     string receiveperson = d2.GetFunction("select staff_code from staffmaster where staff_name='" + SqlText(Receivedcode) + "'");
                     string repuse = d2.GetFunction("select TapalMovementsID from TapalInward where staff_code='" + SqlText(forwardcode1) + "'");
@@ -172,13 +172,13 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                     Label1.Text = "Saved Successfully";
                                 }
 
-                                string descr = Convert.ToString(txt_viewdetails3.Text);
+                                string descr = txt_viewdetails3.Text;
                                 string Times = txt_viewtime.Text;
                                 string[] splitnew = txt_popviewdate.Text.Split(new Char[] { '/' });
                                 // Convert.ToDateTime parses with the server culture, so the
                                 // reordered MM/dd/yyyy form only parses as intended under a
                                 // month-first culture.
-                                DateTime dts = Convert.ToDateTime(splitnew[1].ToString() + "/" + splitnew[0].ToString() + "/" + splitnew[2].ToString() + " " + Times.ToString());
+                                DateTime dts = Convert.ToDateTime(splitnew[1] + "/" + splitnew[0] + "/" + splitnew[2] + " " + Times);
                                 forwardcode = forwardcode1;
                                 Receivedcode = receiveperson;
                                 // forwardcode is the code already looked up from the typed
@@ -230,12 +230,12 @@ public partial class LetterInwardReport : System.Web.UI.Page
                     {
                         agreestatus = 2;
                     }
-                    string descr = Convert.ToString(txt_viewdetails3.Text);
-                    string popdesc1 = Convert.ToString(ddl_viewdetails1.SelectedItem.Value);
-                    string popdesc2 = Convert.ToString(ddl_viewdetails2.SelectedItem.Value);
+                    string descr = txt_viewdetails3.Text;
+                    string popdesc1 = ddl_viewdetails1.SelectedItem.Value;
+                    string popdesc2 = ddl_viewdetails2.SelectedItem.Value;
                     string Times = txt_viewtime.Text;
                     string[] split = txt_popviewdate.Text.Split(new Char[] { '/' });
-                    DateTime dts = Convert.ToDateTime(split[1].ToString() + "/" + split[0].ToString() + "/" + split[2].ToString() + " " + Times.ToString());
+                    DateTime dts = Convert.ToDateTime(split[1] + "/" + split[0] + "/" + split[2] + " " + Times);
                     string actionstatuscheck = d2.GetFunction("select ActionStatus from letterForwardDetails where TapalMovementID='" + SqlText(movementid) + "' and ForwardPerson='" + SqlText(staffcodesession) + "'");
                     // Only a row still at ActionStatus "0" (Pending, see loaddesc) can be changed.
                     // Any other value, or no row for this user, shows "Already Approved".

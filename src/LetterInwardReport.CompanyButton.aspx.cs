@@ -40,7 +40,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
                     for (int row = 0; row < split1.Length; row++)
                     {
-                        string strsplit = split1[row].ToString();
+                        string strsplit = split1[row];
                         for (int i = 0; i < cblcolumnorder2.Items.Count; i++)
                         {
 

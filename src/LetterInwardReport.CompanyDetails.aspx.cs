@@ -458,7 +458,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 // filename as its label. A ButtonCommand handler can tell these cells apart by
                 // that command name.
                 Fpspread8.ActiveSheetView.Cells[Fpspread8.Sheets[0].RowCount - 1, 0].CellType = new FarPoint.Web.Spread.ButtonCellType("OneCommand", FarPoint.Web.Spread.ButtonType.PushButton, sss);
-                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = sss.ToString();
+                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = sss;
                 // The Tag holds the fileid, which lets a button click be mapped back to its
                 // lettertbl row.
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Tag = Convert.ToString(ds.Tables[1].Rows[i]["fileid"]);

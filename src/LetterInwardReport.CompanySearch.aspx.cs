@@ -49,8 +49,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             Fpspread4.CommandBar.Visible = false;
             Fpspread4.Sheets[0].AutoPostBack = false;
             Fpspread4.Sheets[0].RowCount = 0;
-            string fromtime = Convert.ToString(ddl_hour.SelectedItem.Text) + ":" + Convert.ToString(ddl_minits.SelectedItem.Text) + ":" + Convert.ToString(ddl_timeformate.SelectedItem.Text);
-            string totime = Convert.ToString(ddl_endhour.SelectedItem.Text) + ":" + Convert.ToString(ddl_endminit.SelectedItem.Text) + ":" + Convert.ToString(ddl_endformate.SelectedItem.Text);
+            string fromtime = ddl_hour.SelectedItem.Text + ":" + ddl_minits.SelectedItem.Text + ":" + ddl_timeformate.SelectedItem.Text;
+            string totime = ddl_endhour.SelectedItem.Text + ":" + ddl_endminit.SelectedItem.Text + ":" + ddl_endformate.SelectedItem.Text;
             string[] fromdate = txt_fromdate.Text.Split('/');
             string[] todate = txt_todate.Text.Split('/');
             int mem = 4;
@@ -76,7 +76,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 inout = "1"; 
             }
             string query = "";
-            string prio = Convert.ToString(ddl_stf_docpri.SelectedItem.Value); //prio 0 all
+            string prio = ddl_stf_docpri.SelectedItem.Value; //prio 0 all
 
             string statusbased = "";
             if (cbl_status.Items.Count > 0)
@@ -381,7 +381,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             {
                                 string deptcode = Convert.ToString(dv[0]["filename"]);
                                 Fpspread4.ActiveSheetView.Cells[Fpspread4.Sheets[0].RowCount - 1, 1].CellType = new FarPoint.Web.Spread.ButtonCellType("OneCommand", FarPoint.Web.Spread.ButtonType.PushButton, deptcode);
-                                Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, 1].Text = deptcode.ToString();
+                                Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, 1].Text = deptcode;
                                 Fpspread4.Sheets[0].Cells[Fpspread4.Sheets[0].RowCount - 1, 1].Tag = Convert.ToString(dv[0]["fileid"]);
                             }
                             else
@@ -410,8 +410,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             {
 
 
-                                string value = Convert.ToString(ItemList_comp[hd].ToString());
-                                string name = Convert.ToString(hat3[value].ToString());
+                                string value = ItemList_comp[hd].ToString();
+                                string name = hat3[value].ToString();
                                 string col_value = ds.Tables[0].Rows[i][name].ToString();
 
                                 if (name == "ResponseStaff")
@@ -605,12 +605,12 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 {
                                     if (col_value == "False")
                                     {
-                                        inouttype = System.Convert.ToString("IN");
+                                        inouttype = "IN";
                                     }
                                 }
                                 if (col_value == "True")
                                 {
-                                    inouttype = System.Convert.ToString("OUT");
+                                    inouttype = "OUT";
                                 }
                                 header1++;
                                 FarPoint.Web.Spread.TextCellType textType = new FarPoint.Web.Spread.TextCellType();

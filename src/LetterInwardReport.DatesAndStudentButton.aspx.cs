@@ -22,8 +22,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, IRequiresSessionSt
             {
                 DateTime dt = new DateTime();
                 DateTime Now = new DateTime();
-                string MyEndDate = Convert.ToString(txt_fromdate.Text);
-                string MyEndDate1 = Convert.ToString(txt_todate.Text);
+                string MyEndDate = txt_fromdate.Text;
+                string MyEndDate1 = txt_todate.Text;
                 string[] Mystring = MyEndDate.Split('/');
                 // Swaps day and month into MM/dd/yyyy before Convert.ToDateTime, e.g. "05/03/2024"
                 // becomes "03/05/2024" (5 March). A value without two slashes makes the indexing
@@ -62,8 +62,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, IRequiresSessionSt
                 DateTime dt = new DateTime();
                 DateTime Now = new DateTime();
                 DateTime dtnow = new DateTime();
-                string MyEndDate = Convert.ToString(txt_fromdate.Text);
-                string MyEndDate1 = Convert.ToString(txt_todate.Text);
+                string MyEndDate = txt_fromdate.Text;
+                string MyEndDate1 = txt_todate.Text;
                 string[] Mystring = MyEndDate.Split('/');
                 string MyDate1 = Mystring[1] + "/" + Mystring[0] + "/" + Mystring[2];
                 dt = Convert.ToDateTime(MyDate1);
@@ -114,7 +114,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, IRequiresSessionSt
                 {
                     for (int fldcount = 0; fldcount < split_fiels.Length; fldcount++)
                     {
-                        string fldval = split_fiels[fldcount].ToString();
+                        string fldval = split_fiels[fldcount];
                         for (int addcol = 0; addcol < cblcolumnorder0.Items.Count; addcol++)
                         {
                             if (fldval == cblcolumnorder0.Items[addcol].Value)

@@ -226,7 +226,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             for (int les = 0; les < sevalue_split.Length; les++)
                             {
-                                string s_value = sevalue_split[les].ToString();
+                                string s_value = sevalue_split[les];
                                 // This matches by item value, as the restore branch above does.
                                 // A stored value that matches no item is ignored. A duplicated
                                 // value is counted twice, which can push seval up to Items.Count
@@ -389,7 +389,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             for (int les = 0; les < sevalue_split.Length; les++)
                             {
-                                string s_value = sevalue_split[les].ToString();
+                                string s_value = sevalue_split[les];
                                 for (int l = 0; l < cblcolumnorderall.Items.Count; l++)
                                 {
                                     if (s_value == cblcolumnorderall.Items[l].Value)
@@ -543,7 +543,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             for (int les = 0; les < sevalue_split.Length; les++)
                             {
-                                string s_value = sevalue_split[les].ToString();
+                                string s_value = sevalue_split[les];
                                 for (int l = 0; l < cblcolumnorder0.Items.Count; l++)
                                 {
                                     if (s_value == cblcolumnorder0.Items[l].Value)
@@ -697,7 +697,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             for (int les = 0; les < sevalue_split.Length; les++)
                             {
-                                string s_value = sevalue_split[les].ToString();
+                                string s_value = sevalue_split[les];
                                 for (int l = 0; l < cblcolumnorder2.Items.Count; l++)
                                 {
                                     if (s_value == cblcolumnorder2.Items[l].Value)
@@ -851,7 +851,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         {
                             for (int les = 0; les < sevalue_split.Length; les++)
                             {
-                                string s_value = sevalue_split[les].ToString();
+                                string s_value = sevalue_split[les];
                                 for (int l = 0; l < cblcolumnorder5.Items.Count; l++)
                                 {
                                     if (s_value == cblcolumnorder5.Items[l].Value)

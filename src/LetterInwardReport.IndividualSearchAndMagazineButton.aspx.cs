@@ -29,12 +29,12 @@ public partial class LetterInwardReport : System.Web.UI.Page
         Fpspread5.CommandBar.Visible = false;
         Fpspread5.Sheets[0].AutoPostBack = false;
         Fpspread5.Sheets[0].RowCount = 0;
-        string hourse = Convert.ToString(ddl_hour.SelectedItem.Text);
-        string minitsse = Convert.ToString(ddl_minits.SelectedItem.Text);
-        string timeformat = Convert.ToString(ddl_timeformate.SelectedItem.Text);
-        string endhourse = Convert.ToString(ddl_endhour.SelectedItem.Text);
-        string endminitsse = Convert.ToString(ddl_endminit.SelectedItem.Text);
-        string endformat = Convert.ToString(ddl_endformate.SelectedItem.Text);
+        string hourse = ddl_hour.SelectedItem.Text;
+        string minitsse = ddl_minits.SelectedItem.Text;
+        string timeformat = ddl_timeformate.SelectedItem.Text;
+        string endhourse = ddl_endhour.SelectedItem.Text;
+        string endminitsse = ddl_endminit.SelectedItem.Text;
+        string endformat = ddl_endformate.SelectedItem.Text;
         string startime = hourse + ":" + minitsse + ":" + timeformat;
         string endtime = endhourse + ":" + endminitsse + ":" + endformat;
         string[] arr_todate = txt_fromdate.Text.Split('/');
@@ -228,8 +228,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             btSelect.ButtonType = FarPoint.Web.Spread.ButtonType.PushButton;
                             btSelect.CommandName = "OneCommand";
                             Fpspread5.ActiveSheetView.Cells[Fpspread5.Sheets[0].RowCount - 1, 2].CellType = btSelect;
-                            btSelect.Text = fileNames.ToString();
-                            Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, 2].Text = fileNames.ToString();
+                            btSelect.Text = fileNames;
+                            Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, 2].Text = fileNames;
                             Fpspread5.Sheets[0].Cells[Fpspread5.Sheets[0].RowCount - 1, 2].Tag = Convert.ToString(dv[0]["fileid"]);
                         }
                         else
@@ -257,8 +257,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
                     {
                         for (int wv = 0; wv < ItemList_indi.Count; wv++)
                         {
-                            string colname = Convert.ToString(ItemList_indi[wv].ToString());
-                            string getname = Convert.ToString(hat4[colname].ToString());
+                            string colname = ItemList_indi[wv].ToString();
+                            string getname = hat4[colname].ToString();
                             s++;
                             string value = ds.Tables[0].Rows[row][getname].ToString();
                             if (getname == "ResponseStaff")
@@ -444,11 +444,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             }
                             if (getname == "type" && value == "False")
                             {
-                                In_or_outtype = Convert.ToString("IN");
+                                In_or_outtype = "IN";
                             }
                             if (value == "True")
                             {
-                                In_or_outtype = Convert.ToString("OUT");
+                                In_or_outtype = "OUT";
                             }
 
                             FarPoint.Web.Spread.TextCellType txt = new FarPoint.Web.Spread.TextCellType();

@@ -455,7 +455,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 // file id stored in the cell Tag is what a command handler can read to tell which
                 // file was clicked.
                 Fpspread8.ActiveSheetView.Cells[Fpspread8.Sheets[0].RowCount - 1, 0].CellType = new Farpoint::ButtonCellType() { ButtonType = Farpoint::ButtonType.PushButton, Text = sub_get, Command = "OneCommand" }; ;
-                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = sub_get.ToString();
+                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = sub_get;
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Tag = Convert.ToString(ds.Tables[1].Rows[i]["fileid"]);
                 Fpspread8.Sheets[0].SpanModel.Add(Fpspread8.Sheets[0].RowCount - 1, 0, 1, 5);
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].HorizontalAlign = HorizontalAlign.Center;

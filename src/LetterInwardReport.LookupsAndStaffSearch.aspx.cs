@@ -130,7 +130,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 {
                     for (int k = 0; k < colvalue.Length; k++)
                     {
-                        string actualcolvalue = colvalue[k].ToString();
+                        string actualcolvalue = colvalue[k];
                         for (int l = 0; l < cblcolumnorder.Items.Count; l++)
                         {
                             if (actualcolvalue == cblcolumnorder.Items[l].Value)

@@ -386,7 +386,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 // Each file name is shown as a link button with the command "OneCommand". Clicking
                 // it posts back to the sheet's button handler.
                 Fpspread8.ActiveSheetView.Cells[Fpspread8.Sheets[0].RowCount - 1, 0].CellType = new FarPoint.Web.Spread.ButtonCellType("OneCommand", FarPoint.Web.Spread.ButtonType.LinkButton, fname);
-                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = fname.ToString();
+                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = fname;
                 // The Tag keeps the file id, so the click handler can find the file without
                 // parsing the displayed name.
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Tag = Convert.ToString(ds.Tables[1].Rows[i]["fileid"]);

@@ -51,17 +51,17 @@ public partial class LetterInwardReport : System.Web.UI.Page
 
         Fpspread6.Sheets[0].RowCount = 0;
 
-        string hour = Convert.ToString(ddl_hour.SelectedItem.Text);
+        string hour = ddl_hour.SelectedItem.Text;
 
-        string minits = Convert.ToString(ddl_minits.SelectedItem.Text);
+        string minits = ddl_minits.SelectedItem.Text;
 
-        string am_pm = Convert.ToString(ddl_timeformate.SelectedItem.Text);
+        string am_pm = ddl_timeformate.SelectedItem.Text;
 
-        string endhour = Convert.ToString(ddl_endhour.SelectedItem.Text);
+        string endhour = ddl_endhour.SelectedItem.Text;
 
-        string endminit = Convert.ToString(ddl_endminit.SelectedItem.Text);
+        string endminit = ddl_endminit.SelectedItem.Text;
 
-        string am_pm1 = Convert.ToString(ddl_endformate.SelectedItem.Text);
+        string am_pm1 = ddl_endformate.SelectedItem.Text;
 
         // These time strings are built but never used in either query; only the dates filter the
         // rows.
@@ -391,7 +391,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             string filename = Convert.ToString(dv[0]["filename"]);
 
                             Fpspread6.ActiveSheetView.Cells[Fpspread6.Sheets[0].RowCount - 1, 2].CellType = new FarPoint.Web.Spread.ButtonCellType("OneCommand", FarPoint.Web.Spread.ButtonType.PushButton, filename);
-                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, 2].Text = filename.ToString();                          
+                            Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, 2].Text = filename;                          
 
                             Fpspread6.Sheets[0].Cells[Fpspread6.Sheets[0].RowCount - 1, 2].Tag = Convert.ToString(dv[0]["fileid"]);
 
@@ -440,11 +440,11 @@ public partial class LetterInwardReport : System.Web.UI.Page
 
                     for (int k = 0; k < ItemList_mag.Count; k++)
                     {
-                        string name1 = Convert.ToString(ItemList_mag[k].ToString());
+                        string name1 = ItemList_mag[k].ToString();
 
                         // hat5 must hold every name in ItemList_mag. A missing key makes the
                         // lookup throw.
-                        string name = Convert.ToString(hat5[name1].ToString());
+                        string name = hat5[name1].ToString();
                         colcnt++;
 
                         // value is the raw column text. Each branch below turns it into display
@@ -659,12 +659,12 @@ public partial class LetterInwardReport : System.Web.UI.Page
                         // a cell under the type column.
                         if (name == "type" && value == "False")
                         {
-                            inOut = Convert.ToString("IN");
+                            inOut = "IN";
                         }
 
                         if (value == "True")
                         {
-                            inOut = Convert.ToString("OUT");
+                            inOut = "OUT";
                         }
 
                         FarPoint.Web.Spread.TextCellType tb =new FarPoint.Web.Spread.TextCellType();

@@ -131,7 +131,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
         try
         {
             string reportname = txt_excelname.Text;
-            if (reportname.ToString().Trim() != "")
+            if (reportname.Trim() != "")
             {
                 if (div_student.Visible == true)
                     d2.printexcelreport(Fpspread1, reportname);

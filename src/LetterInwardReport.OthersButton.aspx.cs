@@ -38,7 +38,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 {
                     for (int r = 0; r < arr5.Length; r++)
                     {
-                        string bind_column = arr5[r].ToString();
+                        string bind_column = arr5[r];
                         for (int ro = 0; ro < cblcolumnorder5.Items.Count; ro++)
                         {
                             if (bind_column == cblcolumnorder5.Items[ro].Value)

@@ -36,12 +36,12 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             td_search.BgColor = "white";
             lbl_norec.Visible = false;
             Fpspread7.Sheets[0].Visible = true;
-            string hourt = Convert.ToString(ddl_hour.SelectedItem.Text);
-            string minit = Convert.ToString(ddl_minits.SelectedItem.Text);
-            string time = Convert.ToString(ddl_timeformate.SelectedItem.Text);
-            string endt = Convert.ToString(ddl_endhour.SelectedItem.Text);
-            string endm = Convert.ToString(ddl_endminit.SelectedItem.Text);
-            string endt2 = Convert.ToString(ddl_endformate.SelectedItem.Text);
+            string hourt = ddl_hour.SelectedItem.Text;
+            string minit = ddl_minits.SelectedItem.Text;
+            string time = ddl_timeformate.SelectedItem.Text;
+            string endt = ddl_endhour.SelectedItem.Text;
+            string endm = ddl_endminit.SelectedItem.Text;
+            string endt2 = ddl_endformate.SelectedItem.Text;
             string starttime = (hourt + ":" + minit + ":" + time).Replace("'", "''");
             string endtime = (endt + ":" + endm + ":" + endt2).Replace("'", "''");
             Fpspread7.Sheets[0].RowHeader.Visible = false;
@@ -57,9 +57,9 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             style.HorizontalAlign = HorizontalAlign.Center;
             Fpspread7.ActiveSheetView.ColumnHeader.DefaultStyle = style;
 
-            string fromdate = Convert.ToString(txt_fromdate.Text);
+            string fromdate = txt_fromdate.Text;
             string[] fromsplit = fromdate.Split('/');
-            string todate = Convert.ToString(txt_todate.Text);
+            string todate = txt_todate.Text;
             string[] tosplit = todate.Split('/');
             int letter = 7;
 
@@ -79,7 +79,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             }
 
             string select_query = "";
-            string letterprioritystatus = Convert.ToString(ddl_stf_docpri.SelectedItem.Value).Replace("'", "''");
+            string letterprioritystatus = ddl_stf_docpri.SelectedItem.Value.Replace("'", "''");
 
             string reqappstatus = string.Empty;
             if (rdo_req.Checked)
@@ -431,7 +431,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             {
                                 string value = Convert.ToString(dv[0]["filename"]);
                                 Fpspread7.ActiveSheetView.Cells[Fpspread7.Sheets[0].RowCount - 1, 2].CellType = new FarPoint.Web.Spread.ButtonCellType("OneCommand", FarPoint.Web.Spread.ButtonType.PushButton, value);
-                                Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, 2].Text = value.ToString();
+                                Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, 2].Text = value;
                                 Fpspread7.Sheets[0].Cells[Fpspread7.Sheets[0].RowCount - 1, 2].Tag = Convert.ToString(dv[0]["fileid"]);
                             }
                             else
@@ -462,8 +462,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             for (int Column_PK = 0; Column_PK < ItemList_othr.Count; Column_PK++)
                             {
                                 cnt++;
-                                string Header_Name = Convert.ToString(ItemList_othr[Column_PK].ToString());
-                                string Header_PK = Convert.ToString(hat6[Header_Name].ToString());
+                                string Header_Name = ItemList_othr[Column_PK].ToString();
+                                string Header_PK = hat6[Header_Name].ToString();
                                 string BindName = ds.Tables[0].Rows[i][Header_PK].ToString();
                                 if (Header_PK == "ResponseStaff")
                                 {
@@ -634,13 +634,13 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
                                     if (BindName == "False")
                                     {
-                                        inout = Convert.ToString("IN");
+                                        inout = "IN";
                                     }
                                 }
 
                                 if (BindName == "True")
                                 {
-                                    inout = Convert.ToString("OUT");
+                                    inout = "OUT";
                                 }
 
                                 if (Header_PK == "ForwardPerson")

@@ -339,7 +339,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 string attachment = Convert.ToString(ds.Tables[1].Rows[i]["filename"]);
                 Fpspread8.Sheets[0].RowCount += 1;
                 this.Fpspread8.ActiveSheetView.Cells[this.Fpspread8.Sheets[0].RowCount - 1, 0].CellType = new ButtonCellType("OneCommand", FarPoint.Web.Spread.ButtonType.PushButton, attachment);
-                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = attachment.ToString();
+                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Text = attachment;
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 0].Tag = Convert.ToString(ds.Tables[1].Rows[i]["fileid"]);
 
                 Fpspread8.Sheets[0].SpanModel.Add(Fpspread8.Sheets[0].RowCount - 1, 0, 1, 5);

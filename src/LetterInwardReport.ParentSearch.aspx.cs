@@ -39,13 +39,13 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
         Fpspread3.Sheets[0].RowCount = 0;
 
-        string fromhour = Convert.ToString(ddl_hour.SelectedItem.Text);
-        string fromminit = Convert.ToString(ddl_minits.SelectedItem.Text);
-        string fromtimeformate = Convert.ToString(ddl_timeformate.SelectedItem.Text);
+        string fromhour = ddl_hour.SelectedItem.Text;
+        string fromminit = ddl_minits.SelectedItem.Text;
+        string fromtimeformate = ddl_timeformate.SelectedItem.Text;
 
-        string endturnhour = Convert.ToString(ddl_endhour.SelectedItem.Text);
-        string endturnminit = Convert.ToString(ddl_endminit.SelectedItem.Text);
-        string endtimeformate = Convert.ToString(ddl_endformate.SelectedItem.Text);
+        string endturnhour = ddl_endhour.SelectedItem.Text;
+        string endturnminit = ddl_endminit.SelectedItem.Text;
+        string endtimeformate = ddl_endformate.SelectedItem.Text;
 
         string starttime = fromhour + ":" + fromminit + ":" + fromtimeformate;
         string endtime = endturnhour + ":" + endturnminit + ":" + endtimeformate;
@@ -242,7 +242,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             string filevalue1 = Convert.ToString(dv[0]["filename"]);
                             Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, 2].Column.Locked = false;
                             Fpspread3.ActiveSheetView.Cells[Fpspread3.Sheets[0].RowCount - 1, 2].CellType = new FarPoint.Web.Spread.ButtonCellType("OneCommand", FarPoint.Web.Spread.ButtonType.PushButton, filevalue1);
-                            Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, 2].Text = filevalue1.ToString();
+                            Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, 2].Text = filevalue1;
                             Fpspread3.Sheets[0].Cells[Fpspread3.Sheets[0].RowCount - 1, 2].Tag = Convert.ToString(dv[0]["fileid"]);
                         }
                         else
@@ -269,8 +269,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     {
                         for (int q = 0; q < ItemList_par.Count; q++)
                         {
-                            string attributecode1 = Convert.ToString(ItemList_par[q].ToString());
-                            string staffcode1 = Convert.ToString(hat2[attributecode1].ToString());
+                            string attributecode1 = ItemList_par[q].ToString();
+                            string staffcode1 = hat2[attributecode1].ToString();
                             string link_name1 = ds.Tables[0].Rows[row][staffcode1].ToString();
                             if (staffcode1 == "ActionDesc")
                             {
@@ -449,11 +449,11 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             }
                             if (staffcode1 == "type" && link_name1 == "False")
                             {
-                                inout = Convert.ToString("IN");
+                                inout = "IN";
                             }
                             if (link_name1 == "True")
                             {
-                                inout = Convert.ToString("OUT");
+                                inout = "OUT";
                             }
                             col++;
                             FarPoint.Web.Spread.TextCellType txtcel = new FarPoint.Web.Spread.TextCellType();

@@ -234,12 +234,12 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
                     if (type == "False")
                     {
-                        txtttype = Convert.ToString("IN");
+                        txtttype = "IN";
                     }
 
                     if (type == "True")
                     {
-                        txtttype = Convert.ToString("OUT");
+                        txtttype = "OUT";
                     }
 
                     dptcode = ds.Tables[0].Rows[i]["ToDeptCode"].ToString();

@@ -93,14 +93,14 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
             // The hour, minute and AM/PM selections are combined into fs and fe here, but neither
             // string is used in any query below.
-            string frmhrs = Convert.ToString(ddl_hour.SelectedItem.Text);
-            string frmmin = Convert.ToString(ddl_minits.SelectedItem.Text);
-            string frmamby = Convert.ToString(ddl_timeformate.SelectedItem.Text);
+            string frmhrs = ddl_hour.SelectedItem.Text;
+            string frmmin = ddl_minits.SelectedItem.Text;
+            string frmamby = ddl_timeformate.SelectedItem.Text;
             string fs = frmhrs + ":" + frmmin + ":" + frmamby + "";
 
-            string todhrs = Convert.ToString(ddl_endhour.SelectedItem.Text);
-            string todmin = Convert.ToString(ddl_endminit.SelectedItem.Text);
-            string todamby = Convert.ToString(ddl_endformate.SelectedItem.Text);
+            string todhrs = ddl_endhour.SelectedItem.Text;
+            string todmin = ddl_endminit.SelectedItem.Text;
+            string todamby = ddl_endformate.SelectedItem.Text;
             string fe = todhrs + ":" + todmin + ":" + todamby + "";
 
             // The date boxes hold dd/MM/yyyy. Swapping the first two parts gives MM/dd/yyyy, so
@@ -139,7 +139,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 priorty = "1";
             }
             string _SelectQ_Student = "";
-            string isdocpri = Convert.ToString(ddl_stf_docpri.SelectedItem.Value);
+            string isdocpri = ddl_stf_docpri.SelectedItem.Value;
             string isstatus = "";
             // An empty isstatus means no status was ticked. The first two queries then fall back
             // to statuses 0 and 1. The no-session query has no such fallback and uses in('')
@@ -562,11 +562,11 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                             {
                                 for (int colgg = 0; colgg < ItemList_stud.Count; colgg++)
                                 {
-                                    string itemheader = Convert.ToString(ItemList_stud[colgg].ToString());
+                                    string itemheader = ItemList_stud[colgg].ToString();
                                     // hat1 maps the header text to the result column name. The
                                     // column name must exist in ds.Tables[0], or the indexer
                                     // throws.
-                                    string value = Convert.ToString(hat1[itemheader].ToString());
+                                    string value = hat1[itemheader].ToString();
                                     itemcolumn++;
                                     string getval = ds.Tables[0].Rows[tapalrep_row][value].ToString();
                                     if (value == "BankCode")
@@ -767,11 +767,11 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     // the current column is "type".
                                     if (value == "type" && getval == "False")
                                     {
-                                        ctype = Convert.ToString("IN");
+                                        ctype = "IN";
                                     }
                                     if (getval == "True")
                                     {
-                                        ctype = Convert.ToString("OUT");
+                                        ctype = "OUT";
                                     }
                                     #region Add cell
                                     FarPoint.Web.Spread.TextCellType txt9 = new FarPoint.Web.Spread.TextCellType();
