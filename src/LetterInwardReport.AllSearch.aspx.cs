@@ -362,8 +362,6 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
                     for (int l = 0; l < ItemList_all.Count; l++)
                     {
-                        string barcodedense = ItemList_all[l].ToString();
-                        int barlen = barcodedense.Length;
 
                         Fpspread9.Sheets[0].ColumnCount++;
                         Fpspread9.Sheets[0].ColumnHeader.Cells[Fpspread9.Sheets[0].ColumnHeader.RowCount - 1, Fpspread9.Sheets[0].ColumnCount - 1].Text = ItemList_all[l].ToString();

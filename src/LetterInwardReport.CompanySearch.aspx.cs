@@ -313,8 +313,6 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     Fpspread4.Sheets[0].PageSize = Fpspread4.Sheets[0].RowCount;
                     for (int r = 0; r < ItemList_comp.Count; r++)
                     {
-                        string strrr = ItemList_comp[r].ToString();
-                        int lenn = strrr.Length;
                         Fpspread4.Sheets[0].ColumnCount++;
                     Fpspread4.Sheets[0].ColumnHeader.Cells[Fpspread4.Sheets[0].ColumnHeader.RowCount - 1, Fpspread4.Sheets[0].ColumnCount - 1].Text = ItemList_comp[r].ToString();
                     Fpspread4.Sheets[0].ColumnHeader.Cells[Fpspread4.Sheets[0].ColumnHeader.RowCount - 1, Fpspread4.Sheets[0].ColumnCount - 1].Font.Name = "Book Antiqua";

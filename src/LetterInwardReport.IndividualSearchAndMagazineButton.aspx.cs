@@ -169,8 +169,6 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 Fpspread5.Sheets[0].PageSize = Fpspread5.Sheets[0].RowCount;
                 for (int row = 0; row < ItemList_indi.Count; row++)
                 {
-                    string ty = ItemList_indi[row].ToString();
-                    int val = ty.Length;
                     Fpspread5.Sheets[0].ColumnCount++;
                     Fpspread5.Sheets[0].ColumnHeader.Cells[Fpspread5.Sheets[0].ColumnHeader.RowCount - 1, Fpspread5.Sheets[0].ColumnCount - 1].Text = ItemList_indi[row].ToString();
                     Fpspread5.Sheets[0].ColumnHeader.Cells[Fpspread5.Sheets[0].ColumnHeader.RowCount - 1, Fpspread5.Sheets[0].ColumnCount - 1].Font.Name = "Book Antiqua";

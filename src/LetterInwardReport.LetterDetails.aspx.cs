@@ -30,7 +30,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         dsget.Clear();
 
         string mapfromdept = string.Empty;
-        int Stratges = 0;
+        int approvestage = 0;
 
         // ActiveRow is turned into a string and parsed back with Convert.ToInt32 at each use, so a
         // non-numeric value would throw there rather than here.
@@ -47,8 +47,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         if (dsget.Tables[0].Rows.Count > 0)
         {
 
-            // TryParse leaves Stratges at 0 when the stage is empty or not a number.
-            int.TryParse(Convert.ToString(dsget.Tables[0].Rows[0]["ReqApproveStage"]), out Stratges);
+            // TryParse leaves approvestage at 0 when the stage is empty or not a number.
+            int.TryParse(Convert.ToString(dsget.Tables[0].Rows[0]["ReqApproveStage"]), out approvestage);
             mapfromdept = Convert.ToString(dsget.Tables[0].Rows[0]["ToDeptCode"]);
         }
         if (dsget.Tables[1].Rows.Count > 0)
@@ -57,13 +57,13 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
         }
 
         // Sno follows the letter's stored stage: 1 for stage 0, else the stage plus one.
-        if (Stratges == 0)
+        if (approvestage == 0)
         {
             Sno = 1;
         }
         else
         {
-            Sno = Stratges + 1;
+            Sno = approvestage + 1;
         }
 
         // The hierarchy lookup uses stage Sno + 1 and request type

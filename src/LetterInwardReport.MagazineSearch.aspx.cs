@@ -281,8 +281,6 @@ public partial class LetterInwardReport : System.Web.UI.Page
 
                 for (int i = 0; i < ItemList_mag.Count; i++)
                 {
-                    string itemheadername = ItemList_mag[i].ToString();
-                    int count1 = itemheadername.Length;
 
                     // Each chosen column is appended after the fixed ones, with its header text
                     // taken from ItemList_mag in pick order.

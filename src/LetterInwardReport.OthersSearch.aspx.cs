@@ -21,10 +21,10 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             Iscompleted.Visible = false;
             ViewState["staff"] = 7;
             loaddesc();
-            string borrow = string.Empty;
+            string staffappno = string.Empty;
             string reqappno1 = string.Empty;
-            borrow = d2.GetFunction("select appl_id  from staff_appl_master a, staffmaster s where a.appl_no=s.appl_no and staff_code='" + staffcodesession + "'");
-            reqappno1 = d2.GetFunction("select ReqStaffAppNo  from RQ_RequestHierarchy where RequestType=12 and ReqAppStaffAppNo in('" + borrow + "')");
+            staffappno = d2.GetFunction("select appl_id  from staff_appl_master a, staffmaster s where a.appl_no=s.appl_no and staff_code='" + staffcodesession + "'");
+            reqappno1 = d2.GetFunction("select ReqStaffAppNo  from RQ_RequestHierarchy where RequestType=12 and ReqAppStaffAppNo in('" + staffappno + "')");
 
             td_stud.BgColor = "white";
             td_staff.BgColor = "white";
@@ -102,7 +102,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     {
                         if (Convert.ToString(reqappno1) != "" && Convert.ToString(reqappno1) != "0")
                         {
-                            select_query = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,t.BankCode,BranchName,ViewStatus,DDNo,FromName,MoveTo,ToDeptCode,TapalMovementsID,t.TapalCode,ActionDesc,fd.ActionStatus,ForwardPerson,agreestatus,finalcompletioncheck,ToCCDeptCode,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,CONVERT(varchar(10),TapalInwardTime,108)as TapalInwardTime,ccindividual_code,RefNo,type,Priority,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalType,TapalSubject,datetime from staffmaster s,RQ_RequestHierarchy rh,TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid  where CONVERT(VARCHAR(11),rh.ReqStaffAppNo)=t.ToDeptCode and TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "'  and  MemType ='" + letter + "' and type='" + tt + "' and rh.ReqAppStaffAppNo='" + borrow + "' and  rh.RequestType='12' and isnull(t.ReqAppStatus,0)=" + reqappstatus + "";
+                            select_query = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,t.BankCode,BranchName,ViewStatus,DDNo,FromName,MoveTo,ToDeptCode,TapalMovementsID,t.TapalCode,ActionDesc,fd.ActionStatus,ForwardPerson,agreestatus,finalcompletioncheck,ToCCDeptCode,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,CONVERT(varchar(10),TapalInwardTime,108)as TapalInwardTime,ccindividual_code,RefNo,type,Priority,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalType,TapalSubject,datetime from staffmaster s,RQ_RequestHierarchy rh,TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid  where CONVERT(VARCHAR(11),rh.ReqStaffAppNo)=t.ToDeptCode and TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "'  and  MemType ='" + letter + "' and type='" + tt + "' and rh.ReqAppStaffAppNo='" + staffappno + "' and  rh.RequestType='12' and isnull(t.ReqAppStatus,0)=" + reqappstatus + "";
                             if (rdo_req.Checked)
                             {
                                 select_query = select_query + "  and isnull(t.ReqApproveStage,0)=isnull(rh.ReqApproveStage,0)-1";
@@ -352,8 +352,6 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     Fpspread7.Sheets[0].PageSize = Fpspread7.Sheets[0].RowCount;
                     for (int item_header = 0; item_header < ItemList_othr.Count; item_header++)
                     {
-                        string headerNam = ItemList_othr[item_header].ToString();
-                        int len = headerNam.Length;
                         Fpspread7.Sheets[0].ColumnCount++;
                         Fpspread7.Sheets[0].ColumnHeader.Cells[Fpspread7.Sheets[0].ColumnHeader.RowCount - 1, Fpspread7.Sheets[0].ColumnCount - 1].Text = ItemList_othr[item_header].ToString();
                         Fpspread7.Sheets[0].ColumnHeader.Cells[Fpspread7.Sheets[0].ColumnHeader.RowCount - 1, Fpspread7.Sheets[0].ColumnCount - 1].Font.Name = "Book Antiqua";

@@ -35,10 +35,10 @@ public partial class LetterInwardReport : System.Web.UI.Page
         // Two statements go in one batch, so the result holds two tables: table 0 is the inward
         // entry joined to the student, and table 1 is the attachment rows for the same entry.
         // Later code reads both by position, so the order of the two selects must not change.
-        string crtview = "select r.Stud_Name,r.Roll_No,MoveTo,t.App_No,MemType,BranchName,BankCode,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ccindividual_code,RefNo,TapalSubject,type,Priority,TapalType from TapalInward t,Registration r where T.App_No =r.App_No   and r.Stud_Name='" + SqlText(stu_name) + "' and TapalMovementsID='" + SqlText(val_move) + "'";
-        crtview = crtview + " select * from lettertbl where Memtype='3' and filename='" + SqlText(filename) + "' and TapalInwardFk='" + SqlText(val_move) + "'";
+        string selectquery = "select r.Stud_Name,r.Roll_No,MoveTo,t.App_No,MemType,BranchName,BankCode,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,DDNo,Paymentamount,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,ccindividual_code,RefNo,TapalSubject,type,Priority,TapalType from TapalInward t,Registration r where T.App_No =r.App_No   and r.Stud_Name='" + SqlText(stu_name) + "' and TapalMovementsID='" + SqlText(val_move) + "'";
+        selectquery = selectquery + " select * from lettertbl where Memtype='3' and filename='" + SqlText(filename) + "' and TapalInwardFk='" + SqlText(val_move) + "'";
 
-        ds = d2.select_method_wo_parameter(crtview, "Text");
+        ds = d2.select_method_wo_parameter(selectquery, "Text");
 
         StyleInfo columnHeader = new StyleInfo();
         columnHeader.BackColor = ColorTranslator.FromHtml("#0CA6CA");
@@ -408,7 +408,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 string pname = Convert.ToString(ds.Tables[0].Rows[i]["DDName"]);
                 // Always joined with a dash, for example number 123456 and name SBI give
                 // "123456-SBI".
-                string pnormame = pno + "-" + pname;
+                string payno = pno + "-" + pname;
                 string bankcode = Convert.ToString(ds.Tables[0].Rows[i]["BankCode"]);
                 string branchname = Convert.ToString(ds.Tables[0].Rows[i]["BranchName"]);
                 // The bank lookup runs even when the code is empty; its result is used only when
@@ -446,7 +446,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 2].Column.Locked = false;
 
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 3].HorizontalAlign = HorizontalAlign.Center;
-                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 3].Text = pnormame;
+                Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 3].Text = payno;
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 3].Font.Name = "Book Antiqua";
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 3].Font.Size = FontUnit.Medium;
                 Fpspread8.Sheets[0].Cells[Fpspread8.Sheets[0].RowCount - 1, 3].Column.Locked = false;

@@ -187,8 +187,6 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 Fpspread3.Sheets[0].PageSize = Fpspread3.Sheets[0].RowCount;
                 for (int p = 0; p < ItemList_par.Count; p++)
                 {
-                    string name = ItemList_par[p].ToString();
-                    int len1 = name.Length;
                     Fpspread3.Sheets[0].ColumnCount++;
                     Fpspread3.Sheets[0].ColumnHeader.Cells[Fpspread3.Sheets[0].ColumnHeader.RowCount - 1, Fpspread3.Sheets[0].ColumnCount - 1].Text = ItemList_par[p].ToString();
                     Fpspread3.Sheets[0].ColumnHeader.Cells[Fpspread3.Sheets[0].ColumnHeader.RowCount - 1, Fpspread3.Sheets[0].ColumnCount - 1].Font.Name = "Book Antiqua";

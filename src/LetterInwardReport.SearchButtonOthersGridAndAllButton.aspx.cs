@@ -561,7 +561,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             string settingname = "";
             settingname = "Letter Inward All";
 
-            int Sems = 0;
+            int selectedcount = 0;
             string selqry, columns;
             string[] col;
             int counter;
@@ -595,13 +595,13 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 if (sem == cblcolumnorderall.Items[checkcount].Value)
                                 {
                                     cblcolumnorderall.Items[checkcount].Selected = true;
-                                    Sems++;
+                                    selectedcount++;
                                 }
                             }
                         }
                         // The "select all" box is ticked only when the number of matches equals
                         // the number of list items. Otherwise it is cleared.
-                        if (Sems == cblcolumnorderall.Items.Count)
+                        if (selectedcount == cblcolumnorderall.Items.Count)
                         {
                             CheckBox_columnall.Checked = true;
                         }

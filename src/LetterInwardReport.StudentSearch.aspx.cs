@@ -425,8 +425,6 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     Fpspread1.Sheets[0].PageSize = Fpspread1.Sheets[0].RowCount;
                     for (int itemheadercol = 0; itemheadercol < ItemList_stud.Count; itemheadercol++)
                     {
-                        string st = ItemList_stud[itemheadercol].ToString();
-                        int len = st.Length;
                         Fpspread1.Sheets[0].ColumnCount++;
                         Fpspread1.Sheets[0].ColumnHeader.Cells[Fpspread1.Sheets[0].ColumnHeader.RowCount - 1, Fpspread1.Sheets[0].ColumnCount - 1].Text = ItemList_stud[itemheadercol].ToString();
                         Fpspread1.Sheets[0].ColumnHeader.Cells[Fpspread1.Sheets[0].ColumnHeader.RowCount - 1, Fpspread1.Sheets[0].ColumnCount - 1].Font.Name = "Book Antiqua";
