@@ -411,7 +411,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 appno = Fpspread1.Sheets[0].Cells[Convert.ToInt32(actrow), 2].Tag.ToString();
                 path1 = Fpspread1.Sheets[0].Cells[Convert.ToInt32(actrow), 2].Text;
                 // Quotes are doubled so a name with an apostrophe stays inside the SQL literal.
-                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + appno.Replace("'", "''") + "' and filename='" + Convert.ToString(path1).Replace("'", "''") + "'";
+                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + appno.Replace("'", "''") + "' and filename='" + path1.Replace("'", "''") + "'";
                 DataSet get = d2.select_method(getattdetails, hat, "Text");
                 // Response.End aborts the request after the first file is sent, so at most one row
                 // is ever streamed and the line after it does not run. The ThreadAbortException it
@@ -462,7 +462,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 string staffcode = string.Empty;
                 staffcode = Fpspread2.Sheets[0].Cells[Convert.ToInt32(actrow), 2].Tag.ToString();
                 path1 = Fpspread2.Sheets[0].Cells[Convert.ToInt32(actrow), 2].Text;
-                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + staffcode.Replace("'", "''") + "' and filename='" + Convert.ToString(path1).Replace("'", "''") + "'";
+                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + staffcode.Replace("'", "''") + "' and filename='" + path1.Replace("'", "''") + "'";
                 DataSet get = d2.select_method(getattdetails, hat, "Text");
                 for (int getrow = 0; getrow < get.Tables[0].Rows.Count; getrow++)
                 {
@@ -501,7 +501,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 string appno = string.Empty;
                 appno = Fpspread3.Sheets[0].Cells[Convert.ToInt32(actrow), 2].Tag.ToString();
                 path1 = Fpspread3.Sheets[0].Cells[Convert.ToInt32(actrow), 2].Text;
-                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + appno.Replace("'", "''") + "' and filename='" + Convert.ToString(path1).Replace("'", "''") + "'";
+                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + appno.Replace("'", "''") + "' and filename='" + path1.Replace("'", "''") + "'";
                 DataSet get = d2.select_method(getattdetails, hat, "Text");
                 for (int getrow = 0; getrow < get.Tables[0].Rows.Count; getrow++)
                 {
@@ -540,7 +540,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 string comname = string.Empty;
                 comname = Fpspread4.Sheets[0].Cells[Convert.ToInt32(actrow), 1].Tag.ToString();
                 path1 = Fpspread4.Sheets[0].Cells[Convert.ToInt32(actrow), 1].Text;
-                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + comname.Replace("'", "''") + "' and filename='" + Convert.ToString(path1).Replace("'", "''") + "'";
+                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + comname.Replace("'", "''") + "' and filename='" + path1.Replace("'", "''") + "'";
                 DataSet get = d2.select_method(getattdetails, hat, "Text");
                 for (int getrow = 0; getrow < get.Tables[0].Rows.Count; getrow++)
                 {
@@ -576,7 +576,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 string comname = string.Empty;
                 comname = Fpspread5.Sheets[0].Cells[Convert.ToInt32(actrow), 2].Tag.ToString();
                 path1 = Fpspread5.Sheets[0].Cells[Convert.ToInt32(actrow), 2].Text;
-                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + comname.Replace("'", "''") + "' and filename='" + Convert.ToString(path1).Replace("'", "''") + "'";
+                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + comname.Replace("'", "''") + "' and filename='" + path1.Replace("'", "''") + "'";
                 DataSet get = d2.select_method(getattdetails, hat, "Text");
                 for (int getrow = 0; getrow < get.Tables[0].Rows.Count; getrow++)
                 {
@@ -612,7 +612,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 string magcode = string.Empty;
                 magcode = Fpspread6.Sheets[0].Cells[Convert.ToInt32(actrow), 2].Tag.ToString();
                 path1 = Fpspread6.Sheets[0].Cells[Convert.ToInt32(actrow), 2].Text;
-                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + magcode.Replace("'", "''") + "' and filename='" + Convert.ToString(path1).Replace("'", "''") + "'";
+                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + magcode.Replace("'", "''") + "' and filename='" + path1.Replace("'", "''") + "'";
                 DataSet get = d2.select_method(getattdetails, hat, "Text");
                 for (int getrow = 0; getrow < get.Tables[0].Rows.Count; getrow++)
                 {
@@ -648,7 +648,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 string magcode = string.Empty;
                 magcode = Fpspread7.Sheets[0].Cells[Convert.ToInt32(actrow), 2].Tag.ToString();
                 path1 = Fpspread7.Sheets[0].Cells[Convert.ToInt32(actrow), 2].Text;
-                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + magcode.Replace("'", "''") + "' and filename='" + Convert.ToString(path1).Replace("'", "''") + "'";
+                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + magcode.Replace("'", "''") + "' and filename='" + path1.Replace("'", "''") + "'";
                 DataSet get = d2.select_method(getattdetails, hat, "Text");
                 for (int getrow = 0; getrow < get.Tables[0].Rows.Count; getrow++)
                 {
@@ -686,7 +686,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 string magcode = string.Empty;
                 magcode = Fpspread8.Sheets[0].Cells[Convert.ToInt32(actrow), 0].Tag.ToString();
                 path1 = Fpspread8.Sheets[0].Cells[Convert.ToInt32(actrow), 0].Text;
-                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + magcode.Replace("'", "''") + "' and filename='" + Convert.ToString(path1).Replace("'", "''") + "'";
+                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + magcode.Replace("'", "''") + "' and filename='" + path1.Replace("'", "''") + "'";
                 DataSet get = d2.select_method(getattdetails, hat, "Text");
                 for (int getrow = 0; getrow < get.Tables[0].Rows.Count; getrow++)
                 {
@@ -721,7 +721,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 string magcode = string.Empty;
                 magcode = Fpspread9.Sheets[0].Cells[Convert.ToInt32(actrow), 1].Tag.ToString();
                 path1 = Fpspread9.Sheets[0].Cells[Convert.ToInt32(actrow), 1].Text;
-                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + magcode.Replace("'", "''") + "' and filename='" + Convert.ToString(path1).Replace("'", "''") + "'";
+                string getattdetails = "SELECT filename,filedata,filetype FROM lettertbl WHERE fileid='" + magcode.Replace("'", "''") + "' and filename='" + path1.Replace("'", "''") + "'";
                 DataSet get = d2.select_method(getattdetails, hat, "Text");
                 for (int getrow = 0; getrow < get.Tables[0].Rows.Count; getrow++)
                 {
@@ -813,7 +813,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         // Company, other and magazine rows are deleted by name text in column 6,
                         // so every entry with that name and type goes at once.
                         string compname = Fpspread4.Sheets[0].Cells[Convert.ToInt32(actrow), 6].Text;
-                        string upqry = "delete TapalInward where FromName='" + Convert.ToString(compname).Replace("'", "''") + "' and MemType='4'";
+                        string upqry = "delete TapalInward where FromName='" + compname.Replace("'", "''") + "' and MemType='4'";
                         delret = d2.update_method_wo_parameter(upqry, "Text");
                     }
                 }
@@ -827,7 +827,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     {
                         actrow = Convert.ToString(i);
                         string compname = Fpspread5.Sheets[0].Cells[Convert.ToInt32(actrow), 6].Text;
-                        string upqry = "delete TapalInward where FromName='" + Convert.ToString(compname).Replace("'", "''") + "' and MemType='5'";
+                        string upqry = "delete TapalInward where FromName='" + compname.Replace("'", "''") + "' and MemType='5'";
                         delret = d2.update_method_wo_parameter(upqry, "Text");
                     }
                 }

@@ -26,7 +26,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
             // Only the first returned row is read; user and college codes have quotes doubled
             // before being embedded.
-            string linkname = "select LinkValue from New_InsSettings where LinkName='" + group_user + "' and  user_code='" + Convert.ToString(usercode).Replace("'", "''") + "' and college_code='" + Convert.ToString(collegecode1).Replace("'", "''") + "'";
+            string linkname = "select LinkValue from New_InsSettings where LinkName='" + group_user + "' and  user_code='" + usercode.Replace("'", "''") + "' and college_code='" + collegecode1.Replace("'", "''") + "'";
             ds.Clear();
             ds = d2.select_method_wo_parameter(linkname, "Text");
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)

@@ -89,7 +89,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             {
                 if (Session["Staff_Code"] != null && Session["Staff_Code"] != "")
                 {
-                    if (Convert.ToString(deptcdee) != "0"  && Convert.ToString(deptcdee) != "")
+                    if (deptcdee != "0"  && deptcdee != "")
                     {
                         query = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,ViewStatus,t.BankCode,BranchName,DDNo,TapalCode,FromName,MoveTo,ToDeptCode,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalMovementsID,ActionDesc,fd.ActionStatus,ForwardPerson,agreestatus,finalcompletioncheck,CONVERT(VARCHAR(11),TapalInwardTime,108) as TapalInwardTime,ToCCDeptCode,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,individual_code,ccindividual_code,RefNo,type,TapalSubject,Priority,TapalType from staffmaster s,RQ_RequestHierarchy rh,TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid where rh.ReqStaffAppNo=t.ToDeptCode and TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "'  and  MemType ='" + mem + "' and type='" + tt + "' and rh.ReqAppStaffAppNo='" + DeptCode + "' and rh.ReqStaffAppNo=t.ToDeptCode and rh.RequestType='12' and isnull(t.ReqAppStatus,0)=" + inout + " and t.ToDeptCode=rh.ReqStaffAppNo";
 

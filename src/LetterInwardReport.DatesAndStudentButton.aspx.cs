@@ -103,7 +103,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, IRequiresSessionSt
             string qs;
             // User and college codes have single quotes doubled because they are joined into the
             // SQL text; the link name is a fixed literal.
-            qs = "select LinkValue from New_InsSettings where LinkName='" + sqlstr + "' and  user_code='" + Convert.ToString(usercode).Replace("'", "''") + "' and college_code='" + Convert.ToString(collegecode1).Replace("'", "''") + "'";
+            qs = "select LinkValue from New_InsSettings where LinkName='" + sqlstr + "' and  user_code='" + usercode.Replace("'", "''") + "' and college_code='" + collegecode1.Replace("'", "''") + "'";
             ds.Clear();
             ds = d2.select_method_wo_parameter(qs, "Text");
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)

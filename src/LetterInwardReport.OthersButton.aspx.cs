@@ -25,7 +25,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
             int row_count5 = 0;
             // The user and college codes are quoted by doubling any single quote. LinkName is a
             // fixed literal, so it needs no escaping.
-            string select_column_order5 = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + Convert.ToString(usercode).Replace("'", "''") + "' and college_code='" + Convert.ToString(collegecode1).Replace("'", "''") + "'";
+            string select_column_order5 = "select LinkValue from New_InsSettings where LinkName='" + LinkName + "' and  user_code='" + usercode.Replace("'", "''") + "' and college_code='" + collegecode1.Replace("'", "''") + "'";
             ds.Clear();
             ds = d2.select_method_wo_parameter(select_column_order5, "Text");
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)

@@ -100,7 +100,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 {
                     if (Session["Staff_Code"] != null && Session["Staff_Code"] != "")
                     {
-                        if (Convert.ToString(reqappno1) != "" && Convert.ToString(reqappno1) != "0")
+                        if (reqappno1 != "" && reqappno1 != "0")
                         {
                             select_query = "select distinct ResponseStaff,CONVERT(VARCHAR(11),ActionDate,103) as ActionDate,t.BankCode,BranchName,ViewStatus,DDNo,FromName,MoveTo,ToDeptCode,TapalMovementsID,t.TapalCode,ActionDesc,fd.ActionStatus,ForwardPerson,agreestatus,finalcompletioncheck,ToCCDeptCode,individual_code,CONVERT(VARCHAR(11),TapalInwardDate,103) as TapalInwardDate,CONVERT(varchar(10),TapalInwardTime,108)as TapalInwardTime,ccindividual_code,RefNo,type,Priority,PaymentType,DDName,CONVERT(VARCHAR(11),DDDate,103) as DDDate,Paymentamount,TapalType,TapalSubject,datetime from staffmaster s,RQ_RequestHierarchy rh,TapalInward t left join letterForwardDetails fd on fd.tapalmovementid=t.tapalmovementsid  where CONVERT(VARCHAR(11),rh.ReqStaffAppNo)=t.ToDeptCode and TapalInwardDate between '" + dt1.ToString("MM/dd/yyyy") + "' and '" + dt2.ToString("MM/dd/yyyy") + "'  and  MemType ='" + letter + "' and type='" + tt + "' and rh.ReqAppStaffAppNo='" + staffappno + "' and  rh.RequestType='12' and isnull(t.ReqAppStatus,0)=" + reqappstatus + "";
                             if (rdo_req.Checked)

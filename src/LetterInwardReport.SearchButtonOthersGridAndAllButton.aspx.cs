@@ -505,7 +505,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     Fpspread7.Sheets[0].Cells[i, 9].Font.Size = FontUnit.Medium;
 
                     Fpspread7.Sheets[0].Cells[i, 10].HorizontalAlign = HorizontalAlign.Center;
-                    Fpspread7.Sheets[0].Cells[i, 10].Text = Convert.ToString(priority);
+                    Fpspread7.Sheets[0].Cells[i, 10].Text = priority;
                     Fpspread7.Sheets[0].Cells[i, 10].Font.Name = "Book Antiqua";
                     Fpspread7.Sheets[0].Cells[i, 10].Font.Size = FontUnit.Medium;
 
@@ -515,7 +515,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     Fpspread7.Sheets[0].Cells[i, 11].Font.Size = FontUnit.Medium;
 
                     Fpspread7.Sheets[0].Cells[i, 12].HorizontalAlign = HorizontalAlign.Center;
-                    Fpspread7.Sheets[0].Cells[i, 12].Text = Convert.ToString(txtttype);
+                    Fpspread7.Sheets[0].Cells[i, 12].Text = txtttype;
                     Fpspread7.Sheets[0].Cells[i, 12].Font.Name = "Book Antiqua";
                     Fpspread7.Sheets[0].Cells[i, 12].Font.Size = FontUnit.Medium;
                 }
@@ -570,7 +570,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             // The saved choice is stored in New_InsSettings under "Letter Inward All", one entry
             // per user and college. Single quotes in both values are doubled before they go into
             // the SQL text.
-            selqry = "select LinkValue from New_InsSettings where LinkName='" + settingname + "' and  user_code='" + Convert.ToString(usercode).Replace("'", "''") + "' and college_code='" + Convert.ToString(collegecode1).Replace("'", "''") + "'";
+            selqry = "select LinkValue from New_InsSettings where LinkName='" + settingname + "' and  user_code='" + usercode.Replace("'", "''") + "' and college_code='" + collegecode1.Replace("'", "''") + "'";
             ds.Clear();
             ds = d2.select_method_wo_parameter(selqry, "Text");
             // If no setting row exists, the column list is left as it is and the search still

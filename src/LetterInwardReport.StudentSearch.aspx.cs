@@ -154,7 +154,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             // this check.
             if (Session["Staff_Code"] != null && Session["Staff_Code"] != "")
             {
-                if (Convert.ToString(reqstaffappno) != "" && Convert.ToString(reqstaffappno) != "0")
+                if (reqstaffappno != "" && reqstaffappno != "0")
                 {
                     // This is the approver view. It takes letters addressed to a department whose
                     // ReqStaffAppNo is in the approver's hierarchy, at the requested ReqAppStatus.

@@ -205,8 +205,8 @@ public partial class LetterInwardReport : System.Web.UI.Page
             {
                 m = "0" + m;
             }
-            ddl_minits.Items.Add(Convert.ToString(m));
-            ddl_endminit.Items.Add(Convert.ToString(m));
+            ddl_minits.Items.Add(m);
+            ddl_endminit.Items.Add(m);
         }
     }
     protected void btn_time_Click(object sender, EventArgs e)

@@ -16,7 +16,7 @@ public class ActionTests
     }
 
     [Fact]
-    public void J19_StatusValuesAreAddedAndRemoved()
+    public void StatusValuesAreAddedAndRemoved()
     {
         var seed = new Seed();
         var browser = ForwardedPopup(seed);
@@ -48,7 +48,7 @@ public class ActionTests
     }
 
     [Fact]
-    public void J20_DeleteRemovesTheTickedLettersOnly()
+    public void DeleteRemovesTheTickedLettersOnly()
     {
         var seed = new Seed();
         seed.Letter(7, "Keep " + seed.Code, fromName: "Keep " + seed.Code);
@@ -65,7 +65,7 @@ public class ActionTests
     }
 
     [Fact]
-    public void J21_ExcelSendsTheGridInViewUnderTheReportName()
+    public void ExcelSendsTheGridInViewUnderTheReportName()
     {
         var seed = new Seed();
         seed.Letter(7, "Excel " + seed.Code, fromName: "Council " + seed.Code);
@@ -79,7 +79,7 @@ public class ActionTests
     }
 
     [Fact]
-    public void J22_PrintShowsTheGridUnderItsHeaderAndStartsPrinting()
+    public void PrintShowsTheGridUnderItsHeaderAndStartsPrinting()
     {
         var seed = new Seed();
         seed.Letter(7, "Print " + seed.Code, fromName: "Council " + seed.Code);
@@ -91,7 +91,7 @@ public class ActionTests
     }
 
     [Fact]
-    public void J23_PageMethodsReturnTheMatchingNames()
+    public void PageMethodsReturnTheMatchingNames()
     {
         var seed = new Seed();
         Db.Exec("insert into hrdept_master values (@p0,'Office',@p0); insert into desig_master values (@p0,'Clerk'); update staff_appl_master set dept_code=@p0, desig_code=@p0 where appl_no=@p1", seed.Code, "A" + seed.Code);

@@ -4,7 +4,7 @@ using Xunit;
 public class DetailsTests
 {
     [Fact]
-    public void J16_ViewShowsTheLetterInThePopupAndCloseHidesIt()
+    public void ViewShowsTheLetterInThePopupAndCloseHidesIt()
     {
         var seed = new Seed();
         int letter = seed.Letter(1, "Details " + seed.Code);
@@ -25,7 +25,7 @@ public class DetailsTests
     }
 
     [Fact]
-    public void J16_CompanyViewShowsTheSenderThroughItsOwnBuilder()
+    public void CompanyViewShowsTheSenderThroughItsOwnBuilder()
     {
         var seed = new Seed();
         seed.Letter(4, "Company details " + seed.Code, fromName: "Firm " + seed.Code);
@@ -37,7 +37,7 @@ public class DetailsTests
     }
 
     [Fact]
-    public void J17_AttachmentDownloadsTheStoredFile()
+    public void AttachmentDownloadsTheStoredFile()
     {
         var seed = new Seed();
         int letter = seed.Letter(1, "Download " + seed.Code);
@@ -55,7 +55,7 @@ public class DetailsTests
     }
 
     [Fact]
-    public void J18_ApproverForwardsAndTheForwardedStaffAccepts()
+    public void ApproverForwardsAndTheForwardedStaffAccepts()
     {
         var seed = new Seed();
         Db.Exec("insert into CO_MasterValues (MasterValue,MasterCriteria,CollegeCode) values ('Original','TDSta',@p0)", seed.College);

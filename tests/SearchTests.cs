@@ -9,7 +9,7 @@ public class SearchTests
     static bool Lists(Browser browser, string grid, string text) => Rows(browser, grid).Any(row => row.Contains(text));
 
     [Fact]
-    public void J5_AllShowsEveryKindWithItsMemberType()
+    public void AllShowsEveryKindWithItsMemberType()
     {
         var seed = new Seed();
         seed.Letter(4, "All company " + seed.Code, fromName: "Firm's " + seed.Code);
@@ -23,7 +23,7 @@ public class SearchTests
     }
 
     [Fact]
-    public void J6_StudentShowsTheApproversStudentLetters()
+    public void StudentShowsTheApproversStudentLetters()
     {
         var seed = new Seed();
         seed.Letter(1, "Stud " + seed.Code);
@@ -39,7 +39,7 @@ public class SearchTests
     }
 
     [Fact]
-    public void J6_StudentShowsANonApproverTheApprovedLettersForwardedToThem()
+    public void StudentShowsANonApproverTheApprovedLettersForwardedToThem()
     {
         var seed = new Seed();
         string staff = seed.Staff("Clerk");
@@ -56,7 +56,7 @@ public class SearchTests
     }
 
     [Fact]
-    public void J7_StaffShowsTheStaffLettersWithTheSendersName()
+    public void StaffShowsTheStaffLettersWithTheSendersName()
     {
         var seed = new Seed();
         string sender = "W" + seed.Code;
@@ -71,7 +71,7 @@ public class SearchTests
     }
 
     [Fact]
-    public void J8_ParentShowsTheLettersAddressedToTheStaffMember()
+    public void ParentShowsTheLettersAddressedToTheStaffMember()
     {
         var seed = new Seed();
         seed.Letter(3, "Parent letter " + seed.Code);
@@ -83,7 +83,7 @@ public class SearchTests
     }
 
     [Fact]
-    public void J9_CompanyShowsTheCompanyLetters()
+    public void CompanyShowsTheCompanyLetters()
     {
         var seed = new Seed();
         seed.Letter(4, "Company letter " + seed.Code, fromName: "Firm " + seed.Code);
@@ -94,7 +94,7 @@ public class SearchTests
     }
 
     [Fact]
-    public void J10_IndividualShowsTheIndividualsLetters()
+    public void IndividualShowsTheIndividualsLetters()
     {
         var seed = new Seed();
         seed.Letter(5, "Individual letter " + seed.Code, fromName: "Person " + seed.Code);
@@ -111,7 +111,7 @@ public class SearchTests
     }
 
     [Fact]
-    public void J11_MagazineShowsTheMagazines()
+    public void MagazineShowsTheMagazines()
     {
         var seed = new Seed();
         seed.Letter(6, "Magazine letter " + seed.Code, magazine: "Journal " + seed.Code);
@@ -120,7 +120,7 @@ public class SearchTests
     }
 
     [Fact]
-    public void J12_OthersShowsTheOtherLetters()
+    public void OthersShowsTheOtherLetters()
     {
         var seed = new Seed();
         seed.Letter(7, "Others letter " + seed.Code, fromName: "Council " + seed.Code);
@@ -131,7 +131,7 @@ public class SearchTests
     }
 
     [Fact]
-    public void J12_NoRecordsFoundWhenNothingMatches()
+    public void NoRecordsFoundWhenNothingMatches()
     {
         var seed = new Seed();
         var browser = seed.SignIn().ClickImage("imgbtn_others");
@@ -140,7 +140,7 @@ public class SearchTests
     }
 
     [Fact]
-    public void J13_SearchRunsThePanelInViewAgain()
+    public void SearchRunsThePanelInViewAgain()
     {
         var seed = new Seed();
         var browser = seed.SignIn().ClickImage("imgbtn_company");
@@ -151,7 +151,7 @@ public class SearchTests
     }
 
     [Fact]
-    public void J14_GoShowsTheTickedCategoriesOnly()
+    public void GoShowsTheTickedCategoriesOnly()
     {
         var seed = new Seed();
         seed.Letter(1, "Go student " + seed.Code);
@@ -166,7 +166,7 @@ public class SearchTests
     }
 
     [Fact]
-    public void J15_ColumnChooserSetsTheColumnsTheirOrderAndIsSaved()
+    public void ColumnChooserSetsTheColumnsTheirOrderAndIsSaved()
     {
         var seed = new Seed();
         seed.Letter(1, "Columns " + seed.Code);

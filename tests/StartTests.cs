@@ -4,7 +4,7 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void J1_SignInShowsTheReportWithTodayAndTheCollegesLists()
+    public void SignInShowsTheReportWithTodayAndTheCollegesLists()
     {
         string college = Db.NewCode();
         Db.Exec("insert into CO_MasterValues (MasterValue,MasterCriteria,CollegeCode) values ('Urgent','TAPri',@p0),('Filed','TAcst',@p0)", college);
@@ -28,7 +28,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J2_LogoutEndsTheSession()
+    public void LogoutEndsTheSession()
     {
         var browser = new Browser().SignIn("u1", Db.NewCode());
         browser.Click("lb2");
@@ -38,7 +38,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J3_CategoryListHidesAndShowsTheCategories()
+    public void CategoryListHidesAndShowsTheCategories()
     {
         var browser = new Browser().SignIn("u1", Db.NewCode());
         Assert.False(browser.Shows("cbl_select"));
@@ -58,7 +58,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J4_DateChecksSetTheDatesBackToToday()
+    public void DateChecksSetTheDatesBackToToday()
     {
         string today = DateTime.Now.ToString("dd/MM/yyyy");
         var browser = new Browser().SignIn("u1", Db.NewCode());
