@@ -505,7 +505,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                             }
                                             else
                                             {
-                                                actiondesc = gettextpop(valuee);
+                                                actiondesc = getactiondesc(valuee);
                                             }
                                         }
                                         if (bindcol == "BankCode")
@@ -708,7 +708,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                             }
                                             else
                                             {
-                                                priority = gettext(valuee);
+                                                priority = getpriority(valuee);
                                             }
                                         }
                                         if (bindcol == "TapalType")
@@ -719,7 +719,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                             }
                                             else
                                             {
-                                                tapaltype = gettext1(valuee);
+                                                tapaltype = gettapaltype(valuee);
                                             }
                                         }
                                         if (bindcol == "type")

@@ -432,7 +432,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        actiondesc = gettextpop(col_value);
+                                        actiondesc = getactiondesc(col_value);
                                     }
                                 }
                                 if (name == "BankCode")
@@ -585,7 +585,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        priority = gettext(col_value);
+                                        priority = getpriority(col_value);
                                     }
                                 }
                                 if (name == "TapalType")
@@ -596,7 +596,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        doctype = gettext1(col_value);
+                                        doctype = gettapaltype(col_value);
                                     }
                                 }
                                 if (name == "type")

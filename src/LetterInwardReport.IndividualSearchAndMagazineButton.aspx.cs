@@ -290,7 +290,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    actiondesc = gettextpop(value);
+                                    actiondesc = getactiondesc(value);
                                 }
                             }
                             if (getname == "ActionStatus")
@@ -301,7 +301,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    actionstatus = gettextpopact(value);
+                                    actionstatus = getactionstatus(value);
                                 }
                             }
                             if (getname == "MoveTo")
@@ -426,7 +426,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    prioritytxt = gettext(value);
+                                    prioritytxt = getpriority(value);
                                 }
                             }
                             if (getname == "TapalType")
@@ -437,7 +437,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    tapaltypetxt = gettext1(value);
+                                    tapaltypetxt = gettapaltype(value);
                                 }
                             }
                             if (getname == "type" && value == "False")

@@ -69,25 +69,25 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
     /// Priority labels come from the TAPri master values. The sibling lookups differ only in
     /// criteria: TASta, TDSta and TAcst.
     /// </summary>
-    public string gettext(string text)
+    public string getpriority(string text)
     {
         string strdept = d2.GetFunction("select MasterValue  from CO_MasterValues where MasterCriteria='TAPri' and MasterCode ='" + SqlText(text) + "'");
         return strdept;
     }
 
-    public string gettext1(string text)
+    public string gettapaltype(string text)
     {
         string strdept = d2.GetFunction("select MasterValue  from CO_MasterValues where MasterCriteria='TASta' and MasterCode ='" + SqlText(text) + "'");
         return strdept;
     }
 
-    public string gettextpop(string text)
+    public string getactiondesc(string text)
     {
         string strdept = d2.GetFunction("select MasterValue  from CO_MasterValues where MasterCriteria='TDSta' and MasterCode ='" + SqlText(text) + "'");
         return strdept;
     }
 
-    public string gettextpopact(string text)
+    public string getactionstatus(string text)
     {
         string strdept = d2.GetFunction("select  MasterValue  from CO_MasterValues where MasterCriteria='TAcst' and MasterCode ='" + SqlText(text) + "'");
         return strdept;
@@ -387,16 +387,16 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                         names = names + getstaffname(codes[i]);
                 }
                 return names;
-            case "Priority": return gettext(value);
-            case "TapalType": return gettext1(value);
-            case "ActionDesc": return gettextpop(value);
+            case "Priority": return getpriority(value);
+            case "TapalType": return gettapaltype(value);
+            case "ActionDesc": return getactiondesc(value);
             case "BankCode": return gettextbank(value);
             case "ActionStatus":
                 if (value == "0")
                     return "Pending";
                 if (value == "1")
                     return "Completed";
-                return gettextpopact(value);
+                return getactionstatus(value);
             case "PaymentType":
                 if (value == "0")
                     return "Cheque";

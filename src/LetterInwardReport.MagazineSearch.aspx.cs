@@ -473,7 +473,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             }
                             else
                             {
-                                actiondesc = gettextpop(value);
+                                actiondesc = getactiondesc(value);
                             }
                         }
 
@@ -519,7 +519,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             }
                             else
                             {
-                                actionstatus = gettextpopact(value);
+                                actionstatus = getactionstatus(value);
                             }
                         }
 
@@ -636,7 +636,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             }
                             else
                             {
-                                priority = gettext(value);
+                                priority = getpriority(value);
                             }
                         }
 
@@ -648,7 +648,7 @@ public partial class LetterInwardReport : System.Web.UI.Page
                             }
                             else
                             {
-                                tapaltype = gettext1(value);
+                                tapaltype = gettapaltype(value);
                             }
                         }
 

@@ -586,7 +586,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        actiondesc = gettextpop(BindName);
+                                        actiondesc = getactiondesc(BindName);
                                     }
                                 }
 
@@ -611,7 +611,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        Priority_ID1 = gettext(BindName);
+                                        Priority_ID1 = getpriority(BindName);
                                     }
                                 }
 
@@ -623,7 +623,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                     }
                                     else
                                     {
-                                        tapaltype1 = gettext1(BindName);
+                                        tapaltype1 = gettapaltype(BindName);
                                     }
                                 }
 

@@ -275,7 +275,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 if ((link_name1 == "") || (link_name1 == "0"))
                                     actiondesc = "";
                                 else
-                                    actiondesc = gettextpop(link_name1);
+                                    actiondesc = getactiondesc(link_name1);
                             }
                             if (staffcode1 == "ResponseStaff")
                             {
@@ -289,7 +289,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 if ((link_name1 == "0") || (link_name1 == ""))
                                     actionstatus = "";
                                 else
-                                    actionstatus = gettextpopact(link_name1);
+                                    actionstatus = getactionstatus(link_name1);
                             }
                             if (staffcode1 == "BankCode")
                             {
@@ -431,7 +431,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 }
                                 else
                                 {
-                                    priority = gettext(link_name1);
+                                    priority = getpriority(link_name1);
                                 }
                             }
                             if (staffcode1 == "TapalType")
@@ -442,7 +442,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                 }
                                 else
                                 {
-                                    tapaltype = gettext1(link_name1);
+                                    tapaltype = gettapaltype(link_name1);
                                 }
                             }
                             if (staffcode1 == "type" && link_name1 == "False")

@@ -428,7 +428,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     }
 
                     // A priority that is blank or "0" is shown empty. Any other value is turned
-                    // into display text by gettext.
+                    // into display text by getpriority.
                     priority = ds.Tables[0].Rows[i]["Priority"].ToString();
                     if ((priority.Trim() == "") || (priority.Trim() == "0"))
                     {
@@ -436,11 +436,11 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     }
                     else
                     {
-                        priority = gettext(priority);
+                        priority = getpriority(priority);
                     }
 
                     // A delivery mode (TapalType) that is blank or "0" is shown empty. Any other
-                    // value is turned into display text by gettext1.
+                    // value is turned into display text by gettapaltype.
                     dlvmode = ds.Tables[0].Rows[i]["TapalType"].ToString();
                     if ((dlvmode.Trim() == "") || (dlvmode.Trim() == "0"))
                     {
@@ -448,7 +448,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                     }
                     else
                     {
-                        dlvmode = gettext1(dlvmode);
+                        dlvmode = gettapaltype(dlvmode);
                     }
 
                     // The row count starts at 0 and grows by one per pass, so RowCount - 1 always

@@ -586,7 +586,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            viewdetailsgettext = gettextpop(getval);
+                                            viewdetailsgettext = getactiondesc(getval);
                                         }
                                     }
                                     if (value == "ActionStatus")
@@ -718,8 +718,8 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                     }
                                     // Priority "0" shows as blank, and any other code is resolved
-                                    // through gettext. TapalType below follows the same pattern
-                                    // with gettext1.
+                                    // through getpriority. TapalType below follows the same pattern
+                                    // with gettapaltype.
                                     if (value == "Priority")
                                     {
                                         if (getval.Trim() == "0")
@@ -728,7 +728,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            prioritytext = gettext(getval);
+                                            prioritytext = getpriority(getval);
                                         }
                                     }
                                     // Payment type 0 is shown as Cheque and 1 as DD. Any other
@@ -756,7 +756,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                                         }
                                         else
                                         {
-                                            doctypetext = gettext1(getval);
+                                            doctypetext = gettapaltype(getval);
                                         }
                                     }
                                     // This line ties the check to the "type" column. The "True"
