@@ -43,14 +43,18 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
 
     /// <summary>
     /// The names of every code in a comma-separated list, each found by lookup (getdepartment,
-    /// getstaffname or getstudenamespd), joined with commas in list order.
+    /// getstaffname or getstudenamespd), joined with commas in list order. An empty entry, such
+    /// as the one after a trailing comma, is not looked up and stays empty.
     /// </summary>
     public string getnames(string[] codes, Func<string, string> lookup)
     {
-        string names = lookup(codes[0]);
-        for (int i = 1; i < codes.Length; i++)
+        string names = "";
+        for (int i = 0; i < codes.Length; i++)
         {
-            names = names + "," + lookup(codes[i]);
+            if (i > 0)
+                names = names + ",";
+            if (codes[i] != "")
+                names = names + lookup(codes[i]);
         }
         return names;
     }
@@ -312,7 +316,7 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
                 chktype.AutoPostBack = true;
                 sheet.Cells[r, 1].CellType = chktype;
                 sheet.Cells[r, 1].Tag = Convert.ToString(row["ForwardPerson"]);
-                files.DefaultView.RowFilter = "fileid='" + Convert.ToString(row["staff_code"]).Replace("'", "''") + "' and TapalInwardFk='" + Convert.ToString(row["TapalMovementsID"]) + "'";
+                files.DefaultView.RowFilter = "fileid='" + SqlText(Convert.ToString(row["staff_code"])) + "' and TapalInwardFk='" + Convert.ToString(row["TapalMovementsID"]) + "'";
                 if (files.DefaultView.Count > 0)
                 {
                     string filename = Convert.ToString(files.DefaultView[0]["filename"]);
@@ -375,18 +379,9 @@ public partial class LetterInwardReport : System.Web.UI.Page, System.Web.Session
             case "ccindividual_code":
             case "ForwardPerson":
             case "ResponseStaff":
-                string[] codes = value.Split(',');
-                string names = "";
-                for (int i = 0; i < codes.Length; i++)
-                {
-                    if (i > 0)
-                        names = names + ",";
-                    if (codes[i] != "" && column.EndsWith("DeptCode"))
-                        names = names + getdepartment(codes[i]);
-                    else if (codes[i] != "")
-                        names = names + getstaffname(codes[i]);
-                }
-                return names;
+                if (column.EndsWith("DeptCode"))
+                    return getnames(value.Split(','), getdepartment);
+                return getnames(value.Split(','), getstaffname);
             case "Priority": return getpriority(value);
             case "TapalType": return gettapaltype(value);
             case "ActionDesc": return getactiondesc(value);
